@@ -1,0 +1,9 @@
+public enum AnimationComponentType
+{
+	UIPanelAlpha = 0,
+	UISlicedSprite,
+	UILabel,
+	UISprite,
+	UIFilledSprite,
+	Last
+}

@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public class AudioReferenceDO
+{
+	public GameObject mainCamera;
+	
+	public AudioReferenceDO ()
+	{
+	}
+}

@@ -1,0 +1,9 @@
+public class BGMQueueDC
+{
+	public AudioBGMType bgmType;
+	public int duration;
+	
+	public BGMQueueDC ()
+	{
+	}
+}

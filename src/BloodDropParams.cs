@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class BloodDropParams {
+
+	public BloodDropParams()
+	{}
+
+	public GameObject go;
+	public iTweenPath path;
+
+}

@@ -1,0 +1,7 @@
+public enum CameraAnimType
+{
+	Intro = 0,
+	RedStopped,
+	RedStumbled,
+	WolfKilled
+}

@@ -1,0 +1,6 @@
+public enum CharacterPosition
+{
+	left = 0,
+	right,
+	center
+}

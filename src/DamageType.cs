@@ -1,0 +1,8 @@
+using System;
+
+public enum DamageType
+{
+	Single = 0,
+	Multiple,
+	AOE
+}

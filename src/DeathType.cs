@@ -1,0 +1,6 @@
+public enum DeathType 
+{
+	None = 0,
+	DeathStopped,
+	DeathStumbled
+}

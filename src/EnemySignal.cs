@@ -1,0 +1,5 @@
+using UnityEngine;
+
+public class EnemySignal : MonoBehaviour {
+	public static Signal singleCollisionSignal = new Signal();
+}

@@ -1,0 +1,7 @@
+public enum GameOverType
+{
+	WolfKilled = 0,
+	TimeOver ,
+	Collision,
+	DistanceGap
+}

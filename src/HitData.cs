@@ -1,0 +1,5 @@
+public class HitData
+{
+	public HitType hitPart;
+	public string id = "id";	// added for HIT analysis
+}

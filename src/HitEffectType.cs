@@ -1,0 +1,5 @@
+public enum HitEffectType
+{
+	Hit,
+	Miss
+}

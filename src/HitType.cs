@@ -1,0 +1,12 @@
+using UnityEngine;
+
+public enum HitType
+{
+	Head = 0,
+	ArmLeft,
+	ArmRight,
+	LegLeft,
+	LegRight,
+	UpperBody,
+	LowerBody
+}

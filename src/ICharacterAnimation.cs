@@ -1,0 +1,4 @@
+public interface ICharacterAnimation<T>
+where T : struct	{
+	void setAnimation(T type);
+}

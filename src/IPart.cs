@@ -1,0 +1,6 @@
+public class IPart
+{
+	public IPart ()
+	{
+	}
+}

@@ -1,0 +1,5 @@
+public interface ITrophy {
+	
+	void checkAndUnlock (PlayerInfoDO playerData);
+	bool checkRequirement (PlayerInfoDO playerData);
+}

@@ -1,0 +1,5 @@
+public enum IntroSlideShowType
+{
+	Clean = 0,
+	Blood
+}

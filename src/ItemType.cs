@@ -1,0 +1,8 @@
+public enum ItemType
+{
+	Knife = 0,
+	Shuriken,
+	Gun,
+	ForceField,
+	RedsRevenge
+}

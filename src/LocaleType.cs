@@ -1,0 +1,5 @@
+public enum LocaleType
+{
+	Japanese = 0,
+	Others
+}

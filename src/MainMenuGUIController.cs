@@ -1,0 +1,13 @@
+using UnityEngine;
+
+public class MainMenuGUIController : MonoBehaviour
+{ 
+	void Start ()
+	{
+	}
+	
+	void Update ()
+	{
+	
+	}
+}

@@ -1,0 +1,7 @@
+/*
+ * Declares an empty class that holds no fields, methods or state.
+ */
+using UnityEngine;
+
+public class ObjCHandler {
+}

@@ -1,0 +1,5 @@
+public struct ObjCResult
+{
+	public bool success;
+	public string message;
+}

@@ -1,0 +1,5 @@
+public class ObstacleObject
+{
+    public LevelType type;
+    public string obstaclePath = string.Empty;
+}

@@ -1,0 +1,10 @@
+public enum ObstaclePattern
+{
+	SINGLE,
+	DOUBLE,
+	TRIPLE,
+	QUAD,
+	FIVE,
+	SIX,
+	FULL
+}

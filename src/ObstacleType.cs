@@ -1,0 +1,7 @@
+public enum ObstacleType
+{
+	None,
+	Destructible,
+	Jumpable,
+	Indestructible
+}

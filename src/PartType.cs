@@ -1,0 +1,8 @@
+public enum PartType
+{
+	Head = 0,
+	Arms,
+	Legs,
+	Body,
+	Tails	
+}

@@ -1,0 +1,7 @@
+public enum PopupMessageType
+{
+	Confirmation = 0,
+	NotEnoughBloodPoints,
+	QuitConfirmation,
+	ResetData
+}

@@ -1,0 +1,5 @@
+public enum PowerupType
+{
+	Speedup = 0,
+	Shield
+}

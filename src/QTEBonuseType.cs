@@ -1,0 +1,7 @@
+public enum QTEBonuseType
+{
+	Booster = 0,
+	Bullets,
+	Bloodpoints,
+	None
+}

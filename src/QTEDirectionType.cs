@@ -1,0 +1,5 @@
+public enum QTEDirectionType
+{
+	Left = 0,
+	Right
+}

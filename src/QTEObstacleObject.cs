@@ -1,0 +1,4 @@
+public class QTEObstacleObject
+{
+    public string QTEPath = string.Empty;
+}

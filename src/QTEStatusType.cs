@@ -1,0 +1,6 @@
+public enum QTEStatusType
+{
+	Win = 0,
+	Lose,
+	TimeUp
+}

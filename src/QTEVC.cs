@@ -1,0 +1,9 @@
+using UnityEngine;
+
+/// <summary>
+/// QTE obstacle identity.
+/// </summary>
+public class QTEVC : MonoBehaviour {
+	public int id;
+	public LevelType levelType;
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+
+public enum ScreenShotType{
+	GameOver = 0,
+	Distance,
+	EnemyHits
+}

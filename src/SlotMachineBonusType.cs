@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public enum SlotMachineBonusType{
+	None = 0,
+	Booster,
+	Bullets
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class StoreWeaponVC : MonoBehaviour 
+{
+    public int index;
+    public PlayerWeaponDC weaponDC;
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public enum TERRAIN_TYPE
+{
+	SNOW,
+	GALAXY,	
+	HELL
+	
+};

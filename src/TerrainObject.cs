@@ -1,0 +1,4 @@
+public class TerrainObject
+{
+    public string terrainPath = string.Empty;
+}

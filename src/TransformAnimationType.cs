@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public enum TransformAnimationType{
+	Scale,
+	Alpha,
+	Shake,
+	Move
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public enum  UpdateType
+{
+	Save,
+	Load,
+	Sync
+}

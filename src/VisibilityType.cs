@@ -1,0 +1,12 @@
+using UnityEngine;
+
+public class VisibilityType : MonoBehaviour {
+
+	void Start () {
+	
+	}
+	
+	void Update () {
+	
+	}
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public enum WeaponSizeType{
+	SmallWeapon,
+	SmallGuns,
+	MediumGuns,
+	BigGuns
+}

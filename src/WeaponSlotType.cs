@@ -1,0 +1,9 @@
+using UnityEngine;
+
+
+public enum WeaponSlotType
+{
+	Slot1 = 0,
+	Slot2 = 1,
+	Slot3 = 2
+}
