@@ -60,7 +60,7 @@ public class GUIController : BasicController {
         _guiView.setWeaponString(createGunTypeList(wList));
         _guiView.setWeapon((WeaponSlotType)getWeaponSlot(weapon, wList));
 
-        if (weapon.gunType == GunType.GunHandgun) {
+        if (weapon.gunType == GunType.Knife) {
             ShowInfinity(true);
         } else {
             ShowInfinity(false);
@@ -76,7 +76,7 @@ public class GUIController : BasicController {
         _guiView.setAmmo(weapon);       
 
 
-        if (slotType == WeaponSlotType.Weapon_1 && weapon.gunType == GunType.GunHandgun) {
+        if (slotType == WeaponSlotType.Slot1 && weapon.gunType == GunType.Knife) {
             ShowInfinity(true);
         } else {
             ShowInfinity(false);

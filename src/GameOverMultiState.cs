@@ -92,7 +92,7 @@ public class GameOverMultiState : BasicGameState
 
         initialPlayerStats.Add("initial_score", playerInfoDO.levelScore.ToString());
 
-        if (playerInfoDO.deathType == DeathType.DeathByRunOut)
+        if (playerInfoDO.deathType == DeathType.DeathStumbled)
         {
             initialPlayerStats.Add("time_score", (playerInfoDO.totalScore - playerInfoDO.levelScore).ToString());
         }

@@ -1124,7 +1124,7 @@ public class GameRunningMultiState : BasicGameState {
      */
 	private void PowerupEnded(PowerupType poweruptype) {
         Debug.Log("PowerupEnded");
-		if(poweruptype == PowerupType.Boost) {
+		if(poweruptype == PowerupType.Speedup) {
 			_onBooster = false;
 			_boostOnDistanceLimit = false;
             s_follow.isShake = false;

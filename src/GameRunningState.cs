@@ -1124,7 +1124,7 @@ public float timeScaleBeforePaused = 1f;
     private void PowerupEnded(PowerupType poweruptype)
     {
         Debug.Log("PowerupEnded");
-        if (poweruptype == PowerupType.BulletTime)
+        if (poweruptype == PowerupType.Speedup)
         {
             _onBooster = false;
             _boostOnDistanceLimit = false;

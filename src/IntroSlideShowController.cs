@@ -73,7 +73,7 @@ public class IntroSlideShowController : BasicController
 			TransformAnimation anim = new TransformAnimation(allChildTransform[i], 1.5f);
 			anim.Initialize(allChildTransform[i], 1.5f);
 			anim.addAlphaAnimation(1,0);
-			anim.addCallBack(this, "SlideAnimationFinished");
+			anim.addCallBack(this, "SlideAnimationFinished", null);
 			_animList.Add(anim);
 			
 			UISlicedSprite sprite = allChildTransform[i].GetComponent<UISlicedSprite>();

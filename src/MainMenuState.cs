@@ -122,7 +122,7 @@ public class MainMenuState : BasicGameState
 
         commonBGFadeAnimation = m_commonBackgroundView.getBackgroundGO().AddComponent<FadeAnimation>();
         commonBGFadeAnimation.Initialize();
-        commonBGFadeAnimation.setValues(ins_didCheckControls?FadeType.FadeOut:FadeType.FadeOutBlack, FADEINOUT_INTERVAL, Color.black);
+        commonBGFadeAnimation.setValues(ins_didCheckControls?FadeType.FadeOut:FadeType.FadeToColor, FADEINOUT_INTERVAL, Color.black);
 
 
         _playFadeAnimation.StartAnimation(true, 0f);

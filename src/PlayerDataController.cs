@@ -98,11 +98,11 @@ public class PlayerDataController : BasicController {
             randWeaponSize = WeaponSizeType.SmallWeapon;
             addSharedAmmoCount(WeaponSizeType.SmallWeapon, ammo9m);
         } else if (ammoRandNum == 1) {
-            randWeaponSize = WeaponSizeType.Shotgun;
-            addSharedAmmoCount(WeaponSizeType.Shotgun, shotgunShell);
+            randWeaponSize = WeaponSizeType.MediumGuns;
+            addSharedAmmoCount(WeaponSizeType.MediumGuns, shotgunShell);
         } else {
-            randWeaponSize = WeaponSizeType.Rifle;
-            addSharedAmmoCount(WeaponSizeType.Rifle, natoAmmo);
+            randWeaponSize = WeaponSizeType.BigGuns;
+            addSharedAmmoCount(WeaponSizeType.BigGuns, natoAmmo);
         }
         return randWeaponSize;
     }
@@ -235,7 +235,7 @@ public class PlayerDataController : BasicController {
 	public void reduceCurrentAmmo(int ammoMax)
 	{
 		PlayerWeaponDC currentWeapon = getCurrentWeapon();
-		if(currentWeapon.gunType != GunType.AirStrikeKnife){
+		if(currentWeapon.gunType != GunType.Knife){
 			this._playerDataProxy.changeWeaponAmmoMax(ammoMax, currentWeapon.id);
 		}
 	}

@@ -201,7 +201,7 @@ public class PlayerMediator : IController
 		public void fireWeaponAnimation (WeaponSizeType size){
 				_playerControlView.fireWeapon (size);
 
-				if(_wr.currentWeapon != GunType.Pistol){
+				if(_wr.currentWeapon != GunType.Knife){
 					enableMuzzleTimer ();
 				}
 		}
@@ -244,7 +244,7 @@ public class PlayerMediator : IController
 
 				_playerControlView.changeWeapon ();
 
-				if (w.gunType != GunType.Pistol) {
+				if (w.gunType != GunType.Knife) {
 						GameObject muzzle = _wr.weaponAssetsDict [_wr.currentWeapon].gameObject.transform.FindChild ("gun").gameObject;
 						_playerWeaponView.setMuzzleEffects (muzzle);
 				}

@@ -92,7 +92,7 @@ public class ProjectileVC : MonoBehaviour {
 				}
 				else if (hitLayer == 14 && hitType == HitEffectType.Hit){
 					
-					if(weaponData.weaponType == WeaponType.Melee)
+					if(weaponData.weaponType == WeaponType.Knife)
 					{
 						static_audiomanager.getInstance.play_sfx_delayed(AudioReference.getInstance.getSFXClip(SFXType.SFX_Knife_Hit),0.10f);
 					}

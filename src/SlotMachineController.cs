@@ -85,7 +85,7 @@ public class SlotMachineController : BasicController {
             if(_timeElapsed > _time + _reelTimeDelay * _reels.Count && !didPlaySound)
             {
 				didPlaySound = true;
-                playSFX(_didWin? SFXType.SLOTS_SCORE : SFXType.SLOTS_NO_SCORE);
+                playSFX(_didWin? SFXType.SFX_RightItem : SFXType.SFX_WrongItem);
             }
 
             if (_timeElapsed > _time + _reelTimeDelay * _reels.Count*1.5f)

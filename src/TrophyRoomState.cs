@@ -40,7 +40,7 @@ public class TrophyRoomState : BasicGameState {
 		m_trophyRoomController = GetSingleComponent<TrophyRoomController>();
 		m_trophyRoomController.Initialize();
 
-		m_trophyRoomController.setFadeAnimation(FadeType.FadeIn, 0.8f);
+		m_trophyRoomController.setFadeAnimation(FadeType.FadeIn, 0.8f, null, null);
 	}
 	
 	// Buttons

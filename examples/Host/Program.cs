@@ -1,0 +1,64 @@
+// The start: loads a scene, creates the GameApplication object as the scene holds it, sets the
+// inspector fields named on the command line, runs the player loop and reads commands from stdin.
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using UnityEngine;
+
+static class Program
+{
+    static void Main(string[] args)
+    {
+        string scene = GameApplication.SCENE_INTRO;
+        var fields = new Dictionary<string, string>();
+        foreach (string arg in args)
+        {
+            int eq = arg.IndexOf('=');
+            if (eq < 0) scene = arg;
+            else if (arg.StartsWith("language=")) EngineHost.SetLanguage(arg.Substring(eq + 1));
+            else fields[arg.Substring(0, eq)] = arg.Substring(eq + 1);
+        }
+
+        EngineHost.LoadScene(scene);
+        GameObject app = EngineHost.AddSceneObject("GameApplication", typeof(GameApplication), fields);
+        EngineHost.RunFrames(1);
+
+        string line;
+        while ((line = Console.ReadLine()) != null)
+        {
+            string[] words = line.Trim().Split(' ', StringSplitOptions.RemoveEmptyEntries);
+            if (words.Length == 0) continue;
+            switch (words[0])
+            {
+                case "frames": EngineHost.RunFrames(int.Parse(words[1])); break;
+                case "tap": Console.WriteLine(EngineHost.Tap(words[1]) ? "tapped " + words[1] : "no active object at " + words[1]); break;
+                case "key": EngineHost.SetKey(words[1], words[2] == "down"); break;
+                case "tilt": EngineHost.SetTilt(F(words[1]), F(words[2]), F(words[3])); break;
+                case "send": EngineHost.Send(words[1], words[2], words.Length > 3 ? string.Join(" ", words, 3, words.Length - 3) : null); break;
+                case "show": Show(app); break;
+                case "quit": return;
+                default: Console.WriteLine("unknown command: " + words[0]); break;
+            }
+        }
+    }
+
+    static float F(string s) { return float.Parse(s, CultureInfo.InvariantCulture); }
+
+    static void Show(GameObject app)
+    {
+        GameApplication game = app ? app.GetComponent<GameApplication>() : null;
+        IState state = game ? game.stateManager.GetCurrentState() : null;
+        Console.WriteLine("state: " + (state == null ? "none" : state.GetType().Name));
+        foreach (UILabel label in UnityEngine.Object.FindObjectsOfType(typeof(UILabel)))
+            if (label.enabled) Console.WriteLine("label " + PathOf(label.transform) + ": " + label.text);
+        foreach (UISprite sprite in UnityEngine.Object.FindObjectsOfType(typeof(UISprite)))
+            if (sprite.enabled) Console.WriteLine("sprite " + PathOf(sprite.transform) + ": " + sprite.spriteName);
+    }
+
+    static string PathOf(Transform t)
+    {
+        string path = t.name;
+        for (Transform p = t.parent; p != null; p = p.parent) path = p.name + "/" + path;
+        return path;
+    }
+}
