@@ -108,7 +108,6 @@ public class EnemyController : BasicController {
 	}
 
 	public void onProjectileHit (Vector3 point, Transform colliderTransform) {
-		Debug.Log("DBG wolf hit at " + point);
 		_enemyView.addWolfHitEffect(point, colliderTransform);
 		_enemyView.dropBlood(point);
 		if(_hitStateManager.GetCurrentState() != _hitState) {

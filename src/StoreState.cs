@@ -48,17 +48,17 @@ public class StoreState : BasicGameState
         m_storeController.setFadeAnimation(FadeType.FadeIn, FADE_TIME, this, "onFadeInAnimationFinished", true);
     }
 
-    // The weapons for sale, in the order of the account's weapon list.
+    // The weapons for sale, cheapest first.
     private void initWeaponList()
     {
-        PlayerAccountDO account = mDataController.getPlayerAccountData();
-        foreach (string key in account.weaponKeyList)
+        foreach (PlayerWeaponDC weapon in mDataController.getPlayerAccountData().weaponsDict.Values)
         {
-            if (account.weaponsDict[key].bloodPointsPrice > 0)
+            if (weapon.bloodPointsPrice > 0)
             {
-                _weaponList.Add(account.weaponsDict[key]);
+                _weaponList.Add(weapon);
             }
         }
+        _weaponList.Sort((a, b) => a.bloodPointsPrice.CompareTo(b.bloodPointsPrice));
     }
 
     public void onFadeInAnimationFinished()

@@ -63,6 +63,9 @@ namespace UnityEngine
 			GameObject go = FindActive(path);
 			if ((object)go == null)
 				return false;
+			foreach (Component c in go.m_Components)
+				if (c is Collider && !((Collider)c).enabled)
+					return false; // NGUI's camera only hits enabled colliders
 			go.SendMessage("OnPress", true, SendMessageOptions.DontRequireReceiver);
 			go.SendMessage("OnPress", false, SendMessageOptions.DontRequireReceiver);
 			go.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
@@ -125,17 +128,6 @@ namespace UnityEngine
 		public static void SetLanguage(string language)
 		{
 			Application.s_Language = (SystemLanguage)Enum.Parse(typeof(SystemLanguage), language, true);
-		}
-
-		// The live root objects of the scene.
-		public static IEnumerable<GameObject> Roots
-		{
-			get
-			{
-				foreach (GameObject go in Engine.SceneObjects())
-					if ((object)go.transform.m_Parent == null)
-						yield return go;
-			}
 		}
 	}
 }

@@ -1,0 +1,52 @@
+// Starts the game as the host does: a scene, the GameApplication object with its inspector fields, frames.
+using System.Collections.Generic;
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+static class Drive
+{
+    public static string SaveFolder;
+
+    // A new device: an empty save folder; then the scene and the GameApplication object as the host makes them.
+    public static GameApplication Start(string scene, params string[] fields)
+    {
+        SaveFolder = Path.Combine(Path.GetTempPath(), "game-tests-" + Path.GetRandomFileName());
+        return Restart(scene, fields);
+    }
+
+    // The next start on the same device (same save folder).
+    public static GameApplication Restart(string scene, params string[] fields)
+    {
+        EngineHost.Reset(SaveFolder);
+        EngineHost.LoadScene(scene);
+        var values = new Dictionary<string, string>();
+        foreach (string f in fields)
+            values[f.Substring(0, f.IndexOf('='))] = f.Substring(f.IndexOf('=') + 1);
+        GameObject go = EngineHost.AddSceneObject("GameApplication", typeof(GameApplication), values);
+        EngineHost.RunFrames(1);
+        return go.GetComponent<GameApplication>();
+    }
+
+    public static IState State(this GameApplication app)
+    {
+        return app.stateManager.GetCurrentState();
+    }
+
+    public static void Frames(int n) { EngineHost.RunFrames(n); }
+
+    public static void Seconds(float s) { EngineHost.RunFrames((int)(s * 60) + 1); }
+
+    public static void Tap(string path)
+    {
+        Assert.True(EngineHost.Tap(path), "no active object at " + path);
+    }
+
+    public static T Find<T>(string path) where T : Component
+    {
+        GameObject go = GameObject.Find(path);
+        return go == null ? null : go.GetComponent<T>();
+    }
+}
