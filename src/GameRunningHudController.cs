@@ -136,7 +136,7 @@ public class GameRunningHudController : BasicController
 	
 	public void Initialize()
 	{
-		Initialize("0","0",0,0,0,0);
+		Initialize("0","0",1,0,0,0);
 	}
 	
 	private void InitHudView()

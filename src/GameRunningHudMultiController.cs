@@ -116,7 +116,7 @@ public class GameRunningHudMultiController : BasicController
 	}
 	public void Initialize()
 	{
-		Initialize("0", "0", 0f, 0f, 0f, 0f);
+		Initialize("0", "0", 1f, 0f, 0f, 0f);
 	}
 
     private void InitHudView()
