@@ -14,7 +14,6 @@ public class StoreState : BasicGameState
     private const string BUY_SPRITE = "ss_btn_buy";
     private const string EQUIP_SPRITE = "ss_btn_equip";
     private const string EQUIPPED_SPRITE = "ss_btn_equipped";
-    private const string PRODUCT_ID_PREFIX = "bloodpoints_";
     private const string PUBLIC_KEY = "YOUR_ANDROID_PUBLIC_KEY";
 
     private StoreController m_storeController;
@@ -281,12 +280,12 @@ public class StoreState : BasicGameState
     #endregion
 
     #region Buying blood points
-    // The billing plug-in answers through AndroidListener.OnPurchaseResult to InAppPurchaseManager.
+    // The product is the pack's button; the billing plug-in answers through AndroidListener.OnPurchaseResult to InAppPurchaseManager.
     private void onClickBloodPoints(GameObject go)
     {
         playSFX(SFXType.SFX_OK);
 #if UNITY_ANDROID
-        AndroidInAppBilling.PurchaseItem(AndroidInAppBilling.TAG, PRODUCT_ID_PREFIX + go.name.Replace("btn_", string.Empty), PUBLIC_KEY);
+        AndroidInAppBilling.PurchaseItem(AndroidInAppBilling.TAG, go.name, PUBLIC_KEY);
 #endif
     }
     #endregion

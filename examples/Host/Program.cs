@@ -34,7 +34,10 @@ static class Program
                 case "tap": Console.WriteLine(EngineHost.Tap(words[1]) ? "tapped " + words[1] : "no active object at " + words[1]); break;
                 case "key": EngineHost.SetKey(words[1], words[2] == "down"); break;
                 case "tilt": EngineHost.SetTilt(F(words[1]), F(words[2]), F(words[3])); break;
-                case "send": EngineHost.Send(words[1], words[2], words.Length > 3 ? string.Join(" ", words, 3, words.Length - 3) : null); break;
+                case "send":
+                    if (!EngineHost.Send(words[1], words[2], words.Length > 3 ? string.Join(" ", words, 3, words.Length - 3) : null))
+                        Console.WriteLine("no object named " + words[1]);
+                    break;
                 case "show": Show(app); break;
                 case "quit": return;
                 default: Console.WriteLine("unknown command: " + words[0]); break;

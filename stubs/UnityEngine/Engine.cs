@@ -68,7 +68,7 @@ namespace UnityEngine
 			foreach (RequireComponent req in type.GetCustomAttributes(typeof(RequireComponent), true))
 				if (req.type != null && go.m_Components.Find(c => req.type.IsInstanceOfType(c)) == null)
 					AddComponent(go, req.type == typeof(Collider) ? typeof(BoxCollider) : req.type == typeof(Renderer) ? typeof(MeshRenderer) : req.type, awake);
-			Component comp = (Component)Activator.CreateInstance(type, true);
+			Component comp = (Component)(type.GetConstructor(AnyCtor, null, Type.EmptyTypes, null) != null ? Activator.CreateInstance(type, true) : Bare(type));
 			comp.m_GameObject = go;
 			go.m_Components.Add(comp);
 			comp.OnAttached();
@@ -78,6 +78,20 @@ namespace UnityEngine
 			if (awake && go.InScene && go.activeInHierarchy)
 				Awaken(comp);
 			return comp;
+		}
+
+		const BindingFlags AnyCtor = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
+
+		// A script class with only constructors that take arguments is still added, as Unity does: none of its
+		// own constructors runs; the engine's base classes are set up.
+		static object Bare(Type type)
+		{
+			object o = System.Runtime.CompilerServices.RuntimeHelpers.GetUninitializedObject(type);
+			Type b = type.BaseType;
+			while (b.GetConstructor(AnyCtor, null, Type.EmptyTypes, null) == null)
+				b = b.BaseType;
+			b.GetConstructor(AnyCtor, null, Type.EmptyTypes, null).Invoke(o, null);
+			return o;
 		}
 
 		internal static void Awaken(Component c)

@@ -16,10 +16,13 @@ namespace UnityEngine
 
 		public static bool GetKey(KeyCode key) { return s_Keys.Contains(key); }
 
+		// An axis the host did not set follows its keys as Unity's default input manager maps them: Horizontal, A and D.
 		public static float GetAxis(string axisName)
 		{
 			float value;
-			return s_Axes.TryGetValue(axisName, out value) ? value : 0f;
+			if (s_Axes.TryGetValue(axisName, out value))
+				return value;
+			return axisName == "Horizontal" ? (GetKey(KeyCode.D) ? 1f : 0f) - (GetKey(KeyCode.A) ? 1f : 0f) : 0f;
 		}
 
 		internal static void SetKey(KeyCode key, bool down)

@@ -41,7 +41,7 @@ static class Drive
 
     public static void Tap(string path)
     {
-        Assert.True(EngineHost.Tap(path), "no active object at " + path);
+        Xunit.Assert.True(EngineHost.Tap(path), "no active object at " + path);
     }
 
     public static T Find<T>(string path) where T : Component

@@ -11,10 +11,13 @@ public class UIDraggablePanel : MonoBehaviour
 
 	public UIPanel panel { get { return GetComponent<UIPanel>(); } }
 
+	internal float mAmountX; // the last horizontal amount asked for (0 to 1)
+
 	// Scrolls the view over the content: 0 shows its left (top) end, 1 its right (bottom) end.
 	// A content no larger than the view does not scroll.
 	public void SetDragAmount(float x, float y, bool updateScrollbars)
 	{
+		mAmountX = Mathf.Clamp(x, 0f, 1f);
 		UIPanel p = panel;
 		Transform[] all = GetComponentsInChildren<Transform>();
 		if (p == null || all.Length < 2) return;
@@ -56,9 +59,15 @@ public class UICenterOnChild : MonoBehaviour
 			Vector4 clip = p.clipRange;
 			GameObject best = null;
 			float bestDist = 0f;
+			// Children that all sit at one point (placeholders: no prefab lays them out) are taken as the
+			// evenly spaced row of a grid; the drag amount tells which one is in the middle.
+			var row = new System.Collections.Generic.List<Transform>();
 			foreach (Transform child in transform)
+				if (child.gameObject.activeInHierarchy) row.Add(child);
+			if (mDrag != null && row.Count > 1 && row.TrueForAll(c => p.LocalOf(c) == p.LocalOf(row[0])))
+				return row[Mathf.RoundToInt(mDrag.mAmountX * (row.Count - 1))].gameObject;
+			foreach (Transform child in row)
 			{
-				if (!child.gameObject.activeInHierarchy) continue;
 				Vector3 v = p.LocalOf(child);
 				float dx = v.x - clip.x, dy = v.y - clip.y;
 				float d = dx * dx + dy * dy;

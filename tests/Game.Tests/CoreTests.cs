@@ -1,0 +1,185 @@
+// Rules the jobs rest on: the encrypted save file, the account read back on the next start, the state stack's
+// push and pop, the timers' signals and the delayed call by name.
+using System.Collections.Generic;
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+namespace GameTests;
+
+// src/Assert.cs (the game's own soft check) is the global Assert; here Assert is xunit's.
+using Assert = Xunit.Assert;
+
+public class CoreTests
+{
+    const string PauseButton = "Camera/Anchor/Panel/TopLeftPart/PauseButton";
+    const string CountdownLabel = "GameHud(Clone)/Camera/Anchor/Panel/CenterPart/IntroTimer/DisplayNum";
+
+    // A run of an account that holds one trophy, so the camera intro hands over to the HUD countdown.
+    static GameApplication StartRun()
+    {
+        GameApplication app = Drive.Start("MainMenu");
+        app.GetComponent<PlayerDataController>().setEpisodeTrophyCounter(1);
+        app.GetComponent<PlayerDataController>().saveAccountData();
+        return Drive.Restart("Game");
+    }
+
+    // Drive.Tap's check is the game's soft Assert, which only logs.
+    static void Tap(string path)
+    {
+        Assert.True(EngineHost.Tap(path), "no active object at " + path);
+    }
+
+    // A run left going keeps its handlers on the game's static signals into the next test's start; paused, it has
+    // taken them off (GameRunningState.OnPause).
+    static void LeaveRun()
+    {
+        Tap(PauseButton);
+    }
+
+    static string AccountFile()
+    {
+        return Path.Combine(Drive.SaveFolder, "Data/Account/rr_acct.kcya");
+    }
+
+    [Fact]
+    public void EncryptedJsonFile_ReadsBackWhatWasWritten_AndARewriteReplacesIt()
+    {
+        string folder = Path.Combine(Path.GetTempPath(), "game-tests-" + Path.GetRandomFileName());
+        var longer = new Dictionary<string, object> { { "name", new string('x', 200) }, { "count", 7 } };
+        LocalComms.writeJSONFromFileEncrypted(longer, folder, "f.kcya", "Data/");
+        Assert.DoesNotContain("xxxx", File.ReadAllText(folder + "/Data/f.kcya"));
+
+        var shorter = new Dictionary<string, object> { { "name", "red" } };
+        LocalComms.writeJSONFromFileEncrypted(shorter, folder, "f.kcya", "Data/");
+        var read = (Dictionary<string, object>)LocalComms.readJSONFromFileDecrypted(folder, "f.kcya", "Data/");
+        Assert.Equal("red", read["name"]);
+        Assert.Single(read);
+
+        Assert.Null(LocalComms.readJSONFromFileDecrypted(folder, "missing.kcya", "Data/"));
+        Directory.Delete(folder, true);
+    }
+
+    [Fact]
+    public void AccountChangedAndSaved_IsReadBackOnTheNextStart()
+    {
+        PlayerDataController data = Drive.Start("MainMenu").GetComponent<PlayerDataController>();
+        long bloodPoints = data.getPlayerAccountData().bloodPoints + 345;
+        data.addBloodPoints(345);
+        data.setTiltSensitivity(1.5f);
+        bool vibe = data.toggleVibe();
+        data.setEpisode(TrophyType.Arm);
+        data.unlockWeaponByID(data.getWeaponByType(GunType.M4A1).id);
+        data.saveAccountData();
+
+        data = Drive.Restart("MainMenu").GetComponent<PlayerDataController>();
+        PlayerAccountDO account = data.getPlayerAccountData();
+        Assert.Equal(bloodPoints, account.bloodPoints);
+        Assert.Equal(1.5f, account.tiltSensitivity);
+        Assert.Equal(vibe, account.vibeEnabled);
+        Assert.Equal(TrophyType.Arm, data.getEpisode());
+        Assert.False(data.getWeaponByType(GunType.M4A1).isLocked);
+        Assert.False(account.isNew);
+    }
+
+    [Fact]
+    public void UnreadableAccountFile_FallsBackToTheBackupOfTheLastStart()
+    {
+        PlayerDataController data = Drive.Start("MainMenu").GetComponent<PlayerDataController>();
+        data.addBloodPoints(345);
+        data.saveAccountData();
+        long bloodPoints = Drive.Restart("MainMenu").GetComponent<PlayerDataController>().getPlayerAccountData().bloodPoints;
+
+        File.WriteAllBytes(AccountFile(), new byte[] { 1, 2, 3, 4, 5 });
+        data = Drive.Restart("MainMenu").GetComponent<PlayerDataController>();
+        Assert.Equal(bloodPoints, data.getPlayerAccountData().bloodPoints);
+        Assert.False(data.getPlayerAccountData().isNew);
+    }
+
+    [Fact]
+    public void StateModel_IsLastInFirstOut_AndEmptyGivesNull()
+    {
+        var model = new StateModel();
+        IState below = new PauseGameState(null, null), top = new OptionsState(null, null);
+        model.Push(below);
+        model.Push(top);
+        Assert.Same(top, model.Peek());
+        Assert.Same(top, model.Pop());
+        Assert.Same(below, model.Pop());
+        Assert.False(model.NotEmpty());
+        Assert.Null(model.Pop());
+        Assert.Null(model.Peek());
+    }
+
+    // Push pauses the state below (the run hides its HUD and holds its countdown's MonoTimer, the pause menu hides
+    // its panel); pop ends the top state and resumes the same state below.
+    [Fact]
+    public void PauseAndOptionsOverARun_PushPausesBelow_PopResumesIt()
+    {
+        GameApplication app = StartRun();
+        Drive.Seconds(2);
+        IState run = app.State();
+        UILabel countdown = Drive.Find<UILabel>(CountdownLabel);
+        string shown = countdown.text;
+
+        Tap(PauseButton);
+        IState pause = app.State();
+        Assert.IsType<PauseGameState>(pause);
+        Drive.Seconds(3);
+        Assert.False(EngineHost.Tap(PauseButton));
+        Assert.Equal(shown, countdown.text);
+
+        Tap("Camera/Anchor/PausePanel/OptionsButton");
+        Assert.IsType<OptionsState>(app.State());
+        Assert.False(EngineHost.Tap("Camera/Anchor/PausePanel/ResumeButton"));
+        Drive.Seconds(1);
+        Tap("Camera/Anchor/Options/BackButton");
+        Drive.Seconds(1);
+        Assert.Same(pause, app.State());
+        Assert.False(EngineHost.Tap("Camera/Anchor/Options/BackButton"));
+
+        Tap("Camera/Anchor/PausePanel/ResumeButton");
+        Drive.Seconds(1);
+        Assert.Same(run, app.State());
+        Assert.Equal(shown, countdown.text);
+        Drive.Seconds(0.7f);
+        Assert.NotEqual(shown, countdown.text);
+        LeaveRun();
+    }
+
+    // The booster's Timer signals the end of the boost after its 5 s; until then a second boost is refused.
+    [Fact]
+    public void Booster_EndsWhenItsTimerSignals()
+    {
+        GameApplication app = StartRun();
+        PlayerDataController data = app.GetComponent<PlayerDataController>();
+        for (int i = 0; i < 60 && !data.getPlayerInfoData().canStart; i++)
+            Drive.Frames(10);
+        int boosters = data.getBoosterCount();
+        string booster = "Camera/Anchor/Panel/CenterPart/Booster/Button";
+
+        Tap(booster);
+        Assert.Equal(boosters - 1, data.getBoosterCount());
+        Drive.Seconds(4.8f);
+        Tap(booster);
+        Assert.Equal(boosters - 1, data.getBoosterCount());
+        Drive.Seconds(0.3f);
+        Tap(booster);
+        Assert.Equal(boosters - 2, data.getBoosterCount());
+        LeaveRun();
+    }
+
+    // RestartState asks static_coroutine to call its public LoadLevelNow by name 4 s later.
+    [Fact]
+    public void DelayedCall_RunsTheNamedMethodOnlyAfterItsDelay()
+    {
+        GameApplication app = Drive.Start("MainMenu", "willForceGameState=true", "gameState=GAMERESTART");
+        Drive.Seconds(3.9f);
+        Assert.IsType<RestartState>(app.State());
+        Assert.Equal("MainMenu", Application.loadedLevelName);
+        Drive.Seconds(0.2f);
+        Assert.Equal("Game", Application.loadedLevelName);
+        Assert.IsType<GameRunningState>(app.State());
+        LeaveRun();
+    }
+}
