@@ -24,17 +24,11 @@ public class CoreTests
         return Drive.Restart("Game");
     }
 
-    // Drive.Tap's check is the game's soft Assert, which only logs.
-    static void Tap(string path)
-    {
-        Assert.True(EngineHost.Tap(path), "no active object at " + path);
-    }
-
     // A run left going keeps its handlers on the game's static signals into the next test's start; paused, it has
     // taken them off (GameRunningState.OnPause).
     static void LeaveRun()
     {
-        Tap(PauseButton);
+        Drive.Tap(PauseButton);
     }
 
     static string AccountFile()
@@ -122,23 +116,23 @@ public class CoreTests
         UILabel countdown = Drive.Find<UILabel>(CountdownLabel);
         string shown = countdown.text;
 
-        Tap(PauseButton);
+        Drive.Tap(PauseButton);
         IState pause = app.State();
         Assert.IsType<PauseGameState>(pause);
         Drive.Seconds(3);
         Assert.False(EngineHost.Tap(PauseButton));
         Assert.Equal(shown, countdown.text);
 
-        Tap("Camera/Anchor/PausePanel/OptionsButton");
+        Drive.Tap("Camera/Anchor/PausePanel/OptionsButton");
         Assert.IsType<OptionsState>(app.State());
         Assert.False(EngineHost.Tap("Camera/Anchor/PausePanel/ResumeButton"));
         Drive.Seconds(1);
-        Tap("Camera/Anchor/Options/BackButton");
+        Drive.Tap("Camera/Anchor/Options/BackButton");
         Drive.Seconds(1);
         Assert.Same(pause, app.State());
         Assert.False(EngineHost.Tap("Camera/Anchor/Options/BackButton"));
 
-        Tap("Camera/Anchor/PausePanel/ResumeButton");
+        Drive.Tap("Camera/Anchor/PausePanel/ResumeButton");
         Drive.Seconds(1);
         Assert.Same(run, app.State());
         Assert.Equal(shown, countdown.text);
@@ -158,13 +152,13 @@ public class CoreTests
         int boosters = data.getBoosterCount();
         string booster = "Camera/Anchor/Panel/CenterPart/Booster/Button";
 
-        Tap(booster);
+        Drive.Tap(booster);
         Assert.Equal(boosters - 1, data.getBoosterCount());
         Drive.Seconds(4.8f);
-        Tap(booster);
+        Drive.Tap(booster);
         Assert.Equal(boosters - 1, data.getBoosterCount());
         Drive.Seconds(0.3f);
-        Tap(booster);
+        Drive.Tap(booster);
         Assert.Equal(boosters - 2, data.getBoosterCount());
         LeaveRun();
     }
