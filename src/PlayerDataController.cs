@@ -95,8 +95,8 @@ public class PlayerDataController : BasicController {
         WeaponSizeType randWeaponSize = WeaponSizeType.SmallWeapon; 
         
         if(ammoRandNum == 0) {
-            randWeaponSize = WeaponSizeType.SmallWeapon;
-            addSharedAmmoCount(WeaponSizeType.SmallWeapon, ammo9m);
+            randWeaponSize = WeaponSizeType.SmallGuns;
+            addSharedAmmoCount(WeaponSizeType.SmallGuns, ammo9m);
         } else if (ammoRandNum == 1) {
             randWeaponSize = WeaponSizeType.MediumGuns;
             addSharedAmmoCount(WeaponSizeType.MediumGuns, shotgunShell);

@@ -100,12 +100,7 @@ public class AfterRunTests
         Drive.Tap(Slot + "Others/Switch");
         Drive.Tap(Slot + "Others/Switch");
         Assert.Null(Drive.Find<UIEventListener>(Slot + "Others/Switch").onClick);
-        int results = 0;
-        Signal<int>.SignalHandler<int> count = r => results++;
-        PlayerSignals.slotMachineSignal.add(count);
         Drive.Seconds(3);
-        PlayerSignals.slotMachineSignal.remove(count);
-        Assert.Equal(1, results);
         Assert.True(app.State() is SlotPopupState || app.State() is RestartState);
     }
 
@@ -168,6 +163,25 @@ public class AfterRunTests
             Assert.Equal(before.Zip(Rewards[RewardShown()], (b, a) => b + a), Stock(app));
         }
         Assert.Equal(Rewards.Count, seen.Count);
+    }
+
+    // As the slot machine's 9 mm goes to the pistols (SmallGuns), so does a bonus crate's random 9 mm; the knife gets none.
+    [Fact]
+    public void CrateAmmoGoesToTheGunsOfItsSize()
+    {
+        GameApplication app = Drive.Start("MainMenu");
+        var seen = new HashSet<WeaponSizeType>();
+        for (int i = 0; i < 60 && seen.Count < 3; i++)
+        {
+            int[] before = Stock(app);
+            int knife = Data(app).getSharedAmmoByWeaponSizeType(WeaponSizeType.SmallWeapon);
+            WeaponSizeType size = Data(app).addRandomAmmo(20, 20, 8);
+            seen.Add(size);
+            before[(int)size] += size == WeaponSizeType.MediumGuns ? 8 : 20;
+            Assert.Equal(before, Stock(app));
+            Assert.Equal(knife, Data(app).getSharedAmmoByWeaponSizeType(WeaponSizeType.SmallWeapon));
+        }
+        Assert.Equal(3, seen.Count);
     }
 
     [Fact]

@@ -21,6 +21,7 @@ static class Drive
     public static GameApplication Restart(string scene, params string[] fields)
     {
         EngineHost.Reset(SaveFolder);
+        FreshSignals();
         EngineHost.LoadScene(scene);
         var values = new Dictionary<string, string>();
         foreach (string f in fields)
@@ -28,6 +29,15 @@ static class Drive
         GameObject go = EngineHost.AddSceneObject("GameApplication", typeof(GameApplication), values);
         EngineHost.RunFrames(1);
         return go.GetComponent<GameApplication>();
+    }
+
+    // A new process has new signals: no handler of an earlier test's run is left on them.
+    static void FreshSignals()
+    {
+        foreach (System.Type t in typeof(GameApplication).Assembly.GetTypes())
+            foreach (System.Reflection.FieldInfo f in t.GetFields(System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Static))
+                if (!f.IsInitOnly && f.FieldType.Name.StartsWith("Signal") && !f.FieldType.ContainsGenericParameters)
+                    f.SetValue(null, System.Activator.CreateInstance(f.FieldType));
     }
 
     public static IState State(this GameApplication app)
