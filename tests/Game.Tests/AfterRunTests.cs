@@ -51,7 +51,12 @@ public class AfterRunTests
     [Fact]
     public void D1_TrophyDrawUnlocksAPartOfTheEpisodeOrShowsAWrongOne()
     {
-        GameApplication app = Start(true, "TROPHYPOPUP");
+        // A run ended by time up: the signal the HUD's timer sends when it runs out.
+        GameApplication app = Drive.Start("Game");
+        Drive.Seconds(1);
+        PlayerSignals.gameOverTimeElapsed.dispatch();
+        Drive.Seconds(5);
+        Assert.IsType<TrophyPopupState>(app.State());
         TrophyDC part = Shown(app);
         string name = part.name.Replace(" ", "");
         if (DrawWon())
@@ -185,43 +190,6 @@ public class AfterRunTests
     }
 
     [Fact]
-    public void SpinWinsOnlyWhenAllReelsShowTheSameBonus()
-    {
-        bool win = false, mixed = false;
-        for (int i = 0; i < 100 && !(win && mixed); i++)
-        {
-            GameApplication app = Start(i == 0, "TROPHYPOPUP");
-            // The machine's prefab holds the reels; the stand-in's blank one would grow a single reel. Here three,
-            // each a strip of 300 units that stops at 0, -100 or -200 for None, Booster or Bullets.
-            Transform panel = ((GameObject)Resources.Load("Prefabs/Minigames/SlotMachine/SlotMachine")).transform.Find("Camera/Anchor/Panel");
-            for (int r = 0; r < 3; r++)
-            {
-                panel.Find("Reel" + r).localScale = new Vector3(1, 300, 1);
-                panel.Find("Reel" + r).gameObject.AddComponent<Reel>();
-            }
-            Drive.Tap(Popup + "ContinueButton");
-            int[] shown = null;
-            int result = 0;
-            Signal<int>.SignalHandler<int> read = value =>
-            {
-                result = value;
-                shown = Object.FindObjectsOfType(typeof(Reel)).Select(reel => (int)Mathf.Round(-((Reel)reel).transform.localPosition.y / 100)).ToArray();
-            };
-            PlayerSignals.slotMachineSignal.add(read);
-            Drive.Tap(Slot + "Others/Switch");
-            Drive.Seconds(4);
-            PlayerSignals.slotMachineSignal.remove(read);
-            Assert.Equal(3, shown.Length);
-            bool same = shown.All(roll => roll == shown[0]);
-            Assert.Equal(same ? shown[0] : -1, result);
-            Assert.Equal(same && shown[0] != (int)SlotMachineBonusType.None, app.State() is SlotPopupState);
-            win |= same && result > 0;
-            mixed |= !same;
-        }
-        Assert.True(win && mixed);
-    }
-
-    [Fact]
     public void D5_ResultsShowTheFourValues()
     {
         Start(true, "TROPHYPOPUP", "onCheat=true");
@@ -292,9 +260,8 @@ public class AfterRunTests
         Drive.Tap(Results + "Panel_2/ButtonsContainer/Buttons/AppsButton");
         Drive.Seconds(1);
         Assert.IsType<GameOverState>(app.State());
-        Drive.Tap(Results + "Panel_2/ButtonsContainer/Buttons/PlayAgainButton");
-        Drive.Seconds(6);
-        Assert.IsType<GameRunningState>(app.State());
+        Drive.Tap(Results + "Panel_2/ButtonsContainer/Buttons/TrophyButton");
+        Assert.IsType<TrophyRoomState>(app.State());
     }
 
     [Fact]

@@ -1,0 +1,302 @@
+// Jobs of a run (C1-C11): countdown, steering, shooting, weapon switch, booster, QTE, drops, the wolf's end, losing,
+// pause and quit; then the rules they rest on. The prefabs are blank, so the wolf, the obstacles and the drops have
+// no colliders: where only a collider check (src/PlayerCollider.cs) would start a job, the test does what that
+// check does on a hit: it dispatches the same signal to the handler the game registered (or, for a blood drop,
+// sets the drop's two public fields as the check does).
+using System.Collections.Generic;
+using UnityEngine;
+using Xunit;
+
+namespace GameTests;
+
+// src/Assert.cs (the game's own soft check) is the global Assert; here Assert is xunit's.
+using Assert = Xunit.Assert;
+
+public class RunTests
+{
+    const string Hud = "GameHud(Clone)/Camera/Anchor/Panel/";
+    const string Stats = Hud + "BottomPart/Stats";
+    const string Booster = Hud + "CenterPart/Booster/Button";
+    const string QteButton = Hud + "CenterPart/QTEAccuracyGauge/Button";
+    const string PauseButton = Hud + "TopLeftPart/PauseButton";
+    const string PausePanel = "Camera/Anchor/PausePanel/";
+    const string YesNo = "Camera/Anchor/MessageWindow/YesNo/";
+
+    static PlayerDataController Data(GameApplication app) { return app.GetComponent<PlayerDataController>(); }
+
+    static PlayerAccountDO Account(GameApplication app) { return Data(app).getPlayerAccountData(); }
+
+    static PlayerInfoDO Info(GameApplication app) { return Data(app).getPlayerInfoData(); }
+
+    static string Label(string path) { return Drive.Find<UILabel>(Hud + path).text; }
+
+    static EnemyController Wolf() { return (EnemyController)Object.FindObjectOfType(typeof(EnemyController)); }
+
+    static Transform Red() { return ((PlayerController)Object.FindObjectOfType(typeof(PlayerController))).GetPlayer().transform; }
+
+    // From the main menu to the run, as a person does: Play, then "I understand" on the controls sheet.
+    static GameApplication ToRun(params string[] fields)
+    {
+        GameApplication app = Drive.Start("MainMenu", fields);
+        if (fields.Length > 0)
+            Drive.Tap("Camera/Anchor/Panel/BgmSfxContainer/SetToEnd"); // the cheat build's button: 24 parts found
+        Drive.Seconds(4.5f);
+        Drive.Tap("Camera/Anchor/Panel/BtnPlay");
+        Drive.Seconds(1.5f);
+        Drive.Tap("Camera/Anchor/Panel/IUnderstandButton");
+        Drive.Seconds(1.5f);
+        Assert.IsType<GameRunningState>(app.State());
+        return app;
+    }
+
+    // A new user's run past its countdown. The camera intro of an account with no part found hands over to the
+    // countdown by name (CameraAnimation.FadeInRedFinished -> InitialTimerStart) only if the runner is still short of
+    // the scene's camera; the placeholder camera stands at the origin, so the intro ends first and the call is made here.
+    static GameApplication Run()
+    {
+        GameApplication app = ToRun();
+        ((GameRunningState)app.State()).InitialTimerStart();
+        Drive.Seconds(4.6f);
+        Assert.True(Info(app).canStart);
+        return app;
+    }
+
+    // A run left going keeps its handlers on the game's static signals into the next test; paused, it has taken them off.
+    static void Leave()
+    {
+        if (EngineHost.Tap(PauseButton))
+            Drive.Frames(1);
+    }
+
+    static void HitWolf()
+    {
+        GameObject wolf = Wolf().GetEnemy();
+        PlayerSignals.hitEffectSignal.dispatch(new HitData(), wolf.transform.position, wolf.transform);
+    }
+
+    // The id of the nearest QTE obstacle ahead of Red: what the sphere cast would find first.
+    static int QteAhead()
+    {
+        float z = Red().position.z, best = float.MaxValue;
+        int id = -1;
+        foreach (QTEVC qte in Object.FindObjectsOfType(typeof(QTEVC)))
+            if (qte.transform.position.z > z && qte.transform.position.z - z < best)
+            {
+                best = qte.transform.position.z - z;
+                id = qte.id;
+            }
+        Assert.True(id >= 0, "no QTE obstacle ahead");
+        return id;
+    }
+
+    [Fact]
+    public void C1_ReturningUser_IntroHandsOverToTheCountdown_ThenTheRunGoes()
+    {
+        GameApplication app = ToRun("onCheat=true");
+        var shown = new List<string>();
+        for (int i = 0; i < 330 && shown.Count < 6; i++)
+        {
+            Drive.Frames(1);
+            string text = Label("CenterPart/IntroTimer/DisplayNum");
+            if (!string.IsNullOrEmpty(text) && (shown.Count == 0 || shown[shown.Count - 1] != text))
+                shown.Add(text);
+        }
+        Assert.Equal(new[] { "Stage 1", "Ready", "3", "2", "1", "Start" }, shown);
+        Assert.False(Info(app).canStart);
+        Drive.Seconds(0.5f);
+        Assert.True(Info(app).canStart);
+        Drive.Seconds(2f);
+        Assert.Equal("118", Label("BottomPart/Stats/GameTimer/Label"));
+        Leave();
+    }
+
+    [Fact]
+    public void C2_TheHorizontalAxis_TurnsRedAndSheRunsToThatSide()
+    {
+        Run();
+        EngineHost.SetKey("D", true);
+        Drive.Seconds(0.5f);
+        EngineHost.SetKey("D", false);
+        Assert.True(Red().position.x > 20);
+        EngineHost.SetKey("A", true);
+        Drive.Seconds(1.5f);
+        EngineHost.SetKey("A", false);
+        Assert.True(Red().position.x < -20);
+        Leave();
+    }
+
+    [Fact]
+    public void C3_OnTarget_TheGunFiresAndUsesAmmo_OffTargetItStops()
+    {
+        GameApplication app = Run();
+        Drive.Tap(Stats);
+        Drive.Seconds(0.6f);
+        PlayerSignals.fireSignal.dispatch(true);
+        Drive.Seconds(1f);
+        PlayerWeaponDC shotgun = Data(app).getCurrentWeapon();
+        Assert.Equal(GunType.Shotgun, shotgun.gunType);
+        Assert.True(shotgun.ammoMax < 16);
+        Assert.Equal(shotgun.ammoMax.ToString(), Label("BottomPart/Stats/AmmoLeft/Label"));
+        PlayerSignals.fireSignal.dispatch(false);
+        int left = shotgun.ammoMax;
+        Drive.Seconds(2f);
+        Assert.Equal(left, shotgun.ammoMax);
+        Leave();
+    }
+
+    [Fact]
+    public void C4_SwitchingWeapon_SkipsTheLockedOnes_AndClearsTheHint()
+    {
+        GameApplication app = Run();
+        Assert.Equal(GunType.Knife, Data(app).getCurrentWeapon().gunType);
+        Drive.Tap(Stats);
+        Assert.Equal(GunType.Shotgun, Data(app).getCurrentWeapon().gunType);
+        Assert.Equal("g_icon_Shotgun", Drive.Find<UISprite>(Stats + "/AmmoLeft/Sprite").spriteName);
+        Assert.Equal("16", Label("BottomPart/Stats/AmmoLeft/Label"));
+        Drive.Tap(Stats);
+        Assert.Equal(GunType.Knife, Data(app).getCurrentWeapon().gunType);
+        Assert.True(Account(app).ins_didTapChangeWeapon);
+        Leave();
+    }
+
+    [Fact]
+    public void C5_Booster_TakesOneFromTheCount_AndIsRefusedWhileOneRuns()
+    {
+        GameApplication app = Run();
+        Drive.Tap(Booster);
+        Assert.Equal(9, Account(app).boosterCount);
+        Assert.Equal("9", Label("CenterPart/Booster/Button/Label"));
+        Assert.True(Account(app).ins_didTapBoost);
+        Drive.Tap(Booster);
+        Assert.Equal(9, Account(app).boosterCount);
+        Drive.Seconds(6f);
+        Drive.Tap(Booster);
+        Assert.Equal(8, Account(app).boosterCount);
+        Leave();
+    }
+
+    [Fact]
+    public void C5_Booster_WithNoneLeft_IsRefused()
+    {
+        GameApplication app = Run();
+        for (int i = 0; i < 10; i++)
+        {
+            Drive.Tap(Booster);
+            Drive.Seconds(6f);
+        }
+        Assert.Equal(0, Account(app).boosterCount);
+        Assert.False(Info(app).isGameOver);
+        float speed = Red().position.z;
+        Drive.Tap(Booster);
+        Drive.Seconds(1f);
+        Assert.Equal(0, Account(app).boosterCount);
+        Assert.Equal("0", Label("CenterPart/Booster/Button/Label"));
+        Leave();
+    }
+
+    [Fact]
+    public void C6_QTE_SlowsTime_AndATapInTheBandWins()
+    {
+        GameApplication app = Run();
+        Drive.Seconds(3.5f);
+        PlayerSignals.qteObstacleSignal.dispatch(QteAhead());
+        Assert.Equal(0.5f, Time.timeScale);
+        Assert.Equal(100f, Wolf().GetSpeed());
+        Drive.Seconds(0.75f);
+        Drive.Tap(QteButton);
+        Assert.Equal(0.5f, Time.timeScale);
+        Assert.Equal(300f, Wolf().GetSpeed());
+        Drive.Seconds(0.6f);
+        Assert.Equal(1f, Time.timeScale);
+        Leave();
+    }
+
+    [Fact]
+    public void C7_ABloodDropTouched_FliesToRed_AndCountsOnTheHud()
+    {
+        GameApplication app = Run();
+        HitWolf();
+        Drive.Frames(2);
+        var drops = new List<BloodDropVC>();
+        foreach (BloodDropVC drop in Object.FindObjectsOfType(typeof(BloodDropVC)))
+            drops.Add(drop);
+        Assert.Single(drops);
+        drops[0].playerTarget = Red().FindChild("BloodDropCenter").gameObject;
+        drops[0].attrIsEnabled = true;
+        Drive.Seconds(0.5f);
+        Assert.Equal(1, Info(app).bloodDropBonus);
+        Assert.Equal("1", Label("BottomPart/Stats/BloodPoints/Label"));
+        Assert.False(drops[0].gameObject.activeSelf);
+        Leave();
+    }
+
+    [Fact]
+    public void C8_HitsTakeTheWolfsLife_AndAtZeroTheStageIsCleared()
+    {
+        GameApplication app = Run();
+        for (int i = 0; i < 25; i++)
+        {
+            HitWolf();
+            Drive.Frames(10);
+        }
+        Assert.Equal("0", Label("TopPart/HealthBar/HealthAmount"));
+        Drive.Seconds(6f);
+        Assert.IsType<GameOverState>(app.State());
+        Assert.Equal(GameOverType.WolfKilled, Info(app).gameOverType);
+        Assert.Equal(2100, Account(app).bloodPoints);
+        Assert.Equal(2, Data(app).getStage());
+    }
+
+    [Fact]
+    public void C9_TimeUp_LeadsToTheTrophyDraw()
+    {
+        GameApplication app = Run();
+        Drive.Seconds(120f);
+        Assert.True(Info(app).isGameOver);
+        Drive.Seconds(5f);
+        Assert.IsType<TrophyPopupState>(app.State());
+    }
+
+    [Fact]
+    public void C9_ACrash_LeadsToTheResults()
+    {
+        GameApplication app = Run();
+        PlayerSignals.hitSignal.dispatch(ObstacleType.Indestructible);
+        Assert.Equal(GameOverType.Collision, Info(app).gameOverType);
+        Drive.Seconds(3f);
+        Assert.IsType<GameOverState>(app.State());
+    }
+
+    [Fact]
+    public void C10_Pause_FreezesTheRun_AndResumeGoesOnWithTheTimeScaleRestored()
+    {
+        GameApplication app = Run();
+        Drive.Tap(PauseButton);
+        Assert.IsType<PauseGameState>(app.State());
+        float z = Red().position.z;
+        Drive.Seconds(2f);
+        Assert.Equal(z, Red().position.z);
+        Drive.Tap(PausePanel + "ResumeButton");
+        Drive.Seconds(1f);
+        Assert.IsType<GameRunningState>(app.State());
+        Assert.Equal(1f, Time.timeScale);
+        Assert.True(Red().position.z > z);
+        Assert.Equal("119", Label("BottomPart/Stats/GameTimer/Label"));
+        Leave();
+    }
+
+    [Fact]
+    public void C11_QuitAsksFirst_NoGivesThePauseButtonsBack_YesEndsTheRun()
+    {
+        GameApplication app = Run();
+        Drive.Tap(PauseButton);
+        Drive.Seconds(0.6f);
+        Drive.Tap(PausePanel + "QuitButton");
+        Drive.Tap(YesNo + "NoButton");
+        Drive.Tap(PausePanel + "QuitButton");
+        Drive.Tap(YesNo + "YesButton");
+        Assert.IsType<PauseGameState>(app.State());
+        Drive.Seconds(1f);
+        Assert.IsType<GameOverState>(app.State());
+    }
+}
