@@ -5,9 +5,6 @@ namespace UnityEngine
 	{
 		static System.Random s_Random = new System.Random();
 
-		// Lets the stand-in's driver make a run repeatable.
-		internal static void SetSeed(int seed) { s_Random = new System.Random(seed); }
-
 		// The upper bound is excluded.
 		public static int Range(int min, int max)
 		{
