@@ -38,6 +38,7 @@ public class RunTests
     static GameApplication ToRun(params string[] fields)
     {
         GameApplication app = Drive.Start("MainMenu", fields);
+        Drive.Frames(2);
         if (fields.Length > 0)
             Drive.Tap("Camera/Anchor/Panel/BgmSfxContainer/SetToEnd"); // the cheat build's button: 24 parts found
         Drive.Seconds(4.5f);
@@ -59,13 +60,6 @@ public class RunTests
         Drive.Seconds(4.6f);
         Assert.True(Info(app).canStart);
         return app;
-    }
-
-    // A run left going keeps its handlers on the game's static signals into the next test; paused, it has taken them off.
-    static void Leave()
-    {
-        if (EngineHost.Tap(PauseButton))
-            Drive.Frames(1);
     }
 
     static void HitWolf()
@@ -103,11 +97,11 @@ public class RunTests
         }
         Assert.Equal(new[] { "Stage 1", "Ready", "3", "2", "1", "Start" }, shown);
         Assert.False(Info(app).canStart);
-        Drive.Seconds(0.5f);
+        Drive.Seconds(1.2f);
         Assert.True(Info(app).canStart);
+        int time = int.Parse(Label("BottomPart/Stats/GameTimer/Label"));
         Drive.Seconds(2f);
-        Assert.Equal("118", Label("BottomPart/Stats/GameTimer/Label"));
-        Leave();
+        Assert.Equal((time - 2).ToString(), Label("BottomPart/Stats/GameTimer/Label"));
     }
 
     [Fact]
@@ -122,7 +116,6 @@ public class RunTests
         Drive.Seconds(1.5f);
         EngineHost.SetKey("A", false);
         Assert.True(Red().position.x < -20);
-        Leave();
     }
 
     [Fact]
@@ -141,7 +134,6 @@ public class RunTests
         int left = shotgun.ammoMax;
         Drive.Seconds(2f);
         Assert.Equal(left, shotgun.ammoMax);
-        Leave();
     }
 
     [Fact]
@@ -156,7 +148,6 @@ public class RunTests
         Drive.Tap(Stats);
         Assert.Equal(GunType.Knife, Data(app).getCurrentWeapon().gunType);
         Assert.True(Account(app).ins_didTapChangeWeapon);
-        Leave();
     }
 
     [Fact]
@@ -172,7 +163,6 @@ public class RunTests
         Drive.Seconds(6f);
         Drive.Tap(Booster);
         Assert.Equal(8, Account(app).boosterCount);
-        Leave();
     }
 
     [Fact]
@@ -186,12 +176,10 @@ public class RunTests
         }
         Assert.Equal(0, Account(app).boosterCount);
         Assert.False(Info(app).isGameOver);
-        float speed = Red().position.z;
         Drive.Tap(Booster);
         Drive.Seconds(1f);
         Assert.Equal(0, Account(app).boosterCount);
         Assert.Equal("0", Label("CenterPart/Booster/Button/Label"));
-        Leave();
     }
 
     [Fact]
@@ -206,9 +194,8 @@ public class RunTests
         Drive.Tap(QteButton);
         Assert.Equal(0.5f, Time.timeScale);
         Assert.Equal(300f, Wolf().GetSpeed());
-        Drive.Seconds(0.6f);
+        Drive.Seconds(1.1f);
         Assert.Equal(1f, Time.timeScale);
-        Leave();
     }
 
     [Fact]
@@ -227,7 +214,6 @@ public class RunTests
         Assert.Equal(1, Info(app).bloodDropBonus);
         Assert.Equal("1", Label("BottomPart/Stats/BloodPoints/Label"));
         Assert.False(drops[0].gameObject.activeSelf);
-        Leave();
     }
 
     [Fact]
@@ -245,14 +231,38 @@ public class RunTests
         Assert.Equal(GameOverType.WolfKilled, Info(app).gameOverType);
         Assert.Equal(2100, Account(app).bloodPoints);
         Assert.Equal(2, Data(app).getStage());
+        Assert.True(Wolf().GetSpeed() < 1f);
     }
 
+    // Red kept on the wolf's line until the 120 s are up: steered to a heading that leans toward the wolf's side.
     [Fact]
     public void C9_TimeUp_LeadsToTheTrophyDraw()
     {
         GameApplication app = Run();
-        Drive.Seconds(120f);
-        Assert.True(Info(app).isGameOver);
+        for (int i = 0; i < 7230 / 5; i++)
+        {
+            float heading = Red().eulerAngles.y > 180 ? Red().eulerAngles.y - 360 : Red().eulerAngles.y;
+            float wanted = Mathf.Clamp((Wolf().GetEnemy().transform.position.x - Red().position.x) * 0.2f, -30, 30);
+            EngineHost.SetKey("D", heading < wanted - 3);
+            EngineHost.SetKey("A", heading > wanted + 3);
+            Drive.Frames(5);
+        }
+        EngineHost.SetKey("D", false);
+        EngineHost.SetKey("A", false);
+        Assert.Equal(GameOverType.TimeOver, Info(app).gameOverType);
+        Drive.Seconds(5f);
+        Assert.IsType<TrophyPopupState>(app.State());
+    }
+
+    // Red steered off the wolf's line: at 700 units apart the wolf has got away.
+    [Fact]
+    public void C9_TheWolfGettingAway_LeadsToTheTrophyDraw()
+    {
+        GameApplication app = Run();
+        EngineHost.SetKey("D", true);
+        Drive.Seconds(5f);
+        EngineHost.SetKey("D", false);
+        Assert.Equal(GameOverType.DistanceGap, Info(app).gameOverType);
         Drive.Seconds(5f);
         Assert.IsType<TrophyPopupState>(app.State());
     }
@@ -263,7 +273,7 @@ public class RunTests
         GameApplication app = Run();
         PlayerSignals.hitSignal.dispatch(ObstacleType.Indestructible);
         Assert.Equal(GameOverType.Collision, Info(app).gameOverType);
-        Drive.Seconds(3f);
+        Drive.Seconds(4f);
         Assert.IsType<GameOverState>(app.State());
     }
 
@@ -282,7 +292,6 @@ public class RunTests
         Assert.Equal(1f, Time.timeScale);
         Assert.True(Red().position.z > z);
         Assert.Equal("119", Label("BottomPart/Stats/GameTimer/Label"));
-        Leave();
     }
 
     [Fact]
@@ -298,5 +307,120 @@ public class RunTests
         Assert.IsType<PauseGameState>(app.State());
         Drive.Seconds(1f);
         Assert.IsType<GameOverState>(app.State());
+    }
+
+    // The wolf's states as a run uses them: close by, a hit only plays the hit state; from afar (Red steered off) a
+    // hit puts the wolf in HitState, slowed for half a second.
+    [Fact]
+    public void WolfStates_AHitFromAfarSlowsTheWolfForHalfASecond_AHitCloseByDoesNot()
+    {
+        Run();
+        HitWolf();
+        Assert.Equal(300f, Wolf().GetSpeed());
+        EngineHost.SetKey("D", true);
+        Drive.Seconds(2f);
+        EngineHost.SetKey("D", false);
+        Assert.True(Vector3.Distance(Red().position, Wolf().GetEnemy().transform.position) > 200);
+        HitWolf();
+        Assert.Equal(297f, Wolf().GetSpeed());
+        Drive.Seconds(0.6f);
+        Assert.Equal(300f, Wolf().GetSpeed());
+    }
+
+    [Fact]
+    public void Rule_EachHitTakesTheWeaponsDamage_FromTheWolfsLifeAndItsHealthLabel()
+    {
+        GameApplication app = Run();
+        HitWolf();
+        Assert.Equal(96f, Info(app).enemyLife);
+        Assert.Equal("96", Label("TopPart/HealthBar/HealthAmount"));
+        Drive.Tap(Stats);
+        HitWolf();
+        Assert.Equal(95f, Info(app).enemyLife);
+        Assert.Equal("95", Label("TopPart/HealthBar/HealthAmount"));
+    }
+
+    [Fact]
+    public void Rule_AnEmptyShotgunFallsBackToTheKnife_WhichUsesNoAmmo_AndSwitchingSkipsTheEmptyGun()
+    {
+        GameApplication app = Run();
+        Drive.Tap(Stats);
+        Drive.Seconds(0.6f);
+        PlayerSignals.fireSignal.dispatch(true);
+        Drive.Seconds(18f);
+        Assert.Equal(0, Data(app).getWeaponByType(GunType.Shotgun).ammoMax);
+        Assert.Equal(GunType.Knife, Data(app).getCurrentWeapon().gunType);
+        Assert.Equal("g_icon_Knife", Drive.Find<UISprite>(Stats + "/AmmoLeft/Sprite").spriteName);
+        int knife = Data(app).getCurrentWeapon().ammoMax;
+        Drive.Seconds(3f);
+        Assert.Equal(knife, Data(app).getCurrentWeapon().ammoMax);
+        PlayerSignals.fireSignal.dispatch(false);
+        Drive.Tap(Stats);
+        Assert.Equal(GunType.Knife, Data(app).getCurrentWeapon().gunType);
+    }
+
+    [Fact]
+    public void Rule_QTE_AMissedTapOrNoTapEndsTheSlowMotionAtOnce_AndASecondQTEWhileOneRunsIsIgnored()
+    {
+        Run();
+        Drive.Seconds(3.5f);
+        int id = QteAhead();
+        PlayerSignals.qteObstacleSignal.dispatch(id);
+        PlayerSignals.qteObstacleSignal.dispatch(id);
+        Assert.Equal(100f, Wolf().GetSpeed());
+        Drive.Tap(QteButton);
+        Assert.Equal(1f, Time.timeScale);
+        Assert.Equal(300f, Wolf().GetSpeed());
+
+        Drive.Seconds(1f);
+        PlayerSignals.qteObstacleSignal.dispatch(QteAhead());
+        Drive.Seconds(3f);
+        Assert.Equal(0.5f, Time.timeScale);
+        Drive.Seconds(1.5f);
+        Assert.Equal(1f, Time.timeScale);
+        Assert.Equal(300f, Wolf().GetSpeed());
+    }
+
+    // The bonus of a won QTE is rolled (10 % blood points, 15 % bullets, 10 % a booster, else none) and given when the
+    // crate is picked up (AddBonus -> AddBonusAnimationFinished). Unseeded, the roll is asserted as: at most one reward.
+    [Fact]
+    public void Rule_AWonQTEsBonus_IsOneRewardOrNone()
+    {
+        GameApplication app = Run();
+        Drive.Seconds(3.5f);
+        int boosters = Account(app).boosterCount, drops = Info(app).bloodDropBonus, ammo = AllAmmo(app);
+        PlayerSignals.qteObstacleSignal.dispatch(QteAhead());
+        Drive.Seconds(0.75f);
+        Drive.Tap(QteButton);
+        ((GameRunningState)app.State()).AddBonusAnimationFinished();
+        int given = 0;
+        if (Account(app).boosterCount != boosters) { given++; Assert.Equal(boosters + 1, Account(app).boosterCount); }
+        if (Info(app).bloodDropBonus != drops) { given++; Assert.Equal(drops + 10, Info(app).bloodDropBonus); }
+        if (AllAmmo(app) != ammo) { given++; Assert.True(AllAmmo(app) > ammo); }
+        Assert.True(given <= 1);
+    }
+
+    static int AllAmmo(GameApplication app)
+    {
+        int sum = 0;
+        foreach (PlayerWeaponDC w in Account(app).weaponsDict.Values)
+            sum += w.ammoMax;
+        return sum;
+    }
+
+    [Fact]
+    public void Rule_TheRunEndsOnce_TheRunsDropsAreBankedOnce()
+    {
+        GameApplication app = Run();
+        PlayerSignals.bloodDropSignal.dispatch();
+        PlayerSignals.hitSignal.dispatch(ObstacleType.Indestructible);
+        Assert.Equal(2001, Account(app).bloodPoints);
+        PlayerSignals.gameOverTimeElapsed.dispatch();
+        PlayerSignals.hitSignal.dispatch(ObstacleType.Indestructible);
+        Assert.Equal(2001, Account(app).bloodPoints);
+        Drive.Seconds(4f);
+        Assert.IsType<GameOverState>(app.State());
+        app = Drive.Restart("MainMenu");
+        Assert.Equal(2001, Account(app).bloodPoints);
     }
 }

@@ -1,5 +1,7 @@
-// Stand-in for the Game Center plug-in: keeps the achievement progress the game reports (id -> sum of progress).
+// Stand-in for the Game Center plug-in: keeps the achievement progress the game reports (id -> sum of progress)
+// and logs each report.
 using System.Collections.Generic;
+using UnityEngine;
 
 public class GameCenterManager
 {
@@ -23,5 +25,6 @@ public class GameCenterManager
 		float current;
 		this.progress.TryGetValue(achievementId, out current);
 		this.progress[achievementId] = current + progress;
+		Debug.Log("Game Center: achievement " + achievementId + " +" + progress + ", progress " + this.progress[achievementId]);
 	}
 }
