@@ -3,6 +3,7 @@
 // SkillzDelegate; nothing in src makes it, so the test adds it as the host does. Hits on the wolf come only from a
 // prefab's collider, so the test dispatches the signal that the projectile's hit check sends.
 using System;
+using System.Collections.Generic;
 using System.IO;
 using UnityEngine;
 using Xunit;
@@ -12,7 +13,7 @@ namespace GameTests;
 // src/Assert.cs (the game's own soft check) is the global Assert; here Assert is xunit's.
 using Assert = Xunit.Assert;
 
-public class TournamentDataTests
+public class TournamentDataTests : IDisposable
 {
     const string Hud = "GameHud(Clone)/Camera/Anchor/Panel/";
     const string PauseButton = Hud + "TopLeftPart/PauseButton";
@@ -25,6 +26,23 @@ public class TournamentDataTests
 
     static string Label(string path) { return Drive.Find<UILabel>(path).text; }
 
+    // The object that the SDK's native side sends to; the host makes it as a scene would hold it, kept across loads.
+    static void AddSkillzDelegate()
+    {
+        UnityEngine.Object.DontDestroyOnLoad(EngineHost.AddSceneObject("SkillzDelegate", typeof(SkillzDelegate), null));
+    }
+
+    // What the game and the stand-ins print while the action runs.
+    static string Log(Action action)
+    {
+        TextWriter console = Console.Out;
+        var log = new StringWriter();
+        Console.SetOut(log);
+        try { action(); }
+        finally { Console.SetOut(console); }
+        return log.ToString();
+    }
+
     // The competition message from the SDK's native side, at the main menu of an account that has found a part (so
     // the camera intro hands over to the countdown); the loading screen stays 4 s before the Game scene.
     static GameApplication Tournament(string rules)
@@ -33,7 +51,7 @@ public class TournamentDataTests
         Data(app).setEpisodeTrophyCounter(1);
         Data(app).saveAccountData();
         app = Drive.Restart("MainMenu");
-        UnityEngine.Object.DontDestroyOnLoad(EngineHost.AddSceneObject("SkillzDelegate", typeof(SkillzDelegate), null));
+        AddSkillzDelegate();
         Drive.Seconds(1);
         Assert.True(EngineHost.Send("SkillzDelegate", "receiveSkillzMessage", rules));
         Drive.Seconds(4.1f);
@@ -53,6 +71,14 @@ public class TournamentDataTests
     {
         GameObject wolf = ((EnemyController)UnityEngine.Object.FindObjectOfType(typeof(EnemyController))).GetEnemy();
         PlayerSignals.hitEffectSignal.dispatch(new HitData(), wolf.transform.position, wolf.transform);
+    }
+
+    // On a device each start of the app is a new process: the tournament flag and the language handed to the
+    // localization manager, statics of the process, do not reach the next test's start.
+    public void Dispose()
+    {
+        Skillz.Active = false;
+        Static_LocalizationManager.getInstance.Initialize(null);
     }
 
     // A run left going keeps its handlers on the game's static signals into the next test; paused, it has taken them off.
@@ -138,8 +164,8 @@ public class TournamentDataTests
         Assert.Equal("42", Label(Score + "Hits/Value"));
         Assert.Equal("42", Label(Score + "Total Score/Value"));
 
-        Assert.True(Skillz.Active);
-        Drive.Seconds(5);
+        string log = Log(() => Drive.Seconds(5));
+        Assert.Contains("Skillz.ReportStats: 42", log);
         Assert.False(Skillz.Active);
         Assert.IsType<MainMenuState>(app.State());
     }
@@ -182,7 +208,7 @@ public class TournamentDataTests
 
         data = Data(Drive.Restart("MainMenu"));
         Assert.Equal(2345, data.getPlayerAccountData().bloodPoints);
-        var backup = (System.Collections.Generic.Dictionary<string, object>)LocalComms.readJSONFromFileDecrypted(
+        var backup = (Dictionary<string, object>)LocalComms.readJSONFromFileDecrypted(
             Drive.SaveFolder, "rr_acct_backup.kcya", "Data/Account/");
         Assert.Equal(2345L, Convert.ToInt64(backup["bloodPoints"]));
     }
@@ -200,7 +226,7 @@ public class TournamentDataTests
         Assert.Equal(2000, Data(Drive.Restart("MainMenu")).getPlayerAccountData().bloodPoints);
     }
 
-    // An account whose previous start was 2 s ago (within this month), with the time counted until then.
+    // The next start of an account whose last start was at lastTime, with the time in a row counted until then.
     static PlayerAccountDO LastStart(DateTime lastTime, double consecutiveTime)
     {
         PlayerDataController data = Data(Drive.Start("MainMenu"));
@@ -249,7 +275,7 @@ public class TournamentDataTests
         EngineHost.SetLanguage("Japanese");
         EngineHost.LoadScene("Intro");
         GameApplication app = EngineHost.AddSceneObject("GameApplication", typeof(GameApplication), null).GetComponent<GameApplication>();
-        UnityEngine.Object.DontDestroyOnLoad(EngineHost.AddSceneObject("SkillzDelegate", typeof(SkillzDelegate), null));
+        AddSkillzDelegate();
         Drive.Seconds(2.2f);
         Drive.Tap("Camera/Anchor/Panel/SlideShowSkipButton");
         Drive.Seconds(1);
@@ -269,17 +295,13 @@ public class TournamentDataTests
     {
         GameApplication app = Drive.Start("Game", "onCheat=true"); // the cheat build's draw always wins
         Drive.Seconds(1);
-        TextWriter console = Console.Out;
-        var log = new StringWriter();
-        Console.SetOut(log);
-        try
+        string log = Log(() =>
         {
             PlayerSignals.gameOverTimeElapsed.dispatch(); // what the HUD's timer sends when it runs out
             Drive.Seconds(5);
-        }
-        finally { Console.SetOut(console); }
+        });
         Assert.IsType<TrophyPopupState>(app.State());
-        Assert.Contains("achievements.GrandmaHead +" + 0.2f, log.ToString());
+        Assert.Contains("achievements.GrandmaHead +" + 0.2f, log);
     }
 
     // H6: between scenes the loading screen shows until the load, which waits 4 s for a run.
@@ -287,7 +309,7 @@ public class TournamentDataTests
     public void H6_LoadingScreen_ShowsBetweenScenes()
     {
         GameApplication app = Drive.Start("MainMenu");
-        UnityEngine.Object.DontDestroyOnLoad(EngineHost.AddSceneObject("SkillzDelegate", typeof(SkillzDelegate), null));
+        AddSkillzDelegate();
         Drive.Seconds(1);
         EngineHost.Send("SkillzDelegate", "receiveSkillzMessage", Rules);
         Assert.IsType<RestartState>(app.State());
