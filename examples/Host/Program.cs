@@ -21,6 +21,8 @@ static class Program
 
         EngineHost.LoadScene(scene);
         GameObject app = EngineHost.AddSceneObject("GameApplication", typeof(GameApplication), fields);
+        // The object that the Skillz SDK's native side messages; only a scene holds it, kept across loads.
+        UnityEngine.Object.DontDestroyOnLoad(EngineHost.AddSceneObject("SkillzDelegate", typeof(SkillzDelegate), null));
         EngineHost.RunFrames(1);
 
         string line;

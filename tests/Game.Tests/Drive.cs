@@ -13,6 +13,8 @@ static class Drive
     // A new device: an empty save folder; then the scene and the GameApplication object as the host makes them.
     public static GameApplication Start(string scene, params string[] fields)
     {
+        if (SaveFolder != null && Directory.Exists(SaveFolder))
+            Directory.Delete(SaveFolder, true);
         SaveFolder = Path.Combine(Path.GetTempPath(), "game-tests-" + Path.GetRandomFileName());
         return Restart(scene, fields);
     }
