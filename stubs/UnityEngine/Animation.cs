@@ -1,11 +1,10 @@
 // Stand-in for the Unity engine: legacy Animation and AnimationState. Any named clip exists with a placeholder
 // length of 1 s; states play over the frames.
-using System.Collections;
 using System.Collections.Generic;
 
 namespace UnityEngine
 {
-	public sealed class Animation : Behaviour, IEnumerable, ITicker
+	public sealed class Animation : Behaviour, ITicker
 	{
 		[System.NonSerialized] Dictionary<string, AnimationState> m_States;
 
@@ -37,8 +36,6 @@ namespace UnityEngine
 				return s;
 			}
 		}
-
-		public IEnumerator GetEnumerator() { return new List<AnimationState>(States.Values).GetEnumerator(); }
 
 		public bool isPlaying
 		{
@@ -133,7 +130,7 @@ namespace UnityEngine
 		public float weight { get; set; } = 1f;
 		public int layer { get; set; }
 		public float length { get { return 1f; } }
-		public float normalizedTime { get { return time / length; } set { time = value * length; } }
+		public float normalizedTime { get { return time / length; } }
 		public WrapMode wrapMode { get { return m_WrapMode ?? m_Animation.wrapMode; } set { m_WrapMode = value; } }
 
 		public void AddMixingTransform(Transform mix, bool recursive) { }

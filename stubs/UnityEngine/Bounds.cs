@@ -15,7 +15,6 @@ namespace UnityEngine
 		}
 
 		internal Vector3 center { get { return m_Center; } }
-		internal Vector3 extents { get { return m_Extents; } }
 		public Vector3 size { get { return m_Extents * 2f; } }
 		public Vector3 min { get { return m_Center - m_Extents; } }
 		internal Vector3 max { get { return m_Center + m_Extents; } }

@@ -22,12 +22,6 @@ namespace UnityEngine
 		public Animation animation { get { return m_GameObject.animation; } }
 		public Camera camera { get { return m_GameObject.camera; } }
 
-		public void SendMessage(string methodName) { m_GameObject.SendMessage(methodName); }
-		public void SendMessage(string methodName, object value) { m_GameObject.SendMessage(methodName, value); }
-		public void SendMessage(string methodName, object value, SendMessageOptions options) { m_GameObject.SendMessage(methodName, value, options); }
-		public void SendMessage(string methodName, SendMessageOptions options) { m_GameObject.SendMessage(methodName, options); }
-		public void BroadcastMessage(string methodName, object parameter = null, SendMessageOptions options = SendMessageOptions.RequireReceiver) { m_GameObject.BroadcastMessage(methodName, parameter, options); }
-
 		// Called once the component sits on its GameObject.
 		internal virtual void OnAttached() { }
 	}

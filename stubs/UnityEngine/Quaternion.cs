@@ -76,8 +76,6 @@ namespace UnityEngine
 			return new Quaternion(-rotation.x / n, -rotation.y / n, -rotation.z / n, rotation.w / n);
 		}
 
-		public static Quaternion LookRotation(Vector3 forward) { return LookRotation(forward, Vector3.up); }
-
 		public static Quaternion LookRotation(Vector3 forward, Vector3 upwards)
 		{
 			Vector3 f = forward.normalized;
@@ -131,22 +129,6 @@ namespace UnityEngine
 			Vector3 t = Vector3.Cross(q, point) * 2f;
 			return point + t * rotation.w + Vector3.Cross(q, t);
 		}
-
-		// Approximate equality, as the engine compares rotations.
-		public static bool operator ==(Quaternion a, Quaternion b)
-		{
-			return a.x * b.x + a.y * b.y + a.z * b.z + a.w * b.w > 0.999999f;
-		}
-		public static bool operator !=(Quaternion a, Quaternion b) { return !(a == b); }
-
-		public override bool Equals(object other)
-		{
-			if (!(other is Quaternion))
-				return false;
-			Quaternion q = (Quaternion)other;
-			return x.Equals(q.x) && y.Equals(q.y) && z.Equals(q.z) && w.Equals(q.w);
-		}
-		public override int GetHashCode() { return x.GetHashCode() ^ (y.GetHashCode() << 2) ^ (z.GetHashCode() >> 2) ^ (w.GetHashCode() >> 1); }
 
 		public override string ToString()
 		{

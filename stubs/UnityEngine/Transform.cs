@@ -111,7 +111,7 @@ namespace UnityEngine
 
 		public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler(value); } }
 
-		public Vector3 forward { get { return rotation * Vector3.forward; } set { rotation = Quaternion.LookRotation(value); } }
+		public Vector3 forward { get { return rotation * Vector3.forward; } }
 		public Vector3 right { get { return rotation * Vector3.right; } set { rotation = FromTo(Vector3.right, value); } }
 
 		// The shortest rotation that turns direction a onto direction b.

@@ -25,20 +25,6 @@ namespace UnityEngine
 		public static Vector2 operator +(Vector2 a, Vector2 b) { return new Vector2(a.x + b.x, a.y + b.y); }
 		public static Vector2 operator *(Vector2 a, float d) { return new Vector2(a.x * d, a.y * d); }
 
-		// Approximate equality, as the engine compares vectors.
-		public static bool operator ==(Vector2 a, Vector2 b)
-		{
-			float dx = a.x - b.x, dy = a.y - b.y;
-			return dx * dx + dy * dy < 1e-10f;
-		}
-		public static bool operator !=(Vector2 a, Vector2 b) { return !(a == b); }
-
-		public override bool Equals(object other)
-		{
-			return other is Vector2 && x.Equals(((Vector2)other).x) && y.Equals(((Vector2)other).y);
-		}
-		public override int GetHashCode() { return x.GetHashCode() ^ (y.GetHashCode() << 2); }
-
 		public override string ToString()
 		{
 			return string.Format(CultureInfo.InvariantCulture, "({0:F1}, {1:F1})", x, y);
