@@ -344,10 +344,11 @@ public class RunTests
     public void Rule_AnEmptyShotgunFallsBackToTheKnife_WhichUsesNoAmmo_AndSwitchingSkipsTheEmptyGun()
     {
         GameApplication app = Run();
+        Data(app).getWeaponByType(GunType.Shotgun).ammoMax = 3;
         Drive.Tap(Stats);
         Drive.Seconds(0.6f);
         PlayerSignals.fireSignal.dispatch(true);
-        Drive.Seconds(18f);
+        Drive.Seconds(4f);
         Assert.Equal(0, Data(app).getWeaponByType(GunType.Shotgun).ammoMax);
         Assert.Equal(GunType.Knife, Data(app).getCurrentWeapon().gunType);
         Assert.Equal("g_icon_Knife", Drive.Find<UISprite>(Stats + "/AmmoLeft/Sprite").spriteName);
