@@ -72,15 +72,6 @@ namespace UnityEngine
 			return true;
 		}
 
-		public static bool Press(string path, bool down)
-		{
-			GameObject go = FindActive(path);
-			if ((object)go == null)
-				return false;
-			go.SendMessage("OnPress", down, SendMessageOptions.DontRequireReceiver);
-			return true;
-		}
-
 		// The last made active object whose path ends with the given one.
 		internal static GameObject FindActive(string path)
 		{
