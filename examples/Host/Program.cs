@@ -1,5 +1,5 @@
-// The start: loads a scene, creates the GameApplication object as the scene holds it, sets the
-// inspector fields named on the command line, runs the player loop and reads commands from stdin.
+// The start: loads a scene with what it holds (SceneContents), sets the GameApplication's inspector fields named on
+// the command line, runs the player loop and reads commands from stdin.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -19,11 +19,7 @@ static class Program
             else fields[arg.Substring(0, eq)] = arg.Substring(eq + 1);
         }
 
-        EngineHost.LoadScene(scene);
-        GameObject app = EngineHost.AddSceneObject("GameApplication", typeof(GameApplication), fields);
-        // The object that the Skillz SDK's native side messages; only a scene holds it, kept across loads.
-        UnityEngine.Object.DontDestroyOnLoad(EngineHost.AddSceneObject("SkillzDelegate", typeof(SkillzDelegate), null));
-        EngineHost.RunFrames(1);
+        GameApplication app = SceneContents.Start(scene, fields);
 
         string line;
         while ((line = Console.ReadLine()) != null)
@@ -49,9 +45,8 @@ static class Program
 
     static float F(string s) { return float.Parse(s, CultureInfo.InvariantCulture); }
 
-    static void Show(GameObject app)
+    static void Show(GameApplication game)
     {
-        GameApplication game = app ? app.GetComponent<GameApplication>() : null;
         IState state = game ? game.stateManager.GetCurrentState() : null;
         Console.WriteLine("state: " + (state == null ? "none" : state.GetType().Name));
         foreach (UILabel label in UnityEngine.Object.FindObjectsOfType(typeof(UILabel)))

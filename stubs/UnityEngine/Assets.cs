@@ -55,7 +55,12 @@ namespace UnityEngine
 			else if (folder.Contains("Material"))
 				asset = new Material();
 			else
-				return new GameObject(name, true, true);
+			{
+				GameObject prefab = new GameObject(name, true, true);
+				if (EngineHost.PrefabHolds != null)
+					EngineHost.PrefabHolds(path, prefab);
+				return prefab;
+			}
 			asset.name = name;
 			return asset;
 		}

@@ -532,6 +532,8 @@ namespace UnityEngine
 			s_DestroyQueue.RemoveAll(o => o.m_Destroyed);
 			Application.s_LoadedLevel = index;
 			Application.s_LoadedLevelName = name;
+			if (EngineHost.SceneHolds != null)
+				EngineHost.SceneHolds(name);
 			foreach (MonoBehaviour mb in s_Behaviours.ToArray())
 				if (Ready(mb))
 					CallWith(mb, "OnLevelWasLoaded", index, true);

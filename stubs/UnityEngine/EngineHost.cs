@@ -10,6 +10,12 @@ namespace UnityEngine
 {
 	public static class EngineHost
 	{
+		// What a scene or a prefab holds and the code can't grow, given by the host as the scene or prefab file would
+		// hold it: SceneHolds runs on every load of a scene (with its name, before OnLevelWasLoaded), PrefabHolds on
+		// the first load of a blank prefab (with its path and the prefab).
+		public static Action<string> SceneHolds;
+		public static Action<string, GameObject> PrefabHolds;
+
 		// A fresh start: every object gone (DontDestroyOnLoad ones too), time, input, PlayerPrefs' cache and loaded
 		// assets cleared, the data folder set (default save/ under the working folder), language English, scene Intro.
 		public static void Reset(string persistentDataPath = null)

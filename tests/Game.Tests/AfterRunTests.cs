@@ -53,7 +53,7 @@ public class AfterRunTests
     {
         // A run ended by time up: the signal the HUD's timer sends when it runs out.
         GameApplication app = Drive.Start("Game");
-        Drive.Seconds(1);
+        Drive.Countdown(app);
         PlayerSignals.gameOverTimeElapsed.dispatch();
         Drive.Seconds(5);
         Assert.IsType<TrophyPopupState>(app.State());
@@ -211,6 +211,7 @@ public class AfterRunTests
         Drive.Seconds(6);
         Assert.IsType<GameRunningState>(app.State());
         Assert.Equal("Game", Application.loadedLevelName);
+        Drive.Countdown(app); // the loaded scene's camera intro hands over to the countdown
     }
 
     [Fact]

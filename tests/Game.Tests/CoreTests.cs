@@ -15,13 +15,13 @@ public class CoreTests
     const string PauseButton = "Camera/Anchor/Panel/TopLeftPart/PauseButton";
     const string CountdownLabel = "GameHud(Clone)/Camera/Anchor/Panel/CenterPart/IntroTimer/DisplayNum";
 
-    // A run of an account that holds one trophy, so the camera intro hands over to the HUD countdown.
+    // A new account's run, in its countdown after the camera intro.
     static GameApplication StartRun()
     {
-        GameApplication app = Drive.Start("MainMenu");
-        app.GetComponent<PlayerDataController>().setEpisodeTrophyCounter(1);
-        app.GetComponent<PlayerDataController>().saveAccountData();
-        return Drive.Restart("Game");
+        GameApplication app = Drive.Start("Game");
+        for (int i = 0; i < 1500 && string.IsNullOrEmpty(Drive.Find<UILabel>(CountdownLabel)?.text); i++)
+            Drive.Frames(1);
+        return app;
     }
 
     // A run left going keeps its handlers on the game's static signals into the next test's start; paused, it has
@@ -111,7 +111,6 @@ public class CoreTests
     public void PauseAndOptionsOverARun_PushPausesBelow_PopResumesIt()
     {
         GameApplication app = StartRun();
-        Drive.Seconds(2);
         IState run = app.State();
         UILabel countdown = Drive.Find<UILabel>(CountdownLabel);
         string shown = countdown.text;

@@ -1,4 +1,4 @@
-// Starts the game as the host does: a scene, the GameApplication object with its inspector fields, frames.
+// Starts the game as the host does (SceneContents: a scene with what it holds, the GameApplication's inspector fields).
 using System.Collections.Generic;
 using System.IO;
 using UnityEngine;
@@ -24,13 +24,10 @@ static class Drive
     {
         EngineHost.Reset(SaveFolder);
         FreshSignals();
-        EngineHost.LoadScene(scene);
         var values = new Dictionary<string, string>();
         foreach (string f in fields)
             values[f.Substring(0, f.IndexOf('='))] = f.Substring(f.IndexOf('=') + 1);
-        GameObject go = EngineHost.AddSceneObject("GameApplication", typeof(GameApplication), values);
-        EngineHost.RunFrames(1);
-        return go.GetComponent<GameApplication>();
+        return SceneContents.Start(scene, values);
     }
 
     // A new process has new signals: no handler of an earlier test's run is left on them.
@@ -48,6 +45,14 @@ static class Drive
     }
 
     public static void Frames(int n) { EngineHost.RunFrames(n); }
+
+    // Frames until the run can start: its camera intro, then its countdown.
+    public static void Countdown(GameApplication app)
+    {
+        for (int i = 0; i < 1500 && !app.GetComponent<PlayerDataController>().getPlayerInfoData().canStart; i++)
+            Frames(1);
+        Xunit.Assert.True(app.GetComponent<PlayerDataController>().getPlayerInfoData().canStart);
+    }
 
     public static void Seconds(float s) { EngineHost.RunFrames((int)(s * 60) + 1); }
 

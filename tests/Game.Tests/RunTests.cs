@@ -50,15 +50,32 @@ public class RunTests
         return app;
     }
 
-    // A new user's run past its countdown. The camera intro of an account with no part found hands over to the
-    // countdown by name (CameraAnimation.FadeInRedFinished -> InitialTimerStart) only if the runner is still short of
-    // the scene's camera; the placeholder camera stands at the origin, so the intro ends first and the call is made here.
+    // The names the camera intro shows and the countdown's texts, each as it first shows, until the run can start.
+    static (List<string> names, List<string> countdown) Countdown(GameApplication app)
+    {
+        var names = new List<string>();
+        var countdown = new List<string>();
+        for (int i = 0; i < 1500 && !Info(app).canStart; i++)
+        {
+            Drive.Frames(1);
+            Shown(names, Drive.Find<UILabel>(Hud + "BottomPart/Name"));
+            Shown(countdown, Drive.Find<UILabel>(Hud + "CenterPart/IntroTimer/DisplayNum"));
+        }
+        Assert.True(Info(app).canStart);
+        return (names, countdown);
+    }
+
+    static void Shown(List<string> shown, UILabel label)
+    {
+        if (label != null && label.color.a > 0 && !string.IsNullOrEmpty(label.text) && (shown.Count == 0 || shown[shown.Count - 1] != label.text))
+            shown.Add(label.text);
+    }
+
+    // A new user's run past its countdown.
     static GameApplication Run()
     {
         GameApplication app = ToRun();
-        ((GameRunningState)app.State()).InitialTimerStart();
-        Drive.Seconds(4.6f);
-        Assert.True(Info(app).canStart);
+        Countdown(app);
         return app;
     }
 
@@ -83,22 +100,17 @@ public class RunTests
         return id;
     }
 
-    [Fact]
-    public void C1_ReturningUser_IntroHandsOverToTheCountdown_ThenTheRunGoes()
+    // The camera intro shows the wolf's and Red's names to a new user (none to one who has found a part), then hands
+    // over to the countdown; then the run's clock runs.
+    [Theory]
+    [InlineData(false)]
+    [InlineData(true)]
+    public void C1_TheCameraIntroHandsOverToTheCountdown_ThenTheRunGoes(bool partFound)
     {
-        GameApplication app = ToRun("onCheat=true");
-        var shown = new List<string>();
-        for (int i = 0; i < 330 && shown.Count < 6; i++)
-        {
-            Drive.Frames(1);
-            string text = Label("CenterPart/IntroTimer/DisplayNum");
-            if (!string.IsNullOrEmpty(text) && (shown.Count == 0 || shown[shown.Count - 1] != text))
-                shown.Add(text);
-        }
-        Assert.Equal(new[] { "Stage 1", "Ready", "3", "2", "1", "Start" }, shown);
-        Assert.False(Info(app).canStart);
-        Drive.Seconds(1.2f);
-        Assert.True(Info(app).canStart);
+        GameApplication app = partFound ? ToRun("onCheat=true") : ToRun();
+        var (names, countdown) = Countdown(app);
+        Assert.Equal(partFound ? new string[0] : new[] { "WOLF", "RED" }, names);
+        Assert.Equal(new[] { "Stage 1", "Ready", "3", "2", "1", "Start" }, countdown);
         int time = int.Parse(Label("BottomPart/Stats/GameTimer/Label"));
         Drive.Seconds(2f);
         Assert.Equal((time - 2).ToString(), Label("BottomPart/Stats/GameTimer/Label"));
@@ -382,23 +394,32 @@ public class RunTests
         Assert.Equal(300f, Wolf().GetSpeed());
     }
 
-    // The bonus of a won QTE is rolled (10 % blood points, 15 % bullets, 10 % a booster, else none) and given when the
-    // crate is picked up (AddBonus -> AddBonusAnimationFinished). Unseeded, the roll is asserted as: at most one reward.
+    // A won QTE rolls its bonus (10 % blood points, 15 % bullets, 10 % a booster, else none); a bonus shows its crate
+    // and the gauge goes. Picking the crate up (the collider check's hitAmmo) gives that one reward.
     [Fact]
-    public void Rule_AWonQTEsBonus_IsOneRewardOrNone()
+    public void Rule_AWonQTEsBonus_ShowsItsCrate_AndPickingItUpGivesIt()
     {
         GameApplication app = Run();
-        Drive.Seconds(3.5f);
-        int boosters = Account(app).boosterCount, drops = Info(app).bloodDropBonus, ammo = AllAmmo(app);
-        PlayerSignals.qteObstacleSignal.dispatch(QteAhead());
-        Drive.Seconds(0.75f);
-        Drive.Tap(QteButton);
-        ((GameRunningState)app.State()).AddBonusAnimationFinished();
-        int given = 0;
-        if (Account(app).boosterCount != boosters) { given++; Assert.Equal(boosters + 1, Account(app).boosterCount); }
-        if (Info(app).bloodDropBonus != drops) { given++; Assert.Equal(drops + 10, Info(app).bloodDropBonus); }
-        if (AllAmmo(app) != ammo) { given++; Assert.True(AllAmmo(app) > ammo); }
-        Assert.True(given <= 1);
+        Ammo crate = null;
+        for (int i = 0; i < 30 && crate == null; i++)
+        {
+            Drive.Seconds(i == 0 ? 3.5f : 1.5f);
+            PlayerSignals.qteObstacleSignal.dispatch(QteAhead());
+            Drive.Seconds(0.75f);
+            Drive.Tap(QteButton);
+            foreach (Ammo ammo in Object.FindObjectsOfType(typeof(Ammo)))
+                if (ammo.gameObject.activeInHierarchy && ammo.GetComponentInChildren<UISprite>().spriteName.StartsWith("g_qte_"))
+                    crate = ammo;
+        }
+        Assert.NotNull(crate);
+        Assert.Null(GameObject.Find(Hud + "CenterPart/QTEAccuracyGauge"));
+        int boosters = Account(app).boosterCount, drops = Info(app).bloodDropBonus, ammoMax = AllAmmo(app);
+        string bonus = crate.GetComponentInChildren<UISprite>().spriteName;
+        PlayerSignals.hitAmmo.dispatch(crate.gameObject);
+        Assert.Equal(bonus == "g_qte_Booster" ? boosters + 1 : boosters, Account(app).boosterCount);
+        Assert.Equal(bonus == "g_qte_Bloodpoints" ? drops + 10 : drops, Info(app).bloodDropBonus);
+        Assert.Equal(bonus == "g_qte_Bullets", AllAmmo(app) > ammoMax);
+        Assert.False(crate.gameObject.activeSelf);
     }
 
     static int AllAmmo(GameApplication app)

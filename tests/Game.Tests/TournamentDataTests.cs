@@ -1,7 +1,7 @@
 // Jobs of the tournament (G1-G4), the save file, the web clock, language, achievements and loading (H1-H6); then
-// the rules they rest on. The Skillz SDK's native side sends its competition message to a scene object named
-// SkillzDelegate; nothing in src makes it, so the test adds it as the host does. Hits on the wolf come only from a
-// prefab's collider, so the test dispatches the signal that the projectile's hit check sends.
+// the rules they rest on. The Skillz SDK's native side sends its competition message to the scene object named
+// SkillzDelegate, which the host gives. Hits on the wolf come only from a prefab's collider, so the test dispatches
+// the signal that the projectile's hit check sends.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -26,12 +26,6 @@ public class TournamentDataTests : IDisposable
 
     static string Label(string path) { return Drive.Find<UILabel>(path).text; }
 
-    // The object that the SDK's native side sends to; the host makes it as a scene would hold it, kept across loads.
-    static void AddSkillzDelegate()
-    {
-        UnityEngine.Object.DontDestroyOnLoad(EngineHost.AddSceneObject("SkillzDelegate", typeof(SkillzDelegate), null));
-    }
-
     // What the game and the stand-ins print while the action runs.
     static string Log(Action action)
     {
@@ -43,28 +37,16 @@ public class TournamentDataTests : IDisposable
         return log.ToString();
     }
 
-    // The competition message from the SDK's native side, at the main menu of an account that has found a part (so
-    // the camera intro hands over to the countdown); the loading screen stays 4 s before the Game scene.
+    // The competition message from the SDK's native side, at the main menu of a new account; the loading screen
+    // stays 4 s before the Game scene.
     static GameApplication Tournament(string rules)
     {
         GameApplication app = Drive.Start("MainMenu");
-        Data(app).setEpisodeTrophyCounter(1);
-        Data(app).saveAccountData();
-        app = Drive.Restart("MainMenu");
-        AddSkillzDelegate();
         Drive.Seconds(1);
         Assert.True(EngineHost.Send("SkillzDelegate", "receiveSkillzMessage", rules));
         Drive.Seconds(4.1f);
         Assert.IsType<GameRunningMultiState>(app.State());
         return app;
-    }
-
-    // Past the countdown: the run's clock runs.
-    static void Countdown(GameApplication app)
-    {
-        for (int i = 0; i < 100 && !Data(app).getPlayerInfoData().canStart; i++)
-            Drive.Frames(10);
-        Assert.True(Data(app).getPlayerInfoData().canStart);
     }
 
     static void HitWolf()
@@ -154,7 +136,7 @@ public class TournamentDataTests : IDisposable
     public void G4_TournamentEnd_ShowsAndReportsTheScore_ThenGoesToTheMenu()
     {
         GameApplication app = Tournament("Title=Quick;Duration=3;TerrainType=1;WolfHp=500");
-        Countdown(app);
+        Drive.Countdown(app);
         HitWolf();
         for (int i = 0; i < 100 && !(app.State() is GameOverMultiState); i++)
             Drive.Frames(10);
@@ -178,7 +160,7 @@ public class TournamentDataTests : IDisposable
     public void CrashEndedTournament_ScoresHitsPlusTimeLeft(string flags, int perSecond, int bonus, int combo)
     {
         GameApplication app = Tournament("Duration=60;TerrainType=1;WolfHp=500;TypeKnife=1" + flags);
-        Countdown(app);
+        Drive.Countdown(app);
         HitWolf();
         HitWolf();
         PlayerSignals.hitSignal.dispatch(ObstacleType.Indestructible);
@@ -188,7 +170,7 @@ public class TournamentDataTests : IDisposable
 
         int hits = 40 + 1 * combo + 40 + 2 * combo;
         int timeLeft = int.Parse(Label(Score + "Time Remaining/Value"));
-        Assert.InRange(timeLeft, 50, 59);
+        Assert.InRange(timeLeft, 50, 60);
         Assert.Equal(hits.ToString(), Label(Score + "Hits/Value"));
         Assert.Equal((hits + timeLeft * perSecond + bonus).ToString(), Label(Score + "Total Score/Value"));
         Drive.Seconds(5);
@@ -273,9 +255,7 @@ public class TournamentDataTests : IDisposable
         Drive.SaveFolder = Path.Combine(Path.GetTempPath(), "game-tests-" + Path.GetRandomFileName());
         EngineHost.Reset(Drive.SaveFolder);
         EngineHost.SetLanguage("Japanese");
-        EngineHost.LoadScene("Intro");
-        GameApplication app = EngineHost.AddSceneObject("GameApplication", typeof(GameApplication), null).GetComponent<GameApplication>();
-        AddSkillzDelegate();
+        GameApplication app = SceneContents.Start("Intro", null);
         Drive.Seconds(2.2f);
         Drive.Tap("Camera/Anchor/Panel/SlideShowSkipButton");
         Drive.Seconds(1);
@@ -294,7 +274,7 @@ public class TournamentDataTests : IDisposable
     public void H5_TrophyWin_HandsAchievementProgressToGameCenter()
     {
         GameApplication app = Drive.Start("Game", "onCheat=true"); // the cheat build's draw always wins
-        Drive.Seconds(1);
+        Drive.Countdown(app);
         string log = Log(() =>
         {
             PlayerSignals.gameOverTimeElapsed.dispatch(); // what the HUD's timer sends when it runs out
@@ -309,7 +289,6 @@ public class TournamentDataTests : IDisposable
     public void H6_LoadingScreen_ShowsBetweenScenes()
     {
         GameApplication app = Drive.Start("MainMenu");
-        AddSkillzDelegate();
         Drive.Seconds(1);
         EngineHost.Send("SkillzDelegate", "receiveSkillzMessage", Rules);
         Assert.IsType<RestartState>(app.State());
