@@ -280,13 +280,30 @@ public class StoreState : BasicGameState
     #endregion
 
     #region Buying blood points
-    // The product is the pack's button; the billing plug-in answers through AndroidListener.OnPurchaseResult to InAppPurchaseManager.
+    // The product is the pack's button, named after its blood points; the billing plug-in answers through
+    // AndroidListener.OnPurchaseResult to InAppPurchaseManager. The input blocker stays on until the answer.
     private void onClickBloodPoints(GameObject go)
     {
         playSFX(SFXType.SFX_OK);
 #if UNITY_ANDROID
+        m_storeController._InputBlocker.collider.enabled = true;
+        long amount = long.Parse(go.name.Substring("btn_".Length));
+        InAppPurchaseManager.Ask(AndroidInAppBilling.TAG, paid => onPurchaseAnswer(paid, amount));
         AndroidInAppBilling.PurchaseItem(AndroidInAppBilling.TAG, go.name, PUBLIC_KEY);
 #endif
+    }
+
+    private void onPurchaseAnswer(bool paid, long amount)
+    {
+        Debug.Log("blood points pack of " + amount + (paid ? ": paid" : ": not paid"));
+        m_storeController._InputBlocker.collider.enabled = false;
+        if (paid)
+        {
+            playSFX(SFXType.SFX_Cash_Register);
+            mDataController.addBloodPoints(amount);
+            mDataController.saveAccountData();
+            updateLabels();
+        }
     }
     #endregion
 

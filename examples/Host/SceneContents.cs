@@ -1,5 +1,5 @@
-// What Unity's scene files hold and the game's code looks up but can't grow, given to the engine stand-in's driver
-// as the scenes hold them. The start (Program) and the tests begin the game through Start.
+// What Unity's scene files and the Android build hold and the game's code looks up but can't grow, given to the
+// engine stand-in's driver as they hold them. The start (Program) and the tests begin the game through Start.
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -14,10 +14,14 @@ public static class SceneContents
     public static GameApplication Start(string scene, IDictionary<string, string> fields)
     {
         EngineHost.SceneHolds = Holds;
+        // The billing plug-in's Java side, which the Android build holds.
+        EngineHost.JavaClass("com.gartatix.plugins.store.IabUnityBridge", typeof(IabUnityBridge));
         EngineHost.LoadScene(scene);
         GameObject app = EngineHost.AddSceneObject("GameApplication", typeof(GameApplication), fields);
         // The object that the Skillz SDK's native side messages.
         Object.DontDestroyOnLoad(EngineHost.AddSceneObject("SkillzDelegate", typeof(SkillzDelegate), null));
+        // The object that the billing plug-in's Java side answers.
+        Object.DontDestroyOnLoad(EngineHost.AddSceneObject("AndroidListener", typeof(AndroidListener), null));
         EngineHost.RunFrames(1);
         return app.GetComponent<GameApplication>();
     }

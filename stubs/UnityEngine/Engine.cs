@@ -17,6 +17,7 @@ namespace UnityEngine
 		internal static readonly List<Coroutine> s_Coroutines = new List<Coroutine>();
 		internal static readonly List<Invocation> s_Invokes = new List<Invocation>();
 		internal static readonly List<Component> s_Tickers = new List<Component>();
+		internal static readonly List<Action> s_Posted = new List<Action>();
 		internal static string s_PendingLevel;
 		static double s_FixedTime;
 
@@ -399,6 +400,10 @@ namespace UnityEngine
 		internal static void RunFrame()
 		{
 			Time.Advance();
+			Action[] posted = s_Posted.ToArray();
+			s_Posted.Clear();
+			foreach (Action deliver in posted)
+				deliver();
 			MonoBehaviour[] all = s_Behaviours.ToArray();
 			foreach (MonoBehaviour mb in all)
 				if (!mb.m_Started && Ready(mb))
@@ -556,6 +561,7 @@ namespace UnityEngine
 			s_Coroutines.Clear();
 			s_Invokes.Clear();
 			s_Tickers.Clear();
+			s_Posted.Clear();
 			s_PendingLevel = null;
 			s_FixedTime = 0;
 		}

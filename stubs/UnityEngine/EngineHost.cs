@@ -122,6 +122,19 @@ namespace UnityEngine
 			return true;
 		}
 
+		// As a native plug-in's UnitySendMessage: delivered to the object of that name at the start of the next frame.
+		public static void Post(string objectName, string method, string arg)
+		{
+			Engine.s_Posted.Add(() =>
+			{
+				if (!Send(objectName, method, arg))
+					Debug.LogWarning("no object named " + objectName + " for " + method);
+			});
+		}
+
+		// The Java class of a native plug-in, given by that plug-in's stand-in as a type whose public methods take the calls.
+		public static void JavaClass(string className, Type javaSide) { AndroidJavaObject.s_JavaClasses[className] = javaSide; }
+
 		public static void SetLanguage(string language)
 		{
 			Application.s_Language = (SystemLanguage)Enum.Parse(typeof(SystemLanguage), language, true);

@@ -266,22 +266,37 @@ public class StoreOptionsTests
         Assert.False(EngineHost.Tap(BUTTON));
     }
 
+    // A pack goes to billing with the store's input blocker on; the billing stand-in answers unpaid on the next
+    // frame: the blocker goes off and nothing is granted.
     [Fact]
     public void E7_BloodPointPack_BillingAnswersUnpaid_NothingGranted()
     {
         Pause("StoreButton");
         TapFor(STORE + "Others/Tabs/btn_bloodpoints_tab", 1f);
-        TextWriter console = Console.Out;
-        var log = new StringWriter();
-        Console.SetOut(log);
-        try { TapFor(STORE + "BloodPointsShop/btn_001000", 1f); }
-        finally { Console.SetOut(console); }
-
-        Assert.Contains("purchase now: btn_001000", log.ToString()); // handed to the billing bridge
-        Assert.DoesNotContain("Exception", log.ToString());
+        Collider blocker = Drive.Find<Collider>(STORE + "BloodPointsShop/connecting_black");
+        Drive.Tap(STORE + "BloodPointsShop/btn_001000");
+        Assert.True(blocker.enabled);
+        Drive.Frames(1);
+        Assert.False(blocker.enabled);
         Assert.Equal(2000, Account.bloodPoints);
         Assert.Equal("2000", Label(STORE + "Others/Window/RemainingBloodPoints/Value"));
         Assert.IsType<StoreState>(app.State());
+    }
+
+    // The one exception to "unpaid": the test answers paid as the billing plug-in's native side does, before the
+    // stand-in's answer comes. The pack's blood points are added, shown and saved.
+    [Fact]
+    public void E7_BloodPointPack_PaidAnswer_AddsThePacksBloodPoints()
+    {
+        Pause("StoreButton");
+        TapFor(STORE + "Others/Tabs/btn_bloodpoints_tab", 1f);
+        Drive.Tap(STORE + "BloodPointsShop/btn_005000");
+        EngineHost.Send("AndroidListener", "OnPurchaseResult", "request=" + AndroidInAppBilling.TAG + ";success=true");
+        Drive.Frames(1);
+        Assert.Equal(7000, Account.bloodPoints);
+        Assert.Equal("7000", Label(STORE + "Others/Window/RemainingBloodPoints/Value"));
+        app = Drive.Restart("MainMenu");
+        Assert.Equal(7000, Account.bloodPoints);
     }
 
     // ---------- F1-F6: options and credits ----------
