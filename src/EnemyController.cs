@@ -107,7 +107,11 @@ public class EnemyController : BasicController {
 		}
 	}
 
+	// With the vibration option on, the device vibrates on each hit.
 	public void onProjectileHit (Vector3 point, Transform colliderTransform) {
+		if(VibeOn) {
+			Handheld.Vibrate();
+		}
 		_enemyView.addWolfHitEffect(point, colliderTransform);
 		_enemyView.dropBlood(point);
 		if(_hitStateManager.GetCurrentState() != _hitState) {

@@ -15,7 +15,10 @@ static class Program
         {
             int eq = arg.IndexOf('=');
             if (eq < 0) scene = arg;
-            else if (arg.StartsWith("language=")) EngineHost.SetLanguage(arg.Substring(eq + 1));
+            else if (arg.StartsWith("language="))
+            {
+                if (!EngineHost.SetLanguage(arg.Substring(eq + 1))) Console.WriteLine("unknown language: " + arg.Substring(eq + 1));
+            }
             else fields[arg.Substring(0, eq)] = arg.Substring(eq + 1);
         }
 
@@ -30,7 +33,9 @@ static class Program
             {
                 case "frames": EngineHost.RunFrames(int.Parse(words[1])); break;
                 case "tap": Console.WriteLine(EngineHost.Tap(words[1]) ? "tapped " + words[1] : "no active object at " + words[1]); break;
-                case "key": EngineHost.SetKey(words[1], words[2] == "down"); break;
+                case "key":
+                    if (!EngineHost.SetKey(words[1], words[2] == "down")) Console.WriteLine("unknown key: " + words[1]);
+                    break;
                 case "tilt": EngineHost.SetTilt(F(words[1]), F(words[2]), F(words[3])); break;
                 case "send":
                     if (!EngineHost.Send(words[1], words[2], words.Length > 3 ? string.Join(" ", words, 3, words.Length - 3) : null))

@@ -14,6 +14,7 @@ public static class SceneContents
     public static GameApplication Start(string scene, IDictionary<string, string> fields)
     {
         EngineHost.SceneHolds = Holds;
+        EngineHost.NeverGrown = new[] { typeof(BasicController) }; // the game adds its controllers itself
         // The billing plug-in's Java side, which the Android build holds.
         EngineHost.JavaClass("com.gartatix.plugins.store.IabUnityBridge", typeof(IabUnityBridge));
         EngineHost.LoadScene(scene);

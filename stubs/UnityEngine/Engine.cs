@@ -218,6 +218,11 @@ namespace UnityEngine
 				return null;
 			object[] args = null;
 			ParameterInfo[] ps = m.GetParameters();
+			if (ps.Length == 1 && !hasArg)
+			{
+				Debug.LogError(mb.GetType().Name + "." + name + " takes an argument, and none was sent: not called");
+				return null;
+			}
 			if (ps.Length == 1)
 			{
 				Type pt = ps[0].ParameterType;

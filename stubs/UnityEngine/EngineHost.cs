@@ -16,6 +16,9 @@ namespace UnityEngine
 		public static Action<string> SceneHolds;
 		public static Action<string, GameObject> PrefabHolds;
 
+		// Component types that the game always adds itself (its controllers): a placeholder never grows them.
+		public static Type[] NeverGrown = new Type[0];
+
 		// A fresh start: every object gone (DontDestroyOnLoad ones too), time, input, PlayerPrefs' cache and loaded
 		// assets cleared, the data folder set (default save/ under the working folder), language English, scene Intro.
 		public static void Reset(string persistentDataPath = null)
@@ -100,7 +103,15 @@ namespace UnityEngine
 			return found;
 		}
 
-		public static void SetKey(string keyName, bool down) { Input.SetKey((KeyCode)Enum.Parse(typeof(KeyCode), keyName, true), down); }
+		// False for a key that the game doesn't read.
+		public static bool SetKey(string keyName, bool down)
+		{
+			KeyCode key;
+			if (!Enum.TryParse(keyName, true, out key) || !Enum.IsDefined(typeof(KeyCode), key))
+				return false;
+			Input.SetKey(key, down);
+			return true;
+		}
 
 		public static void SetAxis(string axisName, float value) { Input.SetAxis(axisName, value); }
 
@@ -135,9 +146,14 @@ namespace UnityEngine
 		// The Java class of a native plug-in, given by that plug-in's stand-in as a type whose public methods take the calls.
 		public static void JavaClass(string className, Type javaSide) { AndroidJavaObject.s_JavaClasses[className] = javaSide; }
 
-		public static void SetLanguage(string language)
+		// False for a language that the game has no text for.
+		public static bool SetLanguage(string language)
 		{
-			Application.s_Language = (SystemLanguage)Enum.Parse(typeof(SystemLanguage), language, true);
+			SystemLanguage value;
+			if (!Enum.TryParse(language, true, out value) || !Enum.IsDefined(typeof(SystemLanguage), value))
+				return false;
+			Application.s_Language = value;
+			return true;
 		}
 	}
 }

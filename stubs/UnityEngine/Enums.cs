@@ -4,7 +4,7 @@ namespace UnityEngine
 	public enum CameraClearFlags { SolidColor, Color, Nothing }
 	public enum FullScreenMovieControlMode { CancelOnInput }
 	public enum FullScreenMovieScalingMode { AspectFit }
-	public enum KeyCode { A, D }
+	public enum KeyCode { A, D, LeftArrow, RightArrow }
 	public enum NetworkReachability { NotReachable, ReachableViaLocalAreaNetwork }
 	public enum PlayMode { StopAll }
 	public enum QueueMode { PlayNow }

@@ -74,11 +74,15 @@ namespace UnityEngine
 			return Grow(type);
 		}
 
-		// A placeholder adds a component it lacks, of the plain concrete kind for an abstract type.
+		// A placeholder adds a component it lacks, of the plain concrete kind for an abstract type, but none that the
+		// game always adds itself.
 		internal Component Grow(Type type)
 		{
 			if (!m_Placeholder || m_Destroyed || !typeof(Component).IsAssignableFrom(type))
 				return null;
+			foreach (Type own in EngineHost.NeverGrown)
+				if (own.IsAssignableFrom(type))
+					return null;
 			if (type == typeof(Collider))
 				type = typeof(BoxCollider);
 			else if (type == typeof(Renderer))
@@ -103,8 +107,12 @@ namespace UnityEngine
 		{
 			List<Component> found = new List<Component>();
 			Collect(typeof(T), includeInactive, found, false);
-			if (found.Count == 0 && (includeInactive || activeInHierarchy) && (object)Grow(typeof(T)) != null)
-				found.Add(Grow(typeof(T)));
+			if (found.Count == 0 && (includeInactive || activeInHierarchy))
+			{
+				Component grown = Grow(typeof(T));
+				if ((object)grown != null)
+					found.Add(grown);
+			}
 			T[] result = new T[found.Count];
 			for (int i = 0; i < result.Length; i++)
 				result[i] = (T)(object)found[i];

@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine: Handheld; no movie is played here.
+// Stand-in for the Unity engine: Handheld; no movie is played here, and a vibration is a line in the output.
 namespace UnityEngine
 {
 	public static class Handheld
@@ -7,5 +7,7 @@ namespace UnityEngine
 		{
 			return false;
 		}
+
+		public static void Vibrate() { Debug.Log("Handheld.Vibrate"); }
 	}
 }

@@ -16,13 +16,16 @@ namespace UnityEngine
 
 		public static bool GetKey(KeyCode key) { return s_Keys.Contains(key); }
 
-		// An axis the host did not set follows its keys as Unity's default input manager maps them: Horizontal, A and D.
+		// An axis the host did not set follows its keys as Unity's default input manager maps them: Horizontal, A and D
+		// or the left and right arrows.
 		public static float GetAxis(string axisName)
 		{
 			float value;
 			if (s_Axes.TryGetValue(axisName, out value))
 				return value;
-			return axisName == "Horizontal" ? (GetKey(KeyCode.D) ? 1f : 0f) - (GetKey(KeyCode.A) ? 1f : 0f) : 0f;
+			if (axisName != "Horizontal")
+				return 0f;
+			return (GetKey(KeyCode.D) || GetKey(KeyCode.RightArrow) ? 1f : 0f) - (GetKey(KeyCode.A) || GetKey(KeyCode.LeftArrow) ? 1f : 0f);
 		}
 
 		internal static void SetKey(KeyCode key, bool down)

@@ -133,6 +133,27 @@ public class IntroMenuTests
         Assert.True(Account(app).vibeEnabled);
     }
 
+    // The vibration option reaches the run: a hit on the wolf vibrates the device only while the option is on.
+    [Theory]
+    [InlineData(false)]
+    [InlineData(true)]
+    public void VibrationOption_AHitOnTheWolfVibratesOnlyWhenOn(bool switchedOff)
+    {
+        GameApplication app = MainMenu(s => Drive.Start(s));
+        if (switchedOff) Tap(Toggles + "VibeButton");
+        Tap(Play);
+        Drive.Seconds(1.5f);
+        Tap("Camera/Anchor/Panel/IUnderstandButton");
+        Drive.Countdown(app);
+        GameObject wolf = ((EnemyController)UnityEngine.Object.FindObjectOfType(typeof(EnemyController))).GetEnemy();
+        TextWriter console = Console.Out;
+        var log = new StringWriter();
+        Console.SetOut(log);
+        try { PlayerSignals.hitEffectSignal.dispatch(new HitData(), wolf.transform.position, wolf.transform); } // the projectile's hit check
+        finally { Console.SetOut(console); }
+        Assert.Equal(!switchedOff, log.ToString().Contains("Handheld.Vibrate"));
+    }
+
     [Fact]
     public void FacebookInvite_GivesTheBonus_ThenTheButtonIsGoneOnTheNextStart()
     {

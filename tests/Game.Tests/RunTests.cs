@@ -124,9 +124,9 @@ public class RunTests
         Drive.Seconds(0.5f);
         EngineHost.SetKey("D", false);
         Assert.True(Red().position.x > 20);
-        EngineHost.SetKey("A", true);
+        EngineHost.SetKey("LeftArrow", true);
         Drive.Seconds(1.5f);
-        EngineHost.SetKey("A", false);
+        EngineHost.SetKey("LeftArrow", false);
         Assert.True(Red().position.x < -20);
     }
 
