@@ -78,7 +78,7 @@ public class AfterRunTests
     }
 
     [Fact]
-    public void D2_AutoShareCheckboxesStayDisabledWithoutASession()
+    public void D2_NoSession_AutoShareCheckboxesStayDisabled()
     {
         Start(true, "TROPHYPOPUP", "onCheat=true");
         foreach (string box in new[] { "FacebookCheckbox", "TwitterCheckbox" })
@@ -92,6 +92,60 @@ public class AfterRunTests
         Assert.False(SocialManager.IsAutoShareFBEnabled());
         Assert.False(SocialManager.IsAutoShareTWEnabled());
         // The slot machine that follows is spun, so that no machine is left listening for a result.
+        Drive.Tap(Slot + "Others/Switch");
+        Drive.Seconds(3);
+    }
+
+    static string Log(System.Action action)
+    {
+        System.IO.TextWriter console = System.Console.Out;
+        var log = new System.IO.StringWriter();
+        System.Console.SetOut(log);
+        try { action(); }
+        finally { System.Console.SetOut(console); }
+        return log.ToString();
+    }
+
+    // A player connects Facebook and Twitter in the options of the pause menu, and the run ends by time up (the
+    // signal the HUD's timer sends) in the cheat build, whose draw always wins. The popup shows both boxes ticked
+    // before it listens to them, and auto-share is saved on a change: each box is unticked and ticked again.
+    [Fact]
+    public void D2_TickedCheckboxesShareTheWonPart()
+    {
+        GameApplication app = Drive.Start("Game", "onCheat=true");
+        Drive.Frames(30);
+        Drive.Tap("Camera/Anchor/Panel/TopLeftPart/PauseButton");
+        Drive.Frames(40);
+        Drive.Tap("Camera/Anchor/PausePanel/OptionsButton");
+        Drive.Seconds(1.5f);
+        foreach (string button in new[] { "FacebookButton", "TwitterButton" })
+        {
+            Drive.Tap("Camera/Anchor/Options/" + button);
+            Drive.Seconds(0.2f);
+        }
+        Drive.Tap("Camera/Anchor/Options/BackButton");
+        Drive.Seconds(1);
+        Drive.Tap("Camera/Anchor/PausePanel/ResumeButton");
+        Drive.Seconds(1.5f);
+        Drive.Countdown(app);
+        PlayerSignals.gameOverTimeElapsed.dispatch();
+        Drive.Seconds(5);
+        Assert.IsType<TrophyPopupState>(app.State());
+        Assert.True(DrawWon());
+        TrophyDC part = Shown(app);
+        foreach (string box in new[] { "FacebookCheckbox", "TwitterCheckbox" })
+        {
+            Drive.Tap(Popup + box);
+            Drive.Tap(Popup + box);
+            Assert.True(Drive.Find<UICheckbox>(Popup + box).isChecked);
+        }
+        string[] log = Log(() => Drive.Tap(Popup + "ContinueButton")).Split('\n').Select(l => l.TrimEnd('\r')).ToArray();
+        string user = System.Environment.UserName;
+        string post = log.Single(l => l.StartsWith("Facebook.PostUserFeed: posted for " + user + ": "));
+        Assert.Contains("I'm on the " + part.trophyType + " Episode of ", post);
+        Assert.EndsWith("I've just found Grandma's " + part.name, post);
+        string tweet = log.Single(l => l.StartsWith("Twitter.PostRequest: posted for " + user + ": "));
+        Assert.Contains("I just got grandma's " + part.name + "! Can't wait for the complete set of her " + part.trophyType + " parts! ", tweet);
         Drive.Tap(Slot + "Others/Switch");
         Drive.Seconds(3);
     }

@@ -24,6 +24,7 @@ static class Drive
     {
         EngineHost.Reset(SaveFolder);
         FreshSignals();
+        NoSignIn();
         var values = new Dictionary<string, string>();
         foreach (string f in fields)
             values[f.Substring(0, f.IndexOf('='))] = f.Substring(f.IndexOf('=') + 1);
@@ -37,6 +38,13 @@ static class Drive
             foreach (System.Reflection.FieldInfo f in t.GetFields(System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Static))
                 if (!f.IsInitOnly && f.FieldType.Name.StartsWith("Signal") && !f.FieldType.ContainsGenericParameters)
                     f.SetValue(null, System.Activator.CreateInstance(f.FieldType));
+    }
+
+    // A new process has no Facebook or Twitter session open (the stand-ins keep one while the program runs).
+    static void NoSignIn()
+    {
+        Facebook.CloseSession();
+        Twitter.CloseSession();
     }
 
     public static IState State(this GameApplication app)

@@ -311,24 +311,32 @@ public class StoreOptionsTests
         Assert.Equal(1.5f, Account.tiltSensitivity);
     }
 
+    // The stand-ins sign in as this machine's user. OptionsGUIView names the connected look "o_sns_facebook_2" and
+    // "o_sns_twitter_1" (its own FB/TWTR_SPRITE_DISCONNECTED), the unconnected one "o_sns_facebook_1" and "o_sns_twitter_2".
     [Fact]
-    public void F3_Facebook_NoAccount_StaysDisconnected()
+    public void F3_Facebook_ConnectsAsThisUser_SecondTapDisconnects()
     {
         Pause("OptionsButton");
-        PlayerPrefs.SetString("SessionFacebookName", "someone");
         TapFor(OPTIONS + "FacebookButton");
-        Assert.Equal("o_sns_facebook_1", Sprite(OPTIONS + "FacebookButton/Background")); // setFacebookConnected(false)
+        Assert.Equal("o_sns_facebook_2", Sprite(OPTIONS + "FacebookButton/Background"));
+        string prefs = File.ReadAllText(Path.Combine(Drive.SaveFolder, "playerprefs.json")); // what SaveFacebookSession saved
+        Assert.Equal(Environment.UserName, System.Text.Json.JsonDocument.Parse(prefs).RootElement.GetProperty("SessionFacebookName").GetString());
+        TapFor(OPTIONS + "FacebookButton"); // the buttons are back after the request
+        Assert.Equal("o_sns_facebook_1", Sprite(OPTIONS + "FacebookButton/Background"));
         Assert.False(PlayerPrefs.HasKey("SessionFacebookName"));
-        TapFor(OPTIONS + "BackButton", 1f); // the buttons are back after the request
+        TapFor(OPTIONS + "BackButton", 1f);
         Assert.IsType<PauseGameState>(app.State());
     }
 
     [Fact]
-    public void F4_Twitter_NoAccount_StaysDisconnected()
+    public void F4_Twitter_ConnectsAsThisUser_SecondTapDisconnects()
     {
         Pause("OptionsButton");
         TapFor(OPTIONS + "TwitterButton");
-        Assert.Equal("o_sns_twitter_2", Sprite(OPTIONS + "TwitterButton/Background")); // setTwitterConnected(false)
+        Assert.Equal("o_sns_twitter_1", Sprite(OPTIONS + "TwitterButton/Background"));
+        Assert.True(Twitter.HasOpenSession);
+        TapFor(OPTIONS + "TwitterButton");
+        Assert.Equal("o_sns_twitter_2", Sprite(OPTIONS + "TwitterButton/Background"));
         Assert.False(Twitter.HasOpenSession);
         TapFor(OPTIONS + "BackButton", 1f);
         Assert.IsType<PauseGameState>(app.State());

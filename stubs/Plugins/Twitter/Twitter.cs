@@ -1,5 +1,7 @@
-// Stand-in for the Twitter plug-in: answers as a device with no Twitter account. Every request ends at once
-// with an unsuccessful lastResult; HasOpenSession is what the game last set.
+// Stand-in for the Twitter plug-in: the device holds one account, this machine's user (the account name of the user
+// running the program). GetAccountInfo finds it; HasOpenSession is what the game sets, and CloseSession clears it;
+// PostRequest succeeds only while it is set and writes the status text to the output. Nothing goes to the network.
+using System;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
@@ -9,22 +11,42 @@ public static class Twitter
 	public static ObjCResult lastResult;
 	public static bool HasOpenSession;
 
-	public static void CloseSession() { }
+	static string accountName = string.Empty;
 
-	public static string GetAccountName() { return string.Empty; }
+	public static void CloseSession()
+	{
+		HasOpenSession = false;
+		accountName = string.Empty;
+		Debug.Log("Twitter.CloseSession: session closed");
+	}
 
-	public static IEnumerator GetAccountInfo() { return Fail("GetAccountInfo"); }
+	public static string GetAccountName() { return accountName; }
 
-	public static IEnumerator PostRequest(string url, Dictionary<string, object> extraParams) { return Fail("PostRequest"); }
+	public static IEnumerator GetAccountInfo()
+	{
+		accountName = Environment.UserName;
+		Answer("GetAccountInfo", true, "account " + accountName);
+		yield break;
+	}
+
+	public static IEnumerator PostRequest(string url, Dictionary<string, object> extraParams)
+	{
+		object status;
+		extraParams.TryGetValue("status", out status);
+		if (HasOpenSession)
+			Answer("PostRequest", true, "posted for " + accountName + ": " + status);
+		else
+			Answer("PostRequest", false, "no open session");
+		yield break;
+	}
 
 	// No request waits for a native answer here; the answer is taken and nothing else.
 	public static void Unlock(string requestTag, bool success, string message) { }
 
-	static IEnumerator Fail(string request)
+	static void Answer(string request, bool success, string message)
 	{
-		lastResult.success = false;
-		lastResult.message = "No Twitter account on this device";
-		Debug.Log("Twitter." + request + ": " + lastResult.message);
-		yield break;
+		lastResult.success = success;
+		lastResult.message = message;
+		Debug.Log("Twitter." + request + ": " + message);
 	}
 }
