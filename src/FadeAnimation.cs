@@ -1,9 +1,9 @@
 /*
  * Fades a GameObject's NGUI widgets over animationTime. FadeIn takes the alpha from 0 to 1 and
  * FadeOut from 1 to 0, on the UIPanelAlphas below the object when it has any, else on each widget.
- * FadeToColor (and FadeOutBlack, a fade out towards the given colour) takes each widget's colour
- * from what it was at the start to the given colour. The start value is set at once, also when
- * the fade waits for a delay; the end value is set when it ends, and then the callback runs.
+ * FadeToColor takes each widget's colour from what it was at the start to the given colour. The
+ * start value is set at once, also when the fade waits for a delay; the end value is set when it
+ * ends, and then the callback runs.
  * setAnimation reuses or adds the component, like MoveAnimation.
  */
 using UnityEngine;

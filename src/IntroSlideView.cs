@@ -16,7 +16,6 @@ public class IntroSlideView : CommonView {
 	public override void CreateGUI() {
 		
 		introSlideShowGO = LoadGUI(PREFAB_NAME);
-		introSlideShowGO.GetComponentInChildren<SlideShowManager>(); // the slideshow manager that the prefab holds
 		
 		InitButtons(introSlideShowGO);			
 	}

@@ -25,7 +25,7 @@ internal class Frame
 
 public class SlideShowManager : MonoBehaviour {
 
-	public GameObject[] atlases = new GameObject[0];
+	public GameObject[] atlases;
 	public List<GameObject> ui_sprite_list;
 
 	private Dictionary< int , List<Frame> > keyframes = new Dictionary<int, List<Frame>>();
@@ -36,14 +36,12 @@ public class SlideShowManager : MonoBehaviour {
 	public UnityEngine.GameObject loading_image;
 
 	public float FPS = 30;
-    public string videoxml = "IntroSlideShow";
+    public string videoxml = string.Empty;
 
     private bool start_play = true;
 
 	void Start () {
 		Debug.Log("---------------------------------------------------------- Initialize intro");
-		if (ui_sprite_list == null) ui_sprite_list = new List<GameObject> { transform.Find("Slide").gameObject };
-		if (loading_image == null) loading_image = transform.Find("LoadingImage").gameObject;
 		Initialize ();
 		InitializeSkipButton();
 

@@ -15,8 +15,7 @@ public class static_audiomanager
 	{
 		get
 		{
-			// Nothing in the game destroys it; a fresh start of the engine (tests) does.
-			if (_instance == null || _instance.g_instance_parent == null)
+			if (_instance == null)
 			{
 				_instance = new static_audiomanager();
 			}

@@ -14,6 +14,7 @@ public static class SceneContents
     public static GameApplication Start(string scene, IDictionary<string, string> fields)
     {
         EngineHost.SceneHolds = Holds;
+        EngineHost.PrefabHolds = PrefabHolds;
         EngineHost.NeverGrown = new[] { typeof(BasicController) }; // the game adds its controllers itself
         // The billing plug-in's Java side, which the Android build holds.
         EngineHost.JavaClass("com.gartatix.plugins.store.IabUnityBridge", typeof(IabUnityBridge));
@@ -34,5 +35,18 @@ public static class SceneContents
         main.tag = "MainCamera";
         main.transform.position = MainCameraPosition;
         EngineHost.AddSceneObject("player_enemy", typeof(Camera), null);
+    }
+
+    // The intro's slideshow prefab holds its SlideShowManager with its inspector values: the key frames' file
+    // (src/Resources/IntroSlideShow.xml), no atlas, and its Slide and LoadingImage children.
+    static void PrefabHolds(string path, GameObject prefab)
+    {
+        if (path != "Prefabs/GUI/IntroSlideShow")
+            return;
+        SlideShowManager slideShow = prefab.AddComponent<SlideShowManager>();
+        slideShow.videoxml = "IntroSlideShow";
+        slideShow.atlases = new GameObject[0];
+        slideShow.ui_sprite_list = new List<GameObject> { prefab.transform.Find("Slide").gameObject };
+        slideShow.loading_image = prefab.transform.Find("LoadingImage").gameObject;
     }
 }

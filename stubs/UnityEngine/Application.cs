@@ -5,7 +5,6 @@ namespace UnityEngine
 {
 	public static class Application
 	{
-		internal static int s_LoadedLevel;
 		internal static string s_LoadedLevelName = "Intro";
 		internal static string s_DataPath;
 		internal static SystemLanguage s_Language = SystemLanguage.English;
@@ -16,7 +15,6 @@ namespace UnityEngine
 		public static int targetFrameRate { get; set; } = -1;
 		public static SystemLanguage systemLanguage { get { return s_Language; } }
 		public static NetworkReachability internetReachability { get { return NetworkReachability.ReachableViaLocalAreaNetwork; } }
-		public static int loadedLevel { get { return s_LoadedLevel; } }
 		public static string loadedLevelName { get { return s_LoadedLevelName; } }
 
 		public static string persistentDataPath

@@ -26,7 +26,7 @@ namespace UnityEngine
 		}
 
 		// Slab test: true when the ray meets the box; distance is 0 when the origin is inside.
-		public bool IntersectRay(Ray ray, out float distance)
+		internal bool IntersectRay(Ray ray, out float distance)
 		{
 			distance = 0f;
 			Vector3 o = ray.origin, d = ray.direction, lo = min, hi = max;

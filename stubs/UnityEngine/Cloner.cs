@@ -14,7 +14,7 @@ namespace UnityEngine
 		internal static Object Clone(Object original, Vector3? position, Quaternion rotation, bool place)
 		{
 			if (!original)
-				throw new ArgumentException("The Object you want to instantiate is null.");
+				throw new ArgumentException("Instantiate was given no object");
 			GameObject go = original as GameObject;
 			Component comp = original as Component;
 			if ((object)go == null && (object)comp == null)

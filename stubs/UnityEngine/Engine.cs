@@ -25,15 +25,13 @@ namespace UnityEngine
 		{
 			internal readonly MonoBehaviour owner;
 			internal readonly string method;
-			internal double time;
-			internal readonly float rate;
+			internal readonly double time;
 
-			internal Invocation(MonoBehaviour owner, string method, float delay, float rate)
+			internal Invocation(MonoBehaviour owner, string method, float delay)
 			{
 				this.owner = owner;
 				this.method = method;
 				time = Time.s_Time + delay;
-				this.rate = rate;
 			}
 		}
 
@@ -262,7 +260,7 @@ namespace UnityEngine
 					CallWith(mb, name, value, hasArg);
 				}
 			if (!any && options == SendMessageOptions.RequireReceiver)
-				Debug.LogError("SendMessage " + name + " has no receiver!");
+				Debug.LogError(go.name + ": no component takes the message " + name);
 			return any;
 		}
 
@@ -274,7 +272,7 @@ namespace UnityEngine
 				return null;
 			if (owner.m_Destroyed || !owner.m_GameObject.activeInHierarchy)
 			{
-				Debug.LogError("Coroutine couldn't be started because the the game object '" + owner.name + "' is inactive!");
+				Debug.LogError("no coroutine starts on '" + owner.name + "': its object is inactive");
 				return null;
 			}
 			Coroutine co = new Coroutine();
@@ -387,10 +385,7 @@ namespace UnityEngine
 				}
 				if (Time.s_Time + 1e-6 < inv.time)
 					continue;
-				if (inv.rate < 0)
-					s_Invokes.Remove(inv);
-				else
-					inv.time += Math.Max(inv.rate, Time.s_DeltaTime);
+				s_Invokes.Remove(inv);
 				Call(inv.owner, inv.method);
 			}
 		}
@@ -500,7 +495,7 @@ namespace UnityEngine
 			{
 				if (comp is Transform)
 				{
-					Debug.LogError("Can't destroy Transform component of '" + comp.name + "'.");
+					Debug.LogError("'" + comp.name + "' keeps its Transform: an object is never without one");
 					return;
 				}
 				MonoBehaviour mb = comp as MonoBehaviour;
@@ -533,14 +528,13 @@ namespace UnityEngine
 			int index = Array.IndexOf(s_Scenes, name);
 			if (index < 0)
 			{
-				Debug.LogError("Level '" + name + "' (-1) couldn't be loaded because it has not been added to the build settings.");
+				Debug.LogError("no scene named '" + name + "' in this build (Intro, MainMenu, Game)");
 				return;
 			}
 			foreach (GameObject go in SceneObjects())
 				if ((object)go.transform.m_Parent == null && !go.m_DontDestroy && !go.m_Destroyed)
 					DestroyNow(go);
 			s_DestroyQueue.RemoveAll(o => o.m_Destroyed);
-			Application.s_LoadedLevel = index;
 			Application.s_LoadedLevelName = name;
 			if (EngineHost.SceneHolds != null)
 				EngineHost.SceneHolds(name);

@@ -31,7 +31,6 @@ namespace UnityEngine
 			Directory.CreateDirectory(Application.s_DataPath);
 			PlayerPrefs.Reset();
 			Application.s_Language = SystemLanguage.English;
-			Application.s_LoadedLevel = 0;
 			Application.s_LoadedLevelName = Engine.s_Scenes[0];
 		}
 
@@ -75,9 +74,9 @@ namespace UnityEngine
 			foreach (Component c in go.m_Components)
 				if (c is Collider && !((Collider)c).enabled)
 					return false; // NGUI's camera only hits enabled colliders
-			go.SendMessage("OnPress", true, SendMessageOptions.DontRequireReceiver);
-			go.SendMessage("OnPress", false, SendMessageOptions.DontRequireReceiver);
-			go.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
+			Engine.Send(go, "OnPress", true, true, SendMessageOptions.DontRequireReceiver);
+			Engine.Send(go, "OnPress", false, true, SendMessageOptions.DontRequireReceiver);
+			Engine.Send(go, "OnClick", null, false, SendMessageOptions.DontRequireReceiver);
 			return true;
 		}
 
@@ -113,8 +112,6 @@ namespace UnityEngine
 			return true;
 		}
 
-		public static void SetAxis(string axisName, float value) { Input.SetAxis(axisName, value); }
-
 		public static void SetTilt(float x, float y, float z) { Input.SetAcceleration(new Vector3(x, y, z)); }
 
 		// SendMessage to the object of that name, as a native plug-in does. False when no live object has the name.
@@ -126,10 +123,7 @@ namespace UnityEngine
 					target = go;
 			if ((object)target == null)
 				return false;
-			if (arg == null)
-				target.SendMessage(method, SendMessageOptions.DontRequireReceiver);
-			else
-				target.SendMessage(method, arg, SendMessageOptions.DontRequireReceiver);
+			Engine.Send(target, method, arg, arg != null, SendMessageOptions.DontRequireReceiver);
 			return true;
 		}
 

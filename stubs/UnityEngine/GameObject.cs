@@ -165,19 +165,6 @@ namespace UnityEngine
 			return found.ToArray();
 		}
 
-		public void SendMessage(string methodName) { Engine.Send(this, methodName, null, false, SendMessageOptions.RequireReceiver); }
-		public void SendMessage(string methodName, object value) { Engine.Send(this, methodName, value, true, SendMessageOptions.RequireReceiver); }
-		public void SendMessage(string methodName, object value, SendMessageOptions options) { Engine.Send(this, methodName, value, true, options); }
 		public void SendMessage(string methodName, SendMessageOptions options) { Engine.Send(this, methodName, null, false, options); }
-
-		public void BroadcastMessage(string methodName, object parameter = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
-		{
-			bool any = false;
-			foreach (GameObject go in Engine.Hierarchy(this))
-				if (go.activeInHierarchy)
-					any |= Engine.Send(go, methodName, parameter, parameter != null, SendMessageOptions.DontRequireReceiver);
-			if (!any && options == SendMessageOptions.RequireReceiver)
-				Debug.LogError("BroadcastMessage " + methodName + " has no receiver!");
-		}
 	}
 }

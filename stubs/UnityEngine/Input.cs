@@ -6,7 +6,6 @@ namespace UnityEngine
 	public static class Input
 	{
 		static readonly HashSet<KeyCode> s_Keys = new HashSet<KeyCode>();
-		static readonly Dictionary<string, float> s_Axes = new Dictionary<string, float>();
 		static Vector3 s_Acceleration;
 		static bool s_CompensateSensors = true;
 
@@ -16,13 +15,10 @@ namespace UnityEngine
 
 		public static bool GetKey(KeyCode key) { return s_Keys.Contains(key); }
 
-		// An axis the host did not set follows its keys as Unity's default input manager maps them: Horizontal, A and D
-		// or the left and right arrows.
+		// An axis follows its keys as Unity's default input manager maps them: Horizontal, A and D or the left and right
+		// arrows.
 		public static float GetAxis(string axisName)
 		{
-			float value;
-			if (s_Axes.TryGetValue(axisName, out value))
-				return value;
 			if (axisName != "Horizontal")
 				return 0f;
 			return (GetKey(KeyCode.D) || GetKey(KeyCode.RightArrow) ? 1f : 0f) - (GetKey(KeyCode.A) || GetKey(KeyCode.LeftArrow) ? 1f : 0f);
@@ -36,14 +32,11 @@ namespace UnityEngine
 				s_Keys.Remove(key);
 		}
 
-		internal static void SetAxis(string name, float value) { s_Axes[name] = value; }
-
 		internal static void SetAcceleration(Vector3 v) { s_Acceleration = v; }
 
 		internal static void Reset()
 		{
 			s_Keys.Clear();
-			s_Axes.Clear();
 			s_Acceleration = Vector3.zero;
 			s_CompensateSensors = true;
 		}

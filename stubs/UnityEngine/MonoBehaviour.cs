@@ -11,13 +11,7 @@ namespace UnityEngine
 
 		public Coroutine StartCoroutine(IEnumerator routine) { return Engine.StartCoroutine(this, routine); }
 
-		public void Invoke(string methodName, float time) { Engine.s_Invokes.Add(new Engine.Invocation(this, methodName, time, -1f)); }
-
-		public void InvokeRepeating(string methodName, float time, float repeatRate) { Engine.s_Invokes.Add(new Engine.Invocation(this, methodName, time, repeatRate)); }
-
-		public void CancelInvoke() { Engine.s_Invokes.RemoveAll(i => i.owner == this); }
-
-		public void CancelInvoke(string methodName) { Engine.s_Invokes.RemoveAll(i => i.owner == this && i.method == methodName); }
+		public void Invoke(string methodName, float time) { Engine.s_Invokes.Add(new Engine.Invocation(this, methodName, time)); }
 	}
 
 	public class YieldInstruction

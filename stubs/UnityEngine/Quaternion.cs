@@ -68,7 +68,7 @@ namespace UnityEngine
 			return f >= 360f ? 0f : f;
 		}
 
-		public static Quaternion Inverse(Quaternion rotation)
+		internal static Quaternion Inverse(Quaternion rotation)
 		{
 			float n = rotation.x * rotation.x + rotation.y * rotation.y + rotation.z * rotation.z + rotation.w * rotation.w;
 			if (n < 1e-12f)
@@ -76,7 +76,7 @@ namespace UnityEngine
 			return new Quaternion(-rotation.x / n, -rotation.y / n, -rotation.z / n, rotation.w / n);
 		}
 
-		public static Quaternion LookRotation(Vector3 forward, Vector3 upwards)
+		internal static Quaternion LookRotation(Vector3 forward, Vector3 upwards)
 		{
 			Vector3 f = forward.normalized;
 			if (f == Vector3.zero)

@@ -48,33 +48,24 @@ public class AfterRunTests
         Data(app).saveAccountData();
     }
 
+    // A run ended by time up (the signal the HUD's timer sends when it runs out) draws a part; the cheat build's draw
+    // always wins (the losing draw: LosingDrawNeverShowsAPartOfTheCurrentEpisode).
     [Fact]
-    public void D1_TrophyDrawUnlocksAPartOfTheEpisodeOrShowsAWrongOne()
+    public void D1_WonTrophyDrawUnlocksAPartOfTheEpisode()
     {
-        // A run ended by time up: the signal the HUD's timer sends when it runs out.
-        GameApplication app = Drive.Start("Game");
+        GameApplication app = Drive.Start("Game", "onCheat=true");
         Drive.Countdown(app);
         PlayerSignals.gameOverTimeElapsed.dispatch();
         Drive.Seconds(5);
         Assert.IsType<TrophyPopupState>(app.State());
+        Assert.True(DrawWon());
         TrophyDC part = Shown(app);
-        string name = part.name.Replace(" ", "");
-        if (DrawWon())
-        {
-            Assert.Equal(TrophyType.Head, part.trophyType);
-            Assert.Equal("tp_" + name + "_Correct", Sprite(Popup + "TrophyReward/NameSprite"));
-            Assert.StartsWith("Acquired at Forest ", part.dateAcquired);
-            app = Drive.Restart("MainMenu");
-            Assert.False(Account(app).trophyDict[part.id].isLocked);
-            Assert.Equal(1, Account(app).episodeTrophyCounter);
-        }
-        else
-        {
-            Assert.NotEqual(TrophyType.Head, part.trophyType);
-            Assert.Equal("tp_" + name + "_Wrong", Sprite(Popup + "TrophyReward/NameSprite"));
-            app = Drive.Restart("MainMenu");
-            Assert.All(Account(app).trophyDict.Values, t => Assert.True(t.isLocked));
-        }
+        Assert.Equal(TrophyType.Head, part.trophyType);
+        Assert.Equal("tp_" + part.name.Replace(" ", "") + "_Correct", Sprite(Popup + "TrophyReward/NameSprite"));
+        Assert.StartsWith("Acquired at Forest ", part.dateAcquired);
+        app = Drive.Restart("MainMenu");
+        Assert.False(Account(app).trophyDict[part.id].isLocked);
+        Assert.Equal(1, Account(app).episodeTrophyCounter);
     }
 
     [Fact]

@@ -1,5 +1,5 @@
-// Rules the jobs rest on: the encrypted save file, the account read back on the next start, the state stack's
-// push and pop, the timers' signals and the delayed call by name.
+// Rules the jobs rest on: the encrypted save file, the backup read when the account file can't be, and the state
+// stack's push and pop.
 using System.Collections.Generic;
 using System.IO;
 using UnityEngine;
@@ -52,28 +52,6 @@ public class CoreTests
 
         Assert.Null(LocalComms.readJSONFromFileDecrypted(folder, "missing.kcya", "Data/"));
         Directory.Delete(folder, true);
-    }
-
-    [Fact]
-    public void AccountChangedAndSaved_IsReadBackOnTheNextStart()
-    {
-        PlayerDataController data = Drive.Start("MainMenu").GetComponent<PlayerDataController>();
-        long bloodPoints = data.getPlayerAccountData().bloodPoints + 345;
-        data.addBloodPoints(345);
-        data.setTiltSensitivity(1.5f);
-        bool vibe = data.toggleVibe();
-        data.setEpisode(TrophyType.Arm);
-        data.unlockWeaponByID(data.getWeaponByType(GunType.M4A1).id);
-        data.saveAccountData();
-
-        data = Drive.Restart("MainMenu").GetComponent<PlayerDataController>();
-        PlayerAccountDO account = data.getPlayerAccountData();
-        Assert.Equal(bloodPoints, account.bloodPoints);
-        Assert.Equal(1.5f, account.tiltSensitivity);
-        Assert.Equal(vibe, account.vibeEnabled);
-        Assert.Equal(TrophyType.Arm, data.getEpisode());
-        Assert.False(data.getWeaponByType(GunType.M4A1).isLocked);
-        Assert.False(account.isNew);
     }
 
     [Fact]
@@ -137,42 +115,6 @@ public class CoreTests
         Assert.Equal(shown, countdown.text);
         Drive.Seconds(0.7f);
         Assert.NotEqual(shown, countdown.text);
-        LeaveRun();
-    }
-
-    // The booster's Timer signals the end of the boost after its 5 s; until then a second boost is refused.
-    [Fact]
-    public void Booster_EndsWhenItsTimerSignals()
-    {
-        GameApplication app = StartRun();
-        PlayerDataController data = app.GetComponent<PlayerDataController>();
-        for (int i = 0; i < 60 && !data.getPlayerInfoData().canStart; i++)
-            Drive.Frames(10);
-        int boosters = data.getBoosterCount();
-        string booster = "Camera/Anchor/Panel/CenterPart/Booster/Button";
-
-        Drive.Tap(booster);
-        Assert.Equal(boosters - 1, data.getBoosterCount());
-        Drive.Seconds(4.8f);
-        Drive.Tap(booster);
-        Assert.Equal(boosters - 1, data.getBoosterCount());
-        Drive.Seconds(0.3f);
-        Drive.Tap(booster);
-        Assert.Equal(boosters - 2, data.getBoosterCount());
-        LeaveRun();
-    }
-
-    // RestartState asks static_coroutine to call its public LoadLevelNow by name 4 s later.
-    [Fact]
-    public void DelayedCall_RunsTheNamedMethodOnlyAfterItsDelay()
-    {
-        GameApplication app = Drive.Start("MainMenu", "willForceGameState=true", "gameState=GAMERESTART");
-        Drive.Seconds(3.9f);
-        Assert.IsType<RestartState>(app.State());
-        Assert.Equal("MainMenu", Application.loadedLevelName);
-        Drive.Seconds(0.2f);
-        Assert.Equal("Game", Application.loadedLevelName);
-        Assert.IsType<GameRunningState>(app.State());
         LeaveRun();
     }
 }

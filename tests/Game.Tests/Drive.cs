@@ -23,21 +23,30 @@ static class Drive
     public static GameApplication Restart(string scene, params string[] fields)
     {
         EngineHost.Reset(SaveFolder);
-        FreshSignals();
+        FreshStatics();
         NoSignIn();
         var values = new Dictionary<string, string>();
         foreach (string f in fields)
-            values[f.Substring(0, f.IndexOf('='))] = f.Substring(f.IndexOf('=') + 1);
+            if (f.StartsWith("language=")) EngineHost.SetLanguage(f.Substring(f.IndexOf('=') + 1)); // as the host's command line
+            else values[f.Substring(0, f.IndexOf('='))] = f.Substring(f.IndexOf('=') + 1);
         return SceneContents.Start(scene, values);
     }
 
-    // A new process has new signals: no handler of an earlier test's run is left on them.
-    static void FreshSignals()
+    // A new process has new signals (no handler of an earlier test's run is left on them) and has made none of the
+    // game's own singletons yet (static_audiomanager and the like, made on first use, whose objects the reset destroyed).
+    static void FreshStatics()
     {
+        const System.Reflection.BindingFlags Statics = System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static;
         foreach (System.Type t in typeof(GameApplication).Assembly.GetTypes())
-            foreach (System.Reflection.FieldInfo f in t.GetFields(System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Static))
-                if (!f.IsInitOnly && f.FieldType.Name.StartsWith("Signal") && !f.FieldType.ContainsGenericParameters)
+            foreach (System.Reflection.FieldInfo f in t.GetFields(Statics))
+            {
+                if (f.IsInitOnly || f.IsLiteral || t.ContainsGenericParameters)
+                    continue;
+                if (f.IsPublic && f.FieldType.Name.StartsWith("Signal") && !f.FieldType.ContainsGenericParameters)
                     f.SetValue(null, System.Activator.CreateInstance(f.FieldType));
+                else if (f.FieldType == t)
+                    f.SetValue(null, null);
+            }
     }
 
     // A new process has no Facebook or Twitter session open (the stand-ins keep one while the program runs).

@@ -252,10 +252,7 @@ public class TournamentDataTests : IDisposable
     [Fact]
     public void H3_JapaneseDevice_ShowsTheJapaneseSprites()
     {
-        Drive.SaveFolder = Path.Combine(Path.GetTempPath(), "game-tests-" + Path.GetRandomFileName());
-        EngineHost.Reset(Drive.SaveFolder);
-        EngineHost.SetLanguage("Japanese");
-        GameApplication app = SceneContents.Start("Intro", null);
+        GameApplication app = Drive.Start("Intro", "language=Japanese");
         Drive.Seconds(2.2f);
         Drive.Tap("Camera/Anchor/Panel/SlideShowSkipButton");
         Drive.Seconds(1);

@@ -47,13 +47,11 @@ public class InvDatabase : MonoBehaviour
 		get { return (InvDatabase[])FindObjectsOfType(typeof(InvDatabase)); }
 	}
 
-	// An ID holds the database's place in list (high 16 bits) and the item's place in it (low 16 bits).
-	public static InvBaseItem FindByID(int id32)
+	// An item's ID is its place in the first database, as EquipRandomItem numbers the items it makes.
+	public static InvBaseItem FindByID(int id)
 	{
 		InvDatabase[] all = list;
-		int db = (id32 >> 16) & 0xFFFF, index = id32 & 0xFFFF;
-		if (db >= all.Length || index >= all[db].items.Count) return null;
-		return all[db].items[index];
+		return (all.Length > 0 && id >= 0 && id < all[0].items.Count) ? all[0].items[id] : null;
 	}
 }
 
