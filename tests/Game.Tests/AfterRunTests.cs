@@ -48,18 +48,24 @@ public class AfterRunTests
         Data(app).saveAccountData();
     }
 
-    // A run ended by time up (the signal the HUD's timer sends when it runs out) draws a part; the cheat build's draw
-    // always wins (the losing draw: LosingDrawNeverShowsAPartOfTheCurrentEpisode).
-    [Fact]
-    public void D1_WonTrophyDrawUnlocksAPartOfTheEpisode()
+    // The run, past its countdown, ends by time up (the signal the HUD's timer sends when it runs out): the trophy draw,
+    // won in the cheat build. The part it shows.
+    static TrophyDC WonDrawAfterTimeUp(GameApplication app)
     {
-        GameApplication app = Drive.Start("Game", "onCheat=true");
         Drive.Countdown(app);
         PlayerSignals.gameOverTimeElapsed.dispatch();
         Drive.Seconds(5);
         Assert.IsType<TrophyPopupState>(app.State());
         Assert.True(DrawWon());
-        TrophyDC part = Shown(app);
+        return Shown(app);
+    }
+
+    // A won draw unlocks a part of the current episode (the losing draw: LosingDrawNeverShowsAPartOfTheCurrentEpisode).
+    [Fact]
+    public void D1_WonTrophyDrawUnlocksAPartOfTheEpisode()
+    {
+        GameApplication app = Drive.Start("Game", "onCheat=true");
+        TrophyDC part = WonDrawAfterTimeUp(app);
         Assert.Equal(TrophyType.Head, part.trophyType);
         Assert.Equal("tp_" + part.name.Replace(" ", "") + "_Correct", Sprite(Popup + "TrophyReward/NameSprite"));
         Assert.StartsWith("Acquired at Forest ", part.dateAcquired);
@@ -87,16 +93,6 @@ public class AfterRunTests
         Drive.Seconds(3);
     }
 
-    static string Log(System.Action action)
-    {
-        System.IO.TextWriter console = System.Console.Out;
-        var log = new System.IO.StringWriter();
-        System.Console.SetOut(log);
-        try { action(); }
-        finally { System.Console.SetOut(console); }
-        return log.ToString();
-    }
-
     // A player connects Facebook and Twitter in the options of the pause menu, and the run ends by time up (the
     // signal the HUD's timer sends) in the cheat build, whose draw always wins. The popup shows both boxes ticked
     // before it listens to them, and auto-share is saved on a change: each box is unticked and ticked again.
@@ -118,19 +114,14 @@ public class AfterRunTests
         Drive.Seconds(1);
         Drive.Tap("Camera/Anchor/PausePanel/ResumeButton");
         Drive.Seconds(1.5f);
-        Drive.Countdown(app);
-        PlayerSignals.gameOverTimeElapsed.dispatch();
-        Drive.Seconds(5);
-        Assert.IsType<TrophyPopupState>(app.State());
-        Assert.True(DrawWon());
-        TrophyDC part = Shown(app);
+        TrophyDC part = WonDrawAfterTimeUp(app);
         foreach (string box in new[] { "FacebookCheckbox", "TwitterCheckbox" })
         {
             Drive.Tap(Popup + box);
             Drive.Tap(Popup + box);
             Assert.True(Drive.Find<UICheckbox>(Popup + box).isChecked);
         }
-        string[] log = Log(() => Drive.Tap(Popup + "ContinueButton")).Split('\n').Select(l => l.TrimEnd('\r')).ToArray();
+        string[] log = Drive.Log(() => Drive.Tap(Popup + "ContinueButton")).Split('\n').Select(l => l.TrimEnd('\r')).ToArray();
         string user = System.Environment.UserName;
         string post = log.Single(l => l.StartsWith("Facebook.PostUserFeed: posted for " + user + ": "));
         Assert.Contains("I'm on the " + part.trophyType + " Episode of ", post);

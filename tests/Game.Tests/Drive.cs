@@ -63,6 +63,17 @@ static class Drive
 
     public static void Frames(int n) { EngineHost.RunFrames(n); }
 
+    // What the game and the stand-ins print while the action runs.
+    public static string Log(System.Action action)
+    {
+        TextWriter console = System.Console.Out;
+        var log = new StringWriter();
+        System.Console.SetOut(log);
+        try { action(); }
+        finally { System.Console.SetOut(console); }
+        return log.ToString();
+    }
+
     // Frames until the run can start: its camera intro, then its countdown.
     public static void Countdown(GameApplication app)
     {

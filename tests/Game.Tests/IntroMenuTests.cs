@@ -146,12 +146,8 @@ public class IntroMenuTests
         Tap("Camera/Anchor/Panel/IUnderstandButton");
         Drive.Countdown(app);
         GameObject wolf = ((EnemyController)UnityEngine.Object.FindObjectOfType(typeof(EnemyController))).GetEnemy();
-        TextWriter console = Console.Out;
-        var log = new StringWriter();
-        Console.SetOut(log);
-        try { PlayerSignals.hitEffectSignal.dispatch(new HitData(), wolf.transform.position, wolf.transform); } // the projectile's hit check
-        finally { Console.SetOut(console); }
-        Assert.Equal(!switchedOff, log.ToString().Contains("Handheld.Vibrate"));
+        string log = Drive.Log(() => PlayerSignals.hitEffectSignal.dispatch(new HitData(), wolf.transform.position, wolf.transform)); // the projectile's hit check
+        Assert.Equal(!switchedOff, log.Contains("Handheld.Vibrate"));
     }
 
     [Fact]
@@ -187,12 +183,7 @@ public class IntroMenuTests
     public void Multiplayer_HandsOverToTheSkillzLobby()
     {
         GameApplication app = MainMenu(s => Drive.Start(s));
-        TextWriter console = Console.Out;
-        var log = new StringWriter();
-        Console.SetOut(log);
-        try { Tap("Camera/Anchor/Panel/BtnMultiplayer"); }
-        finally { Console.SetOut(console); }
-        Assert.Contains("Skillz", log.ToString());
+        Assert.Contains("Skillz", Drive.Log(() => Tap("Camera/Anchor/Panel/BtnMultiplayer")));
         Assert.IsType<MainMenuState>(app.State());
     }
 }

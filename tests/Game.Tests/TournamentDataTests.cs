@@ -26,17 +26,6 @@ public class TournamentDataTests : IDisposable
 
     static string Label(string path) { return Drive.Find<UILabel>(path).text; }
 
-    // What the game and the stand-ins print while the action runs.
-    static string Log(Action action)
-    {
-        TextWriter console = Console.Out;
-        var log = new StringWriter();
-        Console.SetOut(log);
-        try { action(); }
-        finally { Console.SetOut(console); }
-        return log.ToString();
-    }
-
     // The competition message from the SDK's native side, at the main menu of a new account; the loading screen
     // stays 4 s before the Game scene.
     static GameApplication Tournament(string rules)
@@ -146,7 +135,7 @@ public class TournamentDataTests : IDisposable
         Assert.Equal("42", Label(Score + "Hits/Value"));
         Assert.Equal("42", Label(Score + "Total Score/Value"));
 
-        string log = Log(() => Drive.Seconds(5));
+        string log = Drive.Log(() => Drive.Seconds(5));
         Assert.Contains("Skillz.ReportStats: 42", log);
         Assert.False(Skillz.Active);
         Assert.IsType<MainMenuState>(app.State());
@@ -272,7 +261,7 @@ public class TournamentDataTests : IDisposable
     {
         GameApplication app = Drive.Start("Game", "onCheat=true"); // the cheat build's draw always wins
         Drive.Countdown(app);
-        string log = Log(() =>
+        string log = Drive.Log(() =>
         {
             PlayerSignals.gameOverTimeElapsed.dispatch(); // what the HUD's timer sends when it runs out
             Drive.Seconds(5);
