@@ -401,17 +401,21 @@ public class RunTests
     {
         GameApplication app = Run();
         Ammo crate = null;
-        for (int i = 0; i < 30 && crate == null; i++)
+        string log = Drive.Log(() =>
         {
-            Drive.Seconds(i == 0 ? 3.5f : 1.5f);
-            PlayerSignals.qteObstacleSignal.dispatch(QteAhead());
-            Drive.Seconds(0.75f);
-            Drive.Tap(QteButton);
-            foreach (Ammo ammo in Object.FindObjectsOfType(typeof(Ammo)))
-                if (ammo.gameObject.activeInHierarchy && ammo.GetComponentInChildren<UISprite>().spriteName.StartsWith("g_qte_"))
-                    crate = ammo;
-        }
+            for (int i = 0; i < 30 && crate == null; i++)
+            {
+                Drive.Seconds(i == 0 ? 3.5f : 1.5f);
+                PlayerSignals.qteObstacleSignal.dispatch(QteAhead());
+                Drive.Seconds(0.75f);
+                Drive.Tap(QteButton);
+                foreach (Ammo ammo in Object.FindObjectsOfType(typeof(Ammo)))
+                    if (ammo.gameObject.activeInHierarchy && ammo.GetComponentInChildren<UISprite>().spriteName.StartsWith("g_qte_"))
+                        crate = ammo;
+            }
+        });
         Assert.NotNull(crate);
+        Assert.DoesNotContain("Exception", log);
         Assert.Null(GameObject.Find(Hud + "CenterPart/QTEAccuracyGauge"));
         int boosters = Account(app).boosterCount, drops = Info(app).bloodDropBonus, ammoMax = AllAmmo(app);
         string bonus = crate.GetComponentInChildren<UISprite>().spriteName;
