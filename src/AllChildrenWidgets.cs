@@ -33,14 +33,14 @@ public class AllChildrenWidgets
 	public List<object> getChildren()
 	{
 		// Includes parent itself and, by default, only active children.
+		allWidgetContainer = new List<object>();
 		Transform[] allTransforms = parent.GetComponentsInChildren<Transform>();
 		foreach(Transform go in allTransforms)
 		{
 			object w;
 			if((w = getWidget(go.gameObject)) != null)
 			{
-				// The list is never cleared, so each getChildren call appends again and repeats
-				// earlier entries.
+				// Each getChildren call starts from a fresh list, so earlier entries are not repeated.
 				allWidgetContainer.Add(w);
 			}
 		}
