@@ -9,17 +9,17 @@ public class AndroidUtils {
   #endregion
   #region Public Static Methods
   public static string GetPackageVersion() {
-    var androidUtil = new AndroidJavaObject(ANDROID_UTILS_CLASS);
+    using (var androidUtil = new AndroidJavaObject(ANDROID_UTILS_CLASS))
     return androidUtil.CallStatic<string>("getPackageVersion");
   }
   
   public static void StartActivityIndicator(string style){
-    var androidUtil = new AndroidJavaObject(ANDROID_UTILS_CLASS);
+    using (var androidUtil = new AndroidJavaObject(ANDROID_UTILS_CLASS))
     androidUtil.CallStatic("showProgressIndicator", style);
   }
   
   public static void StopActivityIndicator(){
-    var androidUtil = new AndroidJavaObject(ANDROID_UTILS_CLASS);
+    using (var androidUtil = new AndroidJavaObject(ANDROID_UTILS_CLASS))
     androidUtil.CallStatic("showProgressIndicator", null);
   }
   #endregion
