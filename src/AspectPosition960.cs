@@ -13,5 +13,6 @@ public class AspectPosition960 : MonoBehaviour
 		Vector3 p = transform.position;
 		p.x *= _sx;
 		p.y *= _sy;
+		transform.position = p;
 	}
 }
