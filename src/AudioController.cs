@@ -79,6 +79,7 @@ public class AudioController : BasicController
         _bgmTimer.isEnabled = true;
         // A fresh signal replaces any earlier one, which drops every listener the old signal held.
         _bgmTimer.timeSignal = new Signal<object> ();
+        _bgmTimer.timeSignal.add(onBGMClipEnd);
     }
 
     /// <summary>
@@ -202,6 +203,7 @@ public class AudioController : BasicController
         setEFX();
         _efxTimer.isEnabled = true;
         _efxTimer.timeSignal = new Signal<object>();
+        _efxTimer.timeSignal.add(onEFXClipEnd);
     }
 
     private void setEFX()
@@ -330,7 +332,7 @@ public class AudioController : BasicController
 
     public AudioSFXType getRandomLMGFireSound()
     {
-        int r = Random.Range(0, 1);
+        int r = Random.Range(0, 2);
         AudioSFXType type = AudioSFXType.W_MachineGunFire;
         switch (r)
         {
