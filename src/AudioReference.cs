@@ -66,7 +66,12 @@ public class AudioReference
 	
 	public AudioSource playSFX(SFXType type, float delay=0)
 	{
-		return static_audiomanager.getInstance.play_sfx(getSFXClip(type),false);
+		AudioSource source = static_audiomanager.getInstance.play_sfx(getSFXClip(type),false);
+		if(delay > 0 && source.isPlaying)
+		{
+			source.PlayDelayed(delay);
+		}
+		return source;
 	}
 	
 	private void setBGMDictionary()

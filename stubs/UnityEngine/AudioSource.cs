@@ -30,6 +30,9 @@ namespace UnityEngine
 			m_Playing = true;
 		}
 
+		// delay in seconds.
+		public void PlayDelayed(float delay) { Play((ulong)(delay * 44100.0)); }
+
 		public void Pause() { m_Playing = false; }
 
 		public void Stop()
