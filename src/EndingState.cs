@@ -108,7 +108,7 @@ public class EndingState : BasicGameState
 
 		Vector3 initPos = Vector3.down*(movingText_Sprite.cachedTransform.localScale.y/2 + Screen.height/2);
 		Vector3 finalPos = Vector3.up*(movingText_Sprite.cachedTransform.localScale.y/2 + Screen.height/2);
-		movingText_MoveAnim.setValues(initPos, finalPos,story_move_time);
+		movingText_MoveAnim.setValues(initPos, finalPos,staff_move_time);
 		movingText_MoveAnim.addCallBack(this, "onStaffFinished");
 		movingText_MoveAnim.StartAnimation(true);
 
