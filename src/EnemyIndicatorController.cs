@@ -103,8 +103,8 @@ public class EnemyIndicatorController : BasicController
                 if (!_cachedRenderer.enabled)
                 {
                     _cachedRenderer.enabled = true;
-                    _cachedTrans.localPosition = angle > 0.0f ? _desiredPosition : _desiredPosition2;
                 }
+                _cachedTrans.localPosition = angle > 0.0f ? _desiredPosition : _desiredPosition2;
 
                 Debug.Log("EnemyIndicator Showing" + _cachedTrans);
             }
@@ -123,6 +123,6 @@ public class EnemyIndicatorController : BasicController
 
     public override void Destroy()
     {
-        
+        GameObject.Destroy(m_enemyIndicatorView.enemyIndicatorGO);
     }
 }
