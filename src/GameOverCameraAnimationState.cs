@@ -115,7 +115,7 @@ public class GameOverCameraAnimationState : BasicGameState {
         wolf.position = new Vector3(red.position.x,
                                     red.position.y,
                                     red.position.z + 200);
-        wolf.rotation = new Quaternion(0,0,0,0);
+        wolf.rotation = Quaternion.identity;
         Vector3 wolfpos = new Vector3(wolf.position.x,
                                       wolf.position.y,
                                       wolf.position.z + 100);
