@@ -67,7 +67,11 @@ public class GameOverMultiGUIController : BasicController
         for (int i = 0; i < _panelList.Count; i++)
         {
             FadeAnimation.setAnimation(true, _panelList[i], type, time, Color.clear, null, null, null, true, 0);
-            FadeAnimation.setAnimation(true, _panelList[i].gameObject, type, time, Color.clear, null, null, null, true, 0);
+        }
+
+        for (int i = 0; i < _labelList.Count; i++)
+        {
+            FadeAnimation.setAnimation(true, _labelList[i].gameObject, type, time, Color.clear, null, null, null, true, 0);
         }
     }
 
