@@ -216,6 +216,7 @@ public class GameOverScreenState : BasicGameState
     {
 		if (Application.platform == RuntimePlatform.IPhonePlayer) {
 			ShareSocial.CreateListener();
+			ShareSocialListener.finishedSharing -= SocialFinishedSharing;
 			ShareSocialListener.finishedSharing += SocialFinishedSharing;
 			
 			SocialParameters();
