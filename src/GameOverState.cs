@@ -177,6 +177,8 @@ public class GameOverState : BasicGameState
     {
         UnityEngine.Debug.Log( "Home Button Clicked" );
 
+        RemoveButtonHandlers();
+
         playSFX( SFXType.SFX_OK );
 
         _gameOverGuiController.setSlideAnimation(SlideType.Down, 0.7f, false, this, "onFirstPlayAgainFadeOutAnimationFinished");

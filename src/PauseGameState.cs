@@ -113,6 +113,7 @@ public class PauseGameState : BasicGameState
 	
 	private void OnClickResume(GameObject go)
 	{
+		RemoveListeners();
 		AudioReference.getInstance.playSFX(SFXType.SFX_OK, 0.0f);
 		setCommonBackgroundFadeAnimation("onClickResumeAnimationFinished", false);
 		TweenAlpha.Begin(_pauseMenuView.GetPausePanel(), 0.5f, 0f);

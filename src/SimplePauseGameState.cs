@@ -109,6 +109,7 @@ public class SimplePauseGameState : BasicGameState
 	
 	private void OnClickResume(GameObject go)
 	{
+		RemoveListeners();
 		AudioReference.getInstance.playSFX(SFXType.SFX_OK, 0.0f);
 		setCommonBackgroundFadeAnimation("onClickResumeAnimationFinished", false);
 		TweenAlpha.Begin(_simplePauseMenuView.GetPausePanel(), 0.5f, 0f);

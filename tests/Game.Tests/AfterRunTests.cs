@@ -256,8 +256,13 @@ public class AfterRunTests
         GameApplication app = Start(true, "GAMEEND");
         Drive.Seconds(4);
         Drive.Tap(Results + "Panel_1/ButtonsContainer/HomeButton");
-        Drive.Seconds(2);
+        string log = Drive.Log(() =>
+        {
+            EngineHost.Tap(Results + "Panel_1/ButtonsContainer/HomeButton"); // a double tap
+            Drive.Seconds(3);
+        });
         Assert.IsType<MainMenuState>(app.State());
+        Assert.DoesNotContain("Home Button Clicked", log);
     }
 
     [Fact]

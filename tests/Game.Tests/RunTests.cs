@@ -299,6 +299,7 @@ public class RunTests
         Drive.Seconds(2f);
         Assert.Equal(z, Red().position.z);
         Drive.Tap(PausePanel + "ResumeButton");
+        EngineHost.Tap(PausePanel + "ResumeButton"); // a double tap
         Drive.Seconds(1f);
         Assert.IsType<GameRunningState>(app.State());
         Assert.Equal(1f, Time.timeScale);
