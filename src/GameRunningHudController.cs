@@ -41,6 +41,7 @@ public class GameRunningHudController : BasicController
 	private UISprite			combo_Sprite;		
 	private Vector3				combo_sprite2Pos;		
 	private Vector3				combo_sprite2Scale;		
+	private Vector3				combo_sprite1Scale;		
 	private Transform			combo_Transfrom;	
 	private UILabel				combo_Label_count;
 	private bool				combo_isAnimating;		
@@ -215,6 +216,7 @@ public class GameRunningHudController : BasicController
 		combo_Label_count = m_gamerunningHudView.getComboCountLabel();
 		combo_Transfrom.gameObject.SetActive(false);
 		combo_Sprite = m_gamerunningHudView.getComboSpriteGO().GetComponent<UISprite>();	
+		combo_sprite1Scale = combo_Sprite.cachedTransform.localScale;
 		
 		combo_sprite2Pos = m_gamerunningHudView.getTempComboSprite2GO().transform.localPosition;
 		combo_sprite2Scale = m_gamerunningHudView.getTempComboSprite2GO().transform.localScale;
@@ -470,7 +472,7 @@ public class GameRunningHudController : BasicController
 		else
 		{
 			BlinkingAnimation blinkScript;
-			if((blinkScript = healthBar_Transform.GetComponent<BlinkingAnimation>()) != null)
+			if((blinkScript = healthBar_ForegroundSprite.GetComponent<BlinkingAnimation>()) != null)
 			{
 				GameObject.Destroy(blinkScript);
 			}
@@ -808,12 +810,12 @@ public class GameRunningHudController : BasicController
 			if(combo_cachedTime > combo_Interval)
 			{
 				combo_Max = (combo_Max < combo_Count ? combo_Count : combo_Max );
-				combo_Transfrom.gameObject.SetActive(false);
+				combo_Transfrom.gameObject.SetActive(combo_inCombo = false);
 				combo_Count = 0;
 				combo_greaterThan10 = false;
 				combo_Sprite.spriteName = combo_spriteNamePrefix + "1";
 				combo_Sprite.cachedTransform.localPosition = Vector3.zero;
-				combo_Sprite.cachedTransform.localScale = combo_sprite2Scale; 
+				combo_Sprite.cachedTransform.localScale = combo_sprite1Scale; 
 			}		
 		}	
 	}
@@ -825,13 +827,13 @@ public class GameRunningHudController : BasicController
 		{			
 			if(enemyIndicator_isAnimating == false)
 			{
-				enemyIndicator_trans.localPosition = enemyIndicator_DesiredPosition * (angle > 0? 1.9f : -1.9f);
-				enemyIndicator_trans.localRotation = angle < 0?  Quaternion.identity : enemyIndicator_DesiredRotation;
 				enemyIndicator_cachedLerpTime = 0;
 				enemyIndicator_lerpMultiplier = 1;
 				enemyIndicator_isAnimating = true;
 			}
-			if(enemyIndicator_cachedLerpTime >= 1 || enemyIndicator_cachedLerpTime <= 0)
+			enemyIndicator_trans.localPosition = enemyIndicator_DesiredPosition * (angle > 0? 1.9f : -1.9f);
+			enemyIndicator_trans.localRotation = angle < 0?  Quaternion.identity : enemyIndicator_DesiredRotation;
+			if((enemyIndicator_cachedLerpTime >= 1 && enemyIndicator_lerpMultiplier > 0) || (enemyIndicator_cachedLerpTime <= 0 && enemyIndicator_lerpMultiplier < 0))
 			{
 				enemyIndicator_lerpMultiplier = -enemyIndicator_lerpMultiplier;
 			}
@@ -874,7 +876,7 @@ public class GameRunningHudController : BasicController
 
 	public float getMaxCombo() 
 	{
-		return combo_Max;
+		return Mathf.Max(combo_Max, combo_Count);
 	}
 
 	public UILabel getLabelName()

@@ -13,6 +13,7 @@ namespace UnityEngine
 		public static float Sin(float f) { return (float)Math.Sin(f); }
 		public static float Tan(float f) { return (float)Math.Tan(f); }
 		public static float Sqrt(float f) { return (float)Math.Sqrt(f); }
+		public static int Max(int a, int b) { return a > b ? a : b; }
 		public static float Sign(float f) { return f >= 0f ? 1f : -1f; }
 
 		// Rounds halves to even, as the engine does.
