@@ -34,7 +34,7 @@ public class GameRunningHudMultiController : BasicController
 	private string combo_spriteNamePrefix = "g_combo"; 
 	private ScaleAnimation combo_ScaleAnim;
 	private UISprite combo_Sprite;
-	private Vector3 combo_sprite2Pos, combo_sprite2Scale;
+	private Vector3 combo_sprite2Pos, combo_sprite2Scale, combo_sprite1Scale;
 	private Transform combo_Transfrom;
 	private UILabel combo_Label_count;
 	private bool combo_isAnimating;
@@ -193,6 +193,7 @@ public class GameRunningHudMultiController : BasicController
 		combo_Transfrom.gameObject.SetActive(false);
 		
 		combo_Sprite = m_gamerunningHudMultiView.getComboSpriteGO().GetComponent<UISprite>();
+		combo_sprite1Scale = combo_Sprite.cachedTransform.localScale;
 		combo_sprite2Pos = m_gamerunningHudMultiView.getTempComboSprite2GO().transform.localPosition;
 		combo_sprite2Scale = m_gamerunningHudMultiView.getTempComboSprite2GO().transform.localScale;
 		
@@ -421,7 +422,7 @@ public class GameRunningHudMultiController : BasicController
 		else
 		{
 			BlinkingAnimation t;
-			if((t = healthBar_Transform.GetComponent<BlinkingAnimation>()) != null)
+			if((t = healthBar_ForegroundSprite.GetComponent<BlinkingAnimation>()) != null)
 				Destroy(t);
 		}
 	}
@@ -739,11 +740,12 @@ public class GameRunningHudMultiController : BasicController
 			if(combo_cachedTime > combo_Interval)
 			{
 				combo_Max = combo_Max < combo_Count ? combo_Count : combo_Max;
+				combo_Transfrom.gameObject.SetActive(combo_inCombo = false);
 				combo_Count = 0;
 				combo_greaterThan10 = false;
 				combo_Sprite.spriteName = combo_spriteNamePrefix + "1";
 				combo_Sprite.cachedTransform.localPosition = Vector3.zero;
-				combo_Sprite.cachedTransform.localScale = combo_sprite2Scale;
+				combo_Sprite.cachedTransform.localScale = combo_sprite1Scale;
 			}
 		}
 	}
@@ -756,15 +758,17 @@ public class GameRunningHudMultiController : BasicController
 		{
 			if(!enemyIndicator_isAnimating)
 			{
-				enemyIndicator_trans.localPosition = enemyIndicator_DesiredPosition * (angle > 0f ? 1.9f : -1.9f);
-				enemyIndicator_trans.localRotation = angle < 0 ? Quaternion.identity : enemyIndicator_DesiredRotation;
 				enemyIndicator_cachedLerpTime = 0f;
 				enemyIndicator_lerpMultiplier = 1f;
 				enemyIndicator_isAnimating = true;
 			}
+			enemyIndicator_trans.localPosition = enemyIndicator_DesiredPosition * (angle > 0f ? 1.9f : -1.9f);
+			enemyIndicator_trans.localRotation = angle < 0 ? Quaternion.identity : enemyIndicator_DesiredRotation;
 			
-			if(enemyIndicator_cachedLerpTime >= 1f || enemyIndicator_cachedLerpTime <= 0f)
-				enemyIndicator_lerpMultiplier = -enemyIndicator_lerpMultiplier;
+			if(enemyIndicator_cachedLerpTime >= 1f)
+				enemyIndicator_lerpMultiplier = -1f;
+			else if(enemyIndicator_cachedLerpTime <= 0f)
+				enemyIndicator_lerpMultiplier = 1f;
 			enemyIndicator_cachedLerpTime += enemyIndicator_lerpMultiplier * _cachedDeltaTime * enemyIndicator_fadeSpeed;
 			enemyIndicator_sprite.color = Color.Lerp(enemyIndicator_cachedColor, Color.clear, enemyIndicator_cachedLerpTime);
 		}
@@ -802,7 +806,7 @@ public class GameRunningHudMultiController : BasicController
 	
 	public float getMaxCombo()
 	{
-		return combo_Max;
+		return Mathf.Max(combo_Max, combo_Count);
 	}
     public UILabel getLabelName()
     {
