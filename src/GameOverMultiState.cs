@@ -92,7 +92,7 @@ public class GameOverMultiState : BasicGameState
 
         initialPlayerStats.Add("initial_score", playerInfoDO.levelScore.ToString());
 
-        if (playerInfoDO.deathType == DeathType.DeathStumbled)
+        if (playerInfoDO.enemyLife <= 0)
         {
             initialPlayerStats.Add("time_score", (playerInfoDO.totalScore - playerInfoDO.levelScore).ToString());
         }

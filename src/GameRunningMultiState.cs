@@ -472,7 +472,7 @@ public class GameRunningMultiState : BasicGameState {
 			m_gameRunningHudMultiController.setHealthBar(hpLeft / fillAmount);
 			m_enemyController.UpdateTexture(hpLeft / fillAmount);
 
-			if ((hpLeft / 100) <= 0.3f && !_isLifeBarNowBlinking) 
+			if ((hpLeft / fillAmount) <= 0.3f && !_isLifeBarNowBlinking) 
 			{
 				_isLifeBarNowBlinking = true;
 				m_gameRunningHudMultiController.setHealthBlinkingAnimation(true);
@@ -609,10 +609,10 @@ public class GameRunningMultiState : BasicGameState {
 
         if (Skillz.Game.hasKillWolfBonus()) {
             playerInfoDO.totalScore = playerInfoDO.levelScore + 
-                ((int)deathType == (int)DeathType.DeathStumbled ? playerInfoDO.remainingTime * 20 + 10000 : 0);
+                (playerInfoDO.enemyLife <= 0 ? playerInfoDO.remainingTime * 20 + 10000 : 0);
         } else {
             playerInfoDO.totalScore = playerInfoDO.levelScore + 
-                ((int)deathType == (int)DeathType.DeathStumbled ? playerInfoDO.remainingTime * 10 : 0);
+                (playerInfoDO.enemyLife <= 0 ? playerInfoDO.remainingTime * 10 : 0);
         }
 
         OnEnd();
@@ -882,7 +882,7 @@ public class GameRunningMultiState : BasicGameState {
             } else {
                 m_playerController.FireWeapon(false);
             }
-            if (mDataController.getCurrentWeapon().gunType != GunType.Knife) {
+            if (mDataController.getCurrentWeapon().gunType != GunType.Knife && mDataController.checkIfCurrentHasAmmo()) {
                 mDataController.getCurrentWeapon().ammoMax -= 1;
             }
 
@@ -1226,7 +1226,7 @@ public class GameRunningMultiState : BasicGameState {
     }
 
     private void StopGameRunningBGM() {
-        m_terrainController.playBGM();
+        m_terrainController.pauseBGM(true);
     }
 
     private void removeAudio() {

@@ -141,18 +141,21 @@ public class TournamentDataTests : IDisposable
         Assert.IsType<MainMenuState>(app.State());
     }
 
-    // A run that ends in a crash (the player's collider check sends hitSignal) adds the time left: x10, or with the
-    // kill-wolf bonus x20 and 10000. ComboMaster raises the knife's combo multiplier from 2 to 3.
+    // A run that ends in a crash (the player's collider check sends hitSignal) scores the hits alone; one that kills
+    // the wolf adds the time left: x10, or with the kill-wolf bonus x20 and 10000. ComboMaster raises the knife's
+    // combo multiplier from 2 to 3.
     [Theory]
-    [InlineData("", 10, 0, 2)]
-    [InlineData(";KillWolfBonus=1;ComboMaster=1", 20, 10000, 3)]
-    public void CrashEndedTournament_ScoresHitsPlusTimeLeft(string flags, int perSecond, int bonus, int combo)
+    [InlineData(";KillWolfBonus=1;ComboMaster=1", 500, 0, 0, 3)]
+    [InlineData("", 8, 10, 0, 2)]
+    [InlineData(";KillWolfBonus=1;ComboMaster=1", 8, 20, 10000, 3)]
+    public void TournamentEnd_ScoresHits_PlusTimeLeftWhenTheWolfIsKilled(string flags, int wolfHp, int perSecond, int bonus, int combo)
     {
-        GameApplication app = Tournament("Duration=60;TerrainType=1;WolfHp=500;TypeKnife=1" + flags);
+        GameApplication app = Tournament("Duration=60;TerrainType=1;WolfHp=" + wolfHp + ";TypeKnife=1" + flags);
         Drive.Countdown(app);
         HitWolf();
         HitWolf();
-        PlayerSignals.hitSignal.dispatch(ObstacleType.Indestructible);
+        if (perSecond == 0)
+            PlayerSignals.hitSignal.dispatch(ObstacleType.Indestructible);
         for (int i = 0; i < 100 && !(app.State() is GameOverMultiState); i++)
             Drive.Frames(10);
         Drive.Seconds(1);
