@@ -492,7 +492,7 @@ public float timeScaleBeforePaused = 1f;
             m_gameRunningHudController.setHealthBar(enemyLife / maxLife);
 
             m_enemyController.UpdateTexture(enemyLife / maxLife);
-            if (enemyLife / 100 <= 0.3f && !_isLifeBarNowBlinking)
+            if (enemyLife / maxLife <= 0.3f && !_isLifeBarNowBlinking)
             {
                 _isLifeBarNowBlinking = true;
                 m_gameRunningHudController.setHealthBlinkingAnimation(true);
@@ -876,7 +876,7 @@ public float timeScaleBeforePaused = 1f;
                 m_playerController.FireWeapon(false);
             }
 
-            if (mDataController.getCurrentWeapon().gunType != GunType.Knife)
+            if (mDataController.getCurrentWeapon().gunType != GunType.Knife && mDataController.checkIfCurrentHasAmmo())
             {
                 mDataController.getCurrentWeapon().ammoMax--;
             }
@@ -1231,7 +1231,7 @@ public float timeScaleBeforePaused = 1f;
     }
     private void StopGameRunningBGM()
     {
-        m_terrainController.playBGM();
+        m_terrainController.pauseBGM(true);
     }
 
     private void removeAudio()
