@@ -15,6 +15,10 @@ public class HeatBuildUp {
         {
             _currentWeapon = weapon;
         }
+        else
+        {
+            _currentWeapon = null;
+        }
     }
 
     public void update(bool isAttacking)
