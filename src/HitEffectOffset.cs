@@ -20,10 +20,10 @@ public class HitEffectOffset : MonoBehaviour {
 
 				material = transform.renderer.sharedMaterial;	
 				
-				uw = material.mainTexture.width / 3;
+				uw = material.mainTexture.width / 3f;
 				uw = uw / material.mainTexture.width;
 				
-				uh = material.mainTexture.height / 3;				
+				uh = material.mainTexture.height / 3f;				
 				uh = uh / material.mainTexture.height;
 
 				c_mesh = GetComponent<MeshFilter>().mesh;
