@@ -140,6 +140,8 @@ public class IntroSlideShowController : BasicController
 				if(_spriteOnNewAtlasCount==_spriteList.Count)
 				{
 					_currAtlasInd++;
+					cached_currentAtlas = cached_atlasList[_currAtlasInd];
+					_spriteOnNewAtlasCount = 0;
 				}
 			}
 		}
