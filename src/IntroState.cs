@@ -12,9 +12,12 @@ public class IntroState : BasicGameState
 	
 	public override void OnStart()
 	{
-        if ( Application.platform == RuntimePlatform.OSXEditor 
-            || Application.platform == RuntimePlatform.WindowsEditor)
+        if ( Application.platform != RuntimePlatform.IPhonePlayer)
         {
+            m_videoDelayTimer = new Timer();
+            m_videoDelayTimer.timeSignal.add(onEndIntro);
+            m_videoDelayTimer.setTimer(0.1f);
+            m_videoDelayTimer.isEnabled = true;
         }
         else if (Application.platform == RuntimePlatform.IPhonePlayer)
         {
@@ -61,9 +64,9 @@ public class IntroState : BasicGameState
 
     public override void OnUpdate()
     {
-        if ( Application.platform == RuntimePlatform.OSXEditor 
-            || Application.platform == RuntimePlatform.WindowsEditor)
+        if ( Application.platform != RuntimePlatform.IPhonePlayer)
         {
+            m_videoDelayTimer.update();
         }
         else if (Application.platform == RuntimePlatform.IPhonePlayer)
         {
