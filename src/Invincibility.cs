@@ -91,7 +91,7 @@ public class Invincibility
 
     private void onIntervalEnd(object obj)
     {
-        _timer.timeSignal.remove(onIntervalEnd);
+        _intervalTimer.timeSignal.remove(onIntervalEnd);
         if (!isDone)
         {
             setIntervalTimer();
