@@ -200,6 +200,7 @@ public class LocalComms {
 			catch(IOException e)
 			{
 				Debug.Log("Error in Encryption using AES "+e.Message);
+				throw;
 			}
 			finally
 			{
