@@ -55,8 +55,8 @@ public class MoveToCenterState : BasicEnemyState
 	void MoveToCenter( Vector3 enemyPosition, Vector3 forward ) 
 	{
 		Vector3 directionStrafe = (enemyPosition.x < 0 ) ? _transform.right : -_transform.right; 
-		Vector3 strafingDelta = directionStrafe.normalized * ( Time.deltaTime * Time.timeScale ) * 1.5f;
-		Vector3 nextPoint = enemyPosition +  forward.normalized * ( enemyView.GetSpeed() * ( Time.deltaTime * Time.timeScale ) ) + strafingDelta;
+		Vector3 strafingDelta = directionStrafe.normalized * ( Time.deltaTime ) * 1.5f;
+		Vector3 nextPoint = enemyPosition +  forward.normalized * ( enemyView.GetSpeed() * ( Time.deltaTime ) ) + strafingDelta;
 		nextPoint.y = 0;
 		waypointSystem.AddPoint(nextPoint);
 	}

@@ -79,7 +79,7 @@ public class RunningState : BasicEnemyState
 	
 	void MoveForward( Vector3 enemyPosition, Vector3 forward ) 
 	{
-		Vector3 nextPoint = enemyPosition +  forward.normalized * (enemyView.GetSpeed() * Time.deltaTime * Time.timeScale );
+		Vector3 nextPoint = enemyPosition +  forward.normalized * (enemyView.GetSpeed() * Time.deltaTime );
 		nextPoint.y = 0;
 		waypointSystem.AddPoint(nextPoint);
 	}
