@@ -77,17 +77,17 @@ public class NGUIButton {
 				
 				if(lab!=null)
 				{
-					buttonLabel = lab; v++;
+					buttonLabel = lab; v |= 1;
 				}
 				
 				if(spr!=null)
 				{
-					buttonBackground = spr; v++;
+					buttonBackground = spr; v |= 2;
 				}
 				
-				// v counts matches of either kind, so the search also stops after two labels.
+				// v records which kinds were matched, so the search stops once both a label and a background are found.
 				// Label and background keep their earlier values when not found.
-				if(v == 2){ break; }
+				if(v == 3){ break; }
 			}
 			
 		}
