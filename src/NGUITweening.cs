@@ -15,6 +15,7 @@ public class NGUITweening
 	public NGUITweening (GameObject go)
 	{
 		_gameObject = go;
+		setComponents ();
 	}
 
 	public GameObject GameObject {
