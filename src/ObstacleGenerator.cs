@@ -50,6 +50,7 @@ public class ObstacleGenerator : BasicController
 
     public override void UpdateState()
     {
+        if (isPaused) return;
         _obstaclePosition.MoveObstacle(_player);
     }
 
