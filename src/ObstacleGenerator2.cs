@@ -77,7 +77,7 @@ public class ObstacleGenerator2 : MonoBehaviour
     }
     List<int> shuffleInt(List<int> list) {
         int originalList = list.Count;
-        for (int i = 0; i < originalList; originalList--, i++) {
+        for (int i = 0; originalList > 1; originalList--, i++) {
             var index = Random.Range(0, originalList) % originalList;
             var temp = list[index];
             list[index] = list[originalList - 1];
@@ -163,7 +163,7 @@ public class ObstacleGenerator2 : MonoBehaviour
 
                 float remainWidth = platformBoundsX;
                 while(remainWidth > 0) {
-                    GameObject obstacle = obstaclePrefabs[UnityEngine.Random.Range(0, obstaclePrefabs.Length -1)];
+                    GameObject obstacle = obstaclePrefabs[UnityEngine.Random.Range(0, obstaclePrefabs.Length)];
                     var sliceSpace = sizeSpace;
 
                     remainWidth -= sliceSpace;
@@ -196,7 +196,7 @@ public class ObstacleGenerator2 : MonoBehaviour
       
     }
     private void set_level_difficulty() {
-        if (min_obstacle < max_level + 1)
+        if (min_obstacle + current_stage < max_level + 1)
             min_obstacle = min_obstacle + current_stage;
         else
             min_obstacle = max_level;
@@ -234,6 +234,7 @@ public class ObstacleGenerator2 : MonoBehaviour
     public void GetEnemyLife(float life) {
         int en_life = (int)(life * 100);
         if (en_life < 80 && en_life > 60) {
+            if (obstacle_count != 0) once = true;
             obstacle_count = 0;
             if (once) {
                 show_obstacle = true;
@@ -241,6 +242,7 @@ public class ObstacleGenerator2 : MonoBehaviour
             }
         }
         else if (en_life < 60 && en_life > 40) {
+            if (obstacle_count != 1) once = true;
             obstacle_count = 1;
             if (once) {
                 show_obstacle = true;
@@ -248,6 +250,7 @@ public class ObstacleGenerator2 : MonoBehaviour
             }
         }
         else if (en_life < 40 && en_life > 20) {
+            if (obstacle_count != 2) once = true;
             obstacle_count = 2;
             if (once) {
                 show_obstacle = true;
