@@ -383,6 +383,7 @@ public class ObstaclePosition : MonoBehaviour {
 				Destroy (go);
 			}
 		}
+		type.RemoveAll (go => go.activeSelf == false);
 	}
 
 	private void PlaceAgainObstacle(List<GameObject> list){
