@@ -361,7 +361,7 @@ public class PlayerAnimationController {
     {
         _ac.anim.wrapMode = WrapMode.Once;
         _ac.anim.Play(hitRef);
-        setFiringTimer(_ac.anim[hitRef].length);
+        setHitTimer(_ac.anim[hitRef].length);
     }
 
     public void death(DeathType deathType)
