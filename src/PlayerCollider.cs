@@ -109,7 +109,7 @@ public class PlayerCollider : MonoBehaviour {
 
 		RaycastHit hitAmmo;
 		
-		if (Physics.SphereCast (transform.position, 5.0f, transform.forward, out hitAmmo, 20.0f, _ammoDropLM)) {
+		if (enableAmmoHit && Physics.SphereCast (transform.position, 5.0f, transform.forward, out hitAmmo, 20.0f, _ammoDropLM)) {
 			if (ammo_count < 1) {
 				checkForCollision(hitAmmo.collider.gameObject);
 			}
@@ -121,7 +121,7 @@ public class PlayerCollider : MonoBehaviour {
 
 	private void setFiringRayCast(){
 		RaycastHit hitT;
-		if(Physics.Raycast(_fireRaySource.position, _fireRaySource.forward * rayCastDistance , out hitT, Mathf.Infinity, _targetLM)) {
+		if(Physics.Raycast(_fireRaySource.position, _fireRaySource.forward, out hitT, rayCastDistance, _targetLM)) {
 			if(!_fireSignaled) {
 				_fireSignaled = true;
 				PlayerSignals.fireSignal.dispatch(true);
