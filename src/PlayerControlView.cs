@@ -225,7 +225,6 @@ public class PlayerControlView
         }
 
         if (_isSlowDown) {
-            _slowDownSpeed = 0f;
             if (_slowDownSpeed > 0.1f) {
                 _slowDownSpeed *= 0.95f;
                 Debug.Log(_slowDownSpeed);
