@@ -130,6 +130,7 @@ public class PlayerDataProxy{
 	}
 
 	IEnumerator updateTime(){
+		bool wasNew = _playerAccountDO.isNew;
 		if (Application.internetReachability == NetworkReachability.NotReachable ) {
 			Debug.Log ("No internet connection");
 		}
@@ -137,7 +138,7 @@ public class PlayerDataProxy{
 			yield return CoroutineUtility.StartCoroutineStatic (JsonWebClock.instance.GetServerTime ());
 			_playerAccountDO.timerSuccess = JsonWebClock.instance.IsLastRequestSuccessful();
 			System.DateTime ct = JsonWebClock.instance.GetCorrectedSystemLocalTime();
-			if(_playerAccountDO.isNew || _playerAccountDO.timerReset){
+			if(wasNew || _playerAccountDO.timerReset){
 				_playerAccountDO.lastTime  = ct;
 			}
 			
@@ -154,8 +155,8 @@ public class PlayerDataProxy{
 				if (ct.Month == lt.Month) {
 					this._playerAccountDO.consecutiveTime += timeDiff;
 					this._playerAccountDO.consecutiveDays = (int)(_playerAccountDO.consecutiveTime / TimeConversion.DAYS_TO_MS);
-					this._playerAccountDO.lastTime = ct;
 				}
+				this._playerAccountDO.lastTime = ct;
 			}
 			else{
 				this._playerAccountDO.timerReset = false;
@@ -234,10 +235,10 @@ public class PlayerDataProxy{
 		if (Application.internetReachability != NetworkReachability.NotReachable) {
 			yield return CoroutineUtility.StartCoroutineStatic (JsonWebClock.instance.GetServerTime ());
 			System.DateTime currTime = JsonWebClock.instance.GetCorrectedSystemLocalTime ();
-			LocalComms.writeJSONFromFileEncrypted<PlayerInfoDO> (_playerInfoDO, Application.persistentDataPath, _appDO.logbasefn + currTime.Date.ToString () + _appDO.logfileext, _appDO.logbfp);
+			LocalComms.writeJSONFromFileEncrypted<PlayerInfoDO> (_playerInfoDO, Application.persistentDataPath, _appDO.logbasefn + currTime.Date.ToString ("yyyyMMdd") + _appDO.logfileext, _appDO.logbfp);
 		}
 		else {
-			LocalComms.writeJSONFromFileEncrypted<PlayerInfoDO> (_playerInfoDO, Application.persistentDataPath, _appDO.logbasefn + DateTime.Now.Date.ToString () + _appDO.logfileext, _appDO.logbfp);
+			LocalComms.writeJSONFromFileEncrypted<PlayerInfoDO> (_playerInfoDO, Application.persistentDataPath, _appDO.logbasefn + DateTime.Now.Date.ToString ("yyyyMMdd") + _appDO.logfileext, _appDO.logbfp);
 		}
 	}
 
@@ -281,6 +282,8 @@ public class PlayerDataProxy{
 						loadLocalAccountData (true, false);
 					} else {
 						loadLocalAccountData (false, true);
+						setWeaponListing ();
+						resetTrophyData ();
 					}
 				}
 			}

@@ -200,6 +200,16 @@ public class TournamentDataTests : IDisposable
         Assert.Equal(2000, Data(Drive.Restart("MainMenu")).getPlayerAccountData().bloodPoints);
     }
 
+    // Both files unreadable: the start is a new account, with its weapons.
+    [Fact]
+    public void UnreadableAccountAndBackup_StartANewAccountWithItsWeapons()
+    {
+        Data(Drive.Start("MainMenu")).saveAccountData();
+        File.WriteAllText(AccountFile("rr_acct.kcya"), "junk");
+        File.WriteAllText(AccountFile("rr_acct_backup.kcya"), "junk");
+        Assert.NotEmpty(Data(Drive.Restart("MainMenu")).getPlayerAccountData().weaponsDict);
+    }
+
     // The next start of an account whose last start was at lastTime, with the time in a row counted until then.
     static PlayerAccountDO LastStart(DateTime lastTime, double consecutiveTime)
     {
@@ -224,7 +234,8 @@ public class TournamentDataTests : IDisposable
         Assert.True(account.lastTime > DateTime.Now.AddSeconds(-1));
     }
 
-    // Less than a day adds up without the token; a last start in another month counts nothing and is kept.
+    // Less than a day adds up without the token; a last start in another month counts nothing, and the count goes on
+    // from this start.
     [Fact]
     public void PlayTime_AddsUpWithinAMonth_AndAMonthChangeCountsNothing()
     {
@@ -236,7 +247,7 @@ public class TournamentDataTests : IDisposable
         DateTime lastMonth = new DateTime(DateTime.Now.Year, DateTime.Now.Month, 1).AddDays(-1);
         account = LastStart(lastMonth, 0);
         Assert.Equal(0, account.consecutiveTime);
-        Assert.Equal(lastMonth, account.lastTime);
+        Assert.True(account.lastTime > DateTime.Now.AddSeconds(-1));
     }
 
     // A Japanese device: the start hands the language to the localization manager, and the quit popup of a
