@@ -113,7 +113,10 @@ public class PlayerWeaponView
 					}
 				}
 			}
-			_canJump = true;
+			if (!_muzzleFXAnim.isPlaying)
+			{
+				_canJump = true;
+			}
 		}
 	}
 
