@@ -114,9 +114,11 @@ public class PopupMessageController : BasicController
 			setYesNoButtonEnabled (_yesNoEnabled = yesNoEnabled);
 			setMessageWindowActive (true);
 
+			Message_desc.enabled = Message_title.enabled = true;
 			Message_isAnimating = true;
 			Message_currentLength = 0;
 			Message_length = desc.Length;
+			Message_cachedTitle = title;
 
 			Message_cachedLabel = desc;
 
