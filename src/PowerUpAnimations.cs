@@ -131,6 +131,7 @@ public class PowerUpAnimations
 				if(anim != null && anim.isPlaying)
 				{
 					anim.Play(THIRD_ANIMATION);
+					_shieldMeshRenderer = true;
 				}
 				break;
 			case PowerupType.Speedup:
