@@ -85,8 +85,6 @@ public class QTEObstacleGenerator : MonoBehaviour {
 	/// <param name="parent">Parent.</param>
 	/// <param name="sizeSpace">Size space.</param>
 	public void GenerateQTEObstacle(Transform parent, float sizeSpace) {
-		_parentPosition.Add(parent);
-
 		if(parent.childCount > 0) {
 
 			foreach (BoxCollider bc in parent.GetComponentsInChildren<BoxCollider>()) {
@@ -94,9 +92,10 @@ public class QTEObstacleGenerator : MonoBehaviour {
 			}
 
 			if(count < QTECount) {
-				int rand = (int)Random.Range(0, _childPosition.Count - 1);
+				int rand = (int)Random.Range(0, _childPosition.Count);
 
 				if(_childPosition.Count > 0) {
+					_parentPosition.Add(parent);
 					Vector3 vector = _childPosition[rand];
 					_QTEObstaclePool[count].position = new Vector3(_parentPosition[count].position.x + (vector.x + sizeSpace / 2), _parentPosition[count].position.y, _parentPosition[count].position.z + (vector.z + sizeSpace / 2));
 
@@ -105,6 +104,7 @@ public class QTEObstacleGenerator : MonoBehaviour {
 					_ammoList[count].transform.parent = _QTEObstaclePool[count].transform;
 
 					vector.x = vector.x + (float)(sizeSpace / 2);
+					vector.z = vector.z + (float)(sizeSpace / 2);
 					_savePosition.Add(vector);
 
 					count++;
@@ -119,7 +119,7 @@ public class QTEObstacleGenerator : MonoBehaviour {
 	/// </summary>
 	public void UpdateQTE() {
 		if(_parentPosition.Count > 0 && _QTEObstaclePool.Count > 0) {
-			for(int j = 0; j < QTECount; j++) {
+			for(int j = 0; j < _savePosition.Count; j++) {
 				_QTEObstaclePool[j].position = _parentPosition[j].position + _savePosition[j];
 				_ammoList[j].transform.position = _QTEObstaclePool[j].position + _ammoPos;
 
