@@ -18,6 +18,7 @@ public class ScreenShot
 		texture.Apply();
 		yield return 0;
 		byte[] bytes = texture.EncodeToPNG();
+		UnityEngine.Object.Destroy(texture);
 		System.IO.File.WriteAllBytes(imagePath, bytes);
 	}
 }
