@@ -4,7 +4,7 @@ using System.Collections.Generic;
 public class Shuffler : MonoBehaviour {
 	
 	public List<bool> shuffleBool(List<bool> list){
-		for (int index = list.Count, i = 0; i < index; index--, i++) {
+		for (int index = list.Count, i = 0; index > 1; index--, i++) {
 			int random = Random.Range(0, index) % index;
 			bool value = list[random];
 			list[random] = list[index - 1];
@@ -15,7 +15,7 @@ public class Shuffler : MonoBehaviour {
 	}
 
 	public List<int> shuffleInt(List<int> list){
-		for (int index = list.Count, i = 0; i < index; index--, i++) {
+		for (int index = list.Count, i = 0; index > 1; index--, i++) {
 			int random = Random.Range(0, index) % index;
 			int value = list[random];
 			list[random] = list[index - 1];
@@ -26,7 +26,7 @@ public class Shuffler : MonoBehaviour {
 	}
 
 	public List<ObstacleType> shuffleObstacleType(List<ObstacleType> list){
-		for (int index = list.Count, i = 0; i < index; index--, i++) {
+		for (int index = list.Count, i = 0; index > 1; index--, i++) {
 			int random = Random.Range(0, index) % index;
 			ObstacleType value = list[random];
 			list[random] = list[index - 1];
@@ -37,7 +37,7 @@ public class Shuffler : MonoBehaviour {
 	}
 
 	public List<LevelType> shuffleLevelType(List<LevelType> list){
-		for (int index = list.Count, i = 0; i < index; index--, i++) {
+		for (int index = list.Count, i = 0; index > 1; index--, i++) {
 			int random = Random.Range(0, index) % index;
 			LevelType value = list[random];
 			list[random] = list[index - 1];
@@ -48,7 +48,7 @@ public class Shuffler : MonoBehaviour {
 	}
 
 	public List<ObstaclePattern> shuffleObstaclePattern(List<ObstaclePattern> list){
-		for (int index = list.Count, i = 0; i < index; index--, i++) {
+		for (int index = list.Count, i = 0; index > 1; index--, i++) {
 			int random = Random.Range(0, index) % index;
 			ObstaclePattern value = list[random];
 			list[random] = list[index - 1];
@@ -61,7 +61,7 @@ public class Shuffler : MonoBehaviour {
 	//This was added to shuffle obstacle position in each rows. There won't be any duplicates.
 	public List<GameObject> shuffleObstacleGO(List<GameObject> list){
 		
-		for (int index = list.Count, i = 0; i < index; i++) {
+		for (int index = list.Count, i = 0; index > 1; i++) {
 			int random = Random.Range(0, index) % index;
 			GameObject value = list[random];
 			if((value.activeSelf && list[index - 1].activeSelf) || (value.activeSelf && !list[index - 1].activeSelf) || (!value.activeSelf && list[index - 1].activeSelf)){
