@@ -1,6 +1,7 @@
 using UnityEngine;
 using System.Xml;
 using System.Xml.Serialization;
+using System.Globalization;
 using System.Collections.Generic;
 
 internal class Frame
@@ -59,34 +60,34 @@ public class SlideShowManager : MonoBehaviour {
 		for (int i = 0; i < nodes.Count; i ++)
 		{
 			Frame f 				= new Frame();
-			f.time_start 			= ((  float.Parse( nodes[i].Attributes["framestart"].Value ) - 70 ) / FPS);
-			f.time_end 				= ((  float.Parse( nodes[i].Attributes["frameend"].Value ) - 70 ) / FPS);
+			f.time_start 			= ((  float.Parse( nodes[i].Attributes["framestart"].Value, CultureInfo.InvariantCulture ) - 70 ) / FPS);
+			f.time_end 				= ((  float.Parse( nodes[i].Attributes["frameend"].Value, CultureInfo.InvariantCulture ) - 70 ) / FPS);
 			f.sprite_name 			= nodes[i].Attributes["sprite_name"].Value;
 			f.atlast_name 			= nodes[i].Attributes["atlast_name"].Value;
 			if( nodes[i].Attributes["translate_from"] != null )
 			{
                 string[] words1 = nodes[i].Attributes["translate_from"].Value.ToString().Split(':');
-                f.translate_from  		= new Vector3( float.Parse(words1[0]), float.Parse(words1[1]), float.Parse(words1[2]) );
+                f.translate_from  		= new Vector3( float.Parse(words1[0], CultureInfo.InvariantCulture), float.Parse(words1[1], CultureInfo.InvariantCulture), float.Parse(words1[2], CultureInfo.InvariantCulture) );
 
                 words1 = nodes[i].Attributes["translate_to"].Value.ToString().Split(':');
-                f.translate_to  		= new Vector3( float.Parse(words1[0]), float.Parse(words1[1]), float.Parse(words1[2]) );
+                f.translate_to  		= new Vector3( float.Parse(words1[0], CultureInfo.InvariantCulture), float.Parse(words1[1], CultureInfo.InvariantCulture), float.Parse(words1[2], CultureInfo.InvariantCulture) );
 			}
 			if( nodes[i].Attributes["atlast_name"] != null && nodes[i].Attributes["scale_from"] != null )
 			{
                 string[] words2 = nodes[i].Attributes["scale_from"].Value.ToString().Split(':');
-                f.scale_from  		= new Vector3( Screen.width * float.Parse(words2[0]), Screen.height * float.Parse(words2[1]), float.Parse(words2[2]) );
+                f.scale_from  		= new Vector3( Screen.width * float.Parse(words2[0], CultureInfo.InvariantCulture), Screen.height * float.Parse(words2[1], CultureInfo.InvariantCulture), float.Parse(words2[2], CultureInfo.InvariantCulture) );
 
                 words2 = nodes[i].Attributes["scale_to"].Value.ToString().Split(':');
-                f.scale_to  		= new Vector3( Screen.width * float.Parse(words2[0]), Screen.height * float.Parse(words2[1]), float.Parse(words2[2]) );
+                f.scale_to  		= new Vector3( Screen.width * float.Parse(words2[0], CultureInfo.InvariantCulture), Screen.height * float.Parse(words2[1], CultureInfo.InvariantCulture), float.Parse(words2[2], CultureInfo.InvariantCulture) );
 			}
 			if( nodes[i].Attributes["color_from"] != null )
 			{
                 string[] words2 = nodes[i].Attributes["color_from"].Value.ToString().Split(':');
 
-                f.color_from  		= new Color(float.Parse(words2[0]), float.Parse(words2[1]), float.Parse(words2[2]), float.Parse(words2[3]));
+                f.color_from  		= new Color(float.Parse(words2[0], CultureInfo.InvariantCulture), float.Parse(words2[1], CultureInfo.InvariantCulture), float.Parse(words2[2], CultureInfo.InvariantCulture), float.Parse(words2[3], CultureInfo.InvariantCulture));
 
                 words2 = nodes[i].Attributes["color_to"].Value.ToString().Split(':');
-                f.color_to  		= new Color(float.Parse(words2[0]), float.Parse(words2[1]), float.Parse(words2[2]), float.Parse(words2[3]));
+                f.color_to  		= new Color(float.Parse(words2[0], CultureInfo.InvariantCulture), float.Parse(words2[1], CultureInfo.InvariantCulture), float.Parse(words2[2], CultureInfo.InvariantCulture), float.Parse(words2[3], CultureInfo.InvariantCulture));
 			}
 
 			int keyvalue_temp 		= int.Parse(nodes[i].Attributes["keyframe"].Value) - 3;
