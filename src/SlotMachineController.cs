@@ -104,6 +104,7 @@ public class SlotMachineController : BasicController {
         if (!_isSpinning)
         {
             _isSpinning = true;
+            didPlaySound = false;
             _bonusIndex = -1;
             _didWin = true;
 
