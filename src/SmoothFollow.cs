@@ -51,6 +51,8 @@ public class SmoothFollow : MonoBehaviour
 		
 			if(isShake)
 			{
+				if(!enable && shake == 0f)
+					_position = _transform.position;
 				if(with_lerp){
 					shake += Time.deltaTime;		
 					_transform.position = _position + Random.insideUnitSphere * Mathf.Lerp (0, shakeAmount, shake);

@@ -283,8 +283,11 @@ public class RunTests
     public void C9_ACrash_LeadsToTheResults()
     {
         GameApplication app = Run();
+        Vector3 camera = Camera.main.transform.position;
         PlayerSignals.hitSignal.dispatch(ObstacleType.Indestructible);
         Assert.Equal(GameOverType.Collision, Info(app).gameOverType);
+        Drive.Frames(6);
+        Assert.InRange(Vector3.Distance(camera, Camera.main.transform.position), 0f, 20f); // the crash shakes the camera where it is
         Drive.Seconds(4f);
         Assert.IsType<GameOverState>(app.State());
     }
