@@ -214,16 +214,16 @@ public class TerrainRecycler : MonoBehaviour {
 			
 			InitTerrainParameters ();
 			for (int row = 0; row < numRows; row++) {
-				for(int col = 0; col < numRows; col++) {
+				for(int col = 0; col < numColumns; col++) {
 					GameObject go = Instantiate (terrainPrefab) as GameObject;
 					// Level types map to the material slot one lower, so level 1 uses slot 0.
 					go.transform.renderer.sharedMaterial = _groundMaterial[(int)_level-1];
 
 					Transform t = go.transform;
 					t.parent = transform;
-					// Tiles are laid out from _lowerLeft, stepping x by spacing for each row index
-					// and z for each column index.
-					t.localPosition = new Vector3 (_lowerLeft.x + _spacingX * row, 0, _lowerLeft.z + _spacingZ * col);
+					// Tiles are laid out from _lowerLeft, stepping x by spacing for each column index
+					// and z for each row index.
+					t.localPosition = new Vector3 (_lowerLeft.x + _spacingX * col, 0, _lowerLeft.z + _spacingZ * row);
 				}
 			}	
 		}
@@ -402,7 +402,7 @@ public class TerrainRecycler : MonoBehaviour {
 			// The leftmost column moves past the right edge: -858 + 286*7 = 1144 with the 7 by 7
 			// defaults.
 			float x = _locationX[0];
-			float newX = x + _spacingX * numRows;
+			float newX = x + _spacingX * numColumns;
 			
 			for(int r = 0; r < numRows; r++) {
 					
@@ -430,7 +430,7 @@ public class TerrainRecycler : MonoBehaviour {
 			// Mirrors the right shift: the rightmost column moves to 858 - 286*7 = -1144 with the
 			// defaults.
 			float x = _locationX[_locationX.Length - 1];
-			float newX = x - _spacingX * numRows;
+			float newX = x - _spacingX * numColumns;
 			
 			for(int r = 0; r < numRows; r++) {
 					
