@@ -28,8 +28,8 @@ public class TransformAnimation {
     private Transform _target;			// 	target transform
     
     /// <summary>
-    /// Captured once in Initialize, not at start. It is kept as a Vector2, so when endShakeAnim
-    /// assigns it back, the implicit conversion sets z to 0.
+    /// Captured once in Initialize, not at start. It is kept as a Vector2, so endShakeAnim
+    /// restores x and y from it and keeps the target's current z.
     /// </summary>
     private Vector2 _originalPosition;	//  target's initial position. 
     									//	Will be used for shake effect
@@ -179,12 +179,12 @@ public class TransformAnimation {
         _scaleFromVector = new Vector3(_scaleFrom, _scaleFrom, _target.localScale.z);	//  cache Vector3 base scale
         
         // The rate computed below is later subtracted, so its sign is flipped when growing. For
-        // scaleFrom 1, scaleTo 2 and time 0.5, the rate is 2 / 0.5 * -1 = -4, and subtracting -4
+        // scaleFrom 1, scaleTo 2 and time 0.5, the rate is (2 - 1) / 0.5 * -1 = -2, and subtracting -2
         // times the delta time makes x and y grow.
         scale_isAnimating = false;				//  animation ready but not yet started
         
         //	compute how much scale shall be applied per frame
-        _cachedScaleToValuePerFrame = (_scaleTo / _time) * ((_scaleTo > _scaleFrom) ? -1f : 1f);
+        _cachedScaleToValuePerFrame = (Mathf.Abs(_scaleTo - _scaleFrom) / _time) * ((_scaleTo > _scaleFrom) ? -1f : 1f);
         
         
         //	compute vectoring
@@ -224,12 +224,12 @@ public class TransformAnimation {
             
             _alphaFrom = alphaFrom;		// 	store base alpha
             // The rate computed next is used only by the UIPanelAlpha path, which adds it every
-            // frame. For example, alphaTo 1 over 0.5 seconds gives 2 per second. The sprite path
+            // frame. For example, alphaFrom 0 to alphaTo 1 over 0.5 seconds gives 2 per second. The sprite path
             // interpolates from the elapsed ratio instead.
             _alphaTo = alphaTo;			//	store target alpha
             
            //  compute how much alpha shall be applied per frame
-            _cachedAlphaToValuePerFrame = _alphaTo / _time;
+            _cachedAlphaToValuePerFrame = (_alphaTo - _alphaFrom) / _time;
           
         }
         else {
@@ -375,7 +375,7 @@ public class TransformAnimation {
     void endShakeAnim() {
         shake_isAnimating = false;
         // This also clears any offset left on when the frame count was odd.
-        _target.localPosition = _originalPosition;
+        _target.localPosition = new Vector3(_originalPosition.x, _originalPosition.y, _target.localPosition.z);
         shake_cachedOffsetVector = Vector3.zero; // 	no more offset, reset to original value
     }
 

@@ -222,7 +222,14 @@ public class RunTests
         Assert.Single(drops);
         drops[0].playerTarget = Red().FindChild("BloodDropCenter").gameObject;
         drops[0].attrIsEnabled = true;
-        Drive.Seconds(0.5f);
+        Transform count = Drive.Find<Transform>(Hud + "BottomPart/Stats/BloodPoints");
+        float smallest = 1f;
+        for (int i = 0; i < 31; i++)
+        {
+            Drive.Frames(1);
+            smallest = System.Math.Min(smallest, count.localScale.x);
+        }
+        Assert.Equal(1f, smallest); // the count pops from 1.5 back to 1, no smaller
         Assert.Equal(1, Info(app).bloodDropBonus);
         Assert.Equal("1", Label("BottomPart/Stats/BloodPoints/Label"));
         Assert.False(drops[0].gameObject.activeSelf);
