@@ -130,8 +130,9 @@ public class TutorialObstacleController : BasicController{
 	
 	private void storeFarthestObstacle() {
 		
-		// _farthestObstacle starts at 0 and only grows, so after a placement at a nearer spot it
-		// still holds the earlier, larger z.
+		// _farthestObstacle is recomputed from scratch on every placement, so it always holds
+		// the largest z of the current placement.
+		_farthestObstacle = float.MinValue;
 		for(int i = 0; i < _obstacleList.Count; i++) {
 			
 			float z = _obstacleList[i].position.z;
