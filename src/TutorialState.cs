@@ -121,6 +121,7 @@ public class TutorialState : BasicGameState
 		
 		StopTutorialControllers(_tutorialType);
 		RemoveButtonClickHandlers ();
+		m_gameRunningHudController.EnableBoosterButtonClickHandler (false, new UIEventListener.VoidDelegate (this.OnClickBooster));
 	}
 	
 	public override void OnUpdate ()
@@ -660,6 +661,7 @@ public class TutorialState : BasicGameState
 				}else{
 					tryAgain();
 					m_tutorialQTEController.redoObstacleScene();
+					enableCollisions(true);
 					_QTETimer = 0;
 					_QTEDoneFinish = false;
 					_success = false;
