@@ -25,6 +25,7 @@ public class WeaponChanger
 				GameObject.Destroy(weaponGOList[i]);
 			}
 		}
+		weaponGOList.Clear();
 	}
 
 	public GameObject setWeapon(GunType gunType){
