@@ -99,6 +99,7 @@ public class WeaponMenuView : CommonView {
 	}
 	
 	public List<GameObject> getItemButtonList(){
+		itemButtonList.Clear();
 		itemButtonList.Add(GetButton(ITEM_01));
 		itemButtonList.Add(GetButton(ITEM_02));
 		itemButtonList.Add(GetButton(ITEM_03));
@@ -107,6 +108,7 @@ public class WeaponMenuView : CommonView {
 		return itemButtonList;
 	}
 	public List<float> getItemOffset(){
+		itemOffset.Clear();
 		itemOffset.Add(0.1f);
 		itemOffset.Add(0.4f);
 		itemOffset.Add(0.3f);
