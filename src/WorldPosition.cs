@@ -133,7 +133,7 @@ public class WorldPosition : MonoBehaviour
         if (_player.transform.position.z > _platformList[_firstIndex].transform.position.z + 1500)  // Match before Recycle 
         {
 
-            _platformPos.Set(0, 0, _platformList[_firstIndex + 1].transform.position.z + 1584); // match to new platform bounds of 1584
+            _platformPos.Set(0, 0, _platformList[_platformList.Count - 1].transform.position.z + 1584); // match to new platform bounds of 1584
             _nextPlatformPos = _platformPos;
 
             RecyclePlatfrom();
