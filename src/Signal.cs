@@ -1,39 +1,28 @@
 /*
- * Event wrapper for handlers that take three arguments: add and remove manage subscriptions, and
- * dispatch calls every handler in subscription order, logging any exception instead of passing it
- * on.
+ * Event wrapper with no parameters; dispatch runs each subscribed handler and, having no try
+ * block, lets a handler's exception reach the caller.
  */
-using System;
 using UnityEngine;
 
-public class Signal<T, U, V>
+public class Signal
 {
-    public delegate void SignalHandler<T3, T4, T5>(T3 param1, T4 param2, T5 param3);
-	private event SignalHandler<T, U, V> EventSignal;
+    public delegate void SignalHandler();
+    private event SignalHandler EventSignal;
 	//--------------------------------------
-	public void add(SignalHandler<T, U, V> function)
+	public void add(SignalHandler function)
 	{
 		EventSignal += function;
 	}
 	//--------------------------------------
-	public void remove(SignalHandler<T, U, V> function)
+	public void remove(SignalHandler function)
 	{
 		EventSignal -= function;
 	}
 	//--------------------------------------
-	public void dispatch(T param1, U param2, V param3)
+	public void dispatch()
 	{
-		try
-		{
-			// A handler that throws stops the handlers after it from running.
 			if (EventSignal != null) {
-				// This section catches input errors
-				EventSignal(param1, param2, param3);
+				EventSignal();
 			}
-		}
-		catch(Exception exception)
-		{
-			Debug.Log("Dispatch Error: " + exception.Message);
-		}
 	}
 }
