@@ -1,4 +1,4 @@
-// Jobs after a run (D1-D10): trophy draw, sharing, slot machine, results, trophy room, ending; and their rules.
+// After a run: trophy draw, sharing, slot machine, results, trophy room, ending; and their rules.
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
@@ -62,7 +62,7 @@ public class AfterRunTests
 
     // A won draw unlocks a part of the current episode (the losing draw: LosingDrawNeverShowsAPartOfTheCurrentEpisode).
     [Fact]
-    public void D1_WonTrophyDrawUnlocksAPartOfTheEpisode()
+    public void WonTrophyDrawUnlocksAPartOfTheEpisode()
     {
         GameApplication app = Drive.Start("Game", "onCheat=true");
         TrophyDC part = WonDrawAfterTimeUp(app);
@@ -75,7 +75,7 @@ public class AfterRunTests
     }
 
     [Fact]
-    public void D2_NoSession_AutoShareCheckboxesStayDisabled()
+    public void NoSession_AutoShareCheckboxesStayDisabled()
     {
         Start(true, "TROPHYPOPUP", "onCheat=true");
         foreach (string box in new[] { "FacebookCheckbox", "TwitterCheckbox" })
@@ -97,7 +97,7 @@ public class AfterRunTests
     // signal the HUD's timer sends) in the cheat build, whose draw always wins. The popup shows both boxes ticked
     // before it listens to them, and auto-share is saved on a change: each box is unticked and ticked again.
     [Fact]
-    public void D2_TickedCheckboxesShareTheWonPart()
+    public void TickedCheckboxesShareTheWonPart()
     {
         GameApplication app = Drive.Start("Game", "onCheat=true");
         Drive.Frames(30);
@@ -133,7 +133,7 @@ public class AfterRunTests
     }
 
     [Fact]
-    public void D3_SpinRollsTheReelsAndASecondTapDoesNothing()
+    public void SpinRollsTheReelsAndASecondTapDoesNothing()
     {
         GameApplication app = Start(true, "TROPHYPOPUP");
         Drive.Tap(Popup + "ContinueButton");
@@ -179,7 +179,7 @@ public class AfterRunTests
     static string RewardShown() { return Sprite("SlotPopup(Clone)/Camera/Anchor/Panel/SlotReward/BodyImage"); }
 
     [Fact]
-    public void D4_WinningSpinGivesItsRewardAndContinueStartsARun()
+    public void WinningSpinGivesItsRewardAndContinueStartsARun()
     {
         GameApplication app = null;
         int[] before = SpinUntilAWin(ref app, true);
@@ -226,7 +226,7 @@ public class AfterRunTests
     }
 
     [Fact]
-    public void D5_ResultsShowTheFourValues()
+    public void ResultsShowTheFourValues()
     {
         Start(true, "TROPHYPOPUP", "onCheat=true");
         GameApplication app = Start(false, "GAMEEND");
@@ -239,7 +239,7 @@ public class AfterRunTests
     }
 
     [Fact]
-    public void D6_PlayAgainStartsANewRun()
+    public void PlayAgainStartsANewRun()
     {
         GameApplication app = Start(true, "GAMEEND");
         Drive.Seconds(4);
@@ -251,7 +251,7 @@ public class AfterRunTests
     }
 
     [Fact]
-    public void D7_HomeGoesBackToTheMainMenu()
+    public void HomeGoesBackToTheMainMenu()
     {
         GameApplication app = Start(true, "GAMEEND");
         Drive.Seconds(4);
@@ -266,7 +266,7 @@ public class AfterRunTests
     }
 
     [Fact]
-    public void D8_TrophyRoomShowsTheFoundPartsPageByPage()
+    public void TrophyRoomShowsTheFoundPartsPageByPage()
     {
         GameApplication app = Start(true, "TROPHYPOPUP", "onCheat=true");
         TrophyDC found = Shown(app);
@@ -295,7 +295,7 @@ public class AfterRunTests
     }
 
     [Fact]
-    public void D9_MoreAppsDoesNothingOffIPhone()
+    public void MoreAppsDoesNothingOffIPhone()
     {
         GameApplication app = Start(true, "GAMEEND");
         Drive.Seconds(4);
@@ -307,7 +307,7 @@ public class AfterRunTests
     }
 
     [Fact]
-    public void D10_LastPartShowsTheEndingThenResetsTheCollection()
+    public void LastPartShowsTheEndingThenResetsTheCollection()
     {
         SoulAccountWithFourFound();
         GameApplication app = Start(false, "TROPHYPOPUP", "onCheat=true");

@@ -1,4 +1,4 @@
-// The start, the intro slideshow and the main menu's jobs (A1-A3, B1-B5), driven as a person does.
+// The start, the intro slideshow and the main menu, driven as a person does.
 using System;
 using System.Collections.Generic;
 using System.IO;

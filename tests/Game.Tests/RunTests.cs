@@ -1,4 +1,4 @@
-// Jobs of a run (C1-C11): countdown, steering, shooting, weapon switch, booster, QTE, drops, the wolf's end, losing,
+// A run: countdown, steering, shooting, weapon switch, booster, QTE, drops, the wolf's end, losing,
 // pause and quit; then the rules they rest on. The prefabs are blank, so the wolf, the obstacles and the drops have
 // no colliders: where only a collider check (src/PlayerCollider.cs) would start a job, the test does what that
 // check does on a hit: it dispatches the same signal to the handler the game registered (or, for a blood drop,
@@ -105,7 +105,7 @@ public class RunTests
     [Theory]
     [InlineData(false)]
     [InlineData(true)]
-    public void C1_TheCameraIntroHandsOverToTheCountdown_ThenTheRunGoes(bool partFound)
+    public void TheCameraIntroHandsOverToTheCountdown_ThenTheRunGoes(bool partFound)
     {
         GameApplication app = partFound ? ToRun("onCheat=true") : ToRun();
         var (names, countdown) = Countdown(app);
@@ -117,7 +117,7 @@ public class RunTests
     }
 
     [Fact]
-    public void C2_TheHorizontalAxis_TurnsRedAndSheRunsToThatSide()
+    public void TheHorizontalAxis_TurnsRedAndSheRunsToThatSide()
     {
         Run();
         EngineHost.SetKey("D", true);
@@ -131,7 +131,7 @@ public class RunTests
     }
 
     [Fact]
-    public void C3_OnTarget_TheGunFiresAndUsesAmmo_OffTargetItStops()
+    public void OnTarget_TheGunFiresAndUsesAmmo_OffTargetItStops()
     {
         GameApplication app = Run();
         Drive.Tap(Stats);
@@ -149,7 +149,7 @@ public class RunTests
     }
 
     [Fact]
-    public void C4_SwitchingWeapon_SkipsTheLockedOnes_AndClearsTheHint()
+    public void SwitchingWeapon_SkipsTheLockedOnes_AndClearsTheHint()
     {
         GameApplication app = Run();
         Assert.Equal(GunType.Knife, Data(app).getCurrentWeapon().gunType);
@@ -163,7 +163,7 @@ public class RunTests
     }
 
     [Fact]
-    public void C5_Booster_TakesOneFromTheCount_AndIsRefusedWhileOneRuns()
+    public void Booster_TakesOneFromTheCount_AndIsRefusedWhileOneRuns()
     {
         GameApplication app = Run();
         Drive.Tap(Booster);
@@ -178,7 +178,7 @@ public class RunTests
     }
 
     [Fact]
-    public void C5_Booster_WithNoneLeft_IsRefused()
+    public void Booster_WithNoneLeft_IsRefused()
     {
         GameApplication app = Run();
         for (int i = 0; i < 10; i++)
@@ -195,7 +195,7 @@ public class RunTests
     }
 
     [Fact]
-    public void C6_QTE_SlowsTime_AndATapInTheBandWins()
+    public void QTE_SlowsTime_AndATapInTheBandWins()
     {
         GameApplication app = Run();
         Drive.Seconds(3.5f);
@@ -211,7 +211,7 @@ public class RunTests
     }
 
     [Fact]
-    public void C7_ABloodDropTouched_FliesToRed_AndCountsOnTheHud()
+    public void ABloodDropTouched_FliesToRed_AndCountsOnTheHud()
     {
         GameApplication app = Run();
         HitWolf();
@@ -236,7 +236,7 @@ public class RunTests
     }
 
     [Fact]
-    public void C8_HitsTakeTheWolfsLife_AndAtZeroTheStageIsCleared()
+    public void HitsTakeTheWolfsLife_AndAtZeroTheStageIsCleared()
     {
         GameApplication app = Run();
         for (int i = 0; i < 25; i++)
@@ -255,7 +255,7 @@ public class RunTests
 
     // Red kept on the wolf's line until the 120 s are up: steered to a heading that leans toward the wolf's side.
     [Fact]
-    public void C9_TimeUp_LeadsToTheTrophyDraw()
+    public void TimeUp_LeadsToTheTrophyDraw()
     {
         GameApplication app = Run();
         for (int i = 0; i < 7230 / 5; i++)
@@ -275,7 +275,7 @@ public class RunTests
 
     // Red steered off the wolf's line: at 700 units apart the wolf has got away.
     [Fact]
-    public void C9_TheWolfGettingAway_LeadsToTheTrophyDraw()
+    public void TheWolfGettingAway_LeadsToTheTrophyDraw()
     {
         GameApplication app = Run();
         EngineHost.SetKey("D", true);
@@ -287,7 +287,7 @@ public class RunTests
     }
 
     [Fact]
-    public void C9_ACrash_LeadsToTheResults()
+    public void ACrash_LeadsToTheResults()
     {
         GameApplication app = Run();
         Vector3 camera = Camera.main.transform.position;
@@ -300,7 +300,7 @@ public class RunTests
     }
 
     [Fact]
-    public void C10_Pause_FreezesTheRun_AndResumeGoesOnWithTheTimeScaleRestored()
+    public void Pause_FreezesTheRun_AndResumeGoesOnWithTheTimeScaleRestored()
     {
         GameApplication app = Run();
         Drive.Tap(PauseButton);
@@ -318,7 +318,7 @@ public class RunTests
     }
 
     [Fact]
-    public void C11_QuitAsksFirst_NoGivesThePauseButtonsBack_YesEndsTheRun()
+    public void QuitAsksFirst_NoGivesThePauseButtonsBack_YesEndsTheRun()
     {
         GameApplication app = Run();
         Drive.Tap(PauseButton);

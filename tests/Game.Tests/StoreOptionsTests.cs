@@ -1,4 +1,4 @@
-// Jobs E1-E7 (weapon menu, store) and F1-F6 (options, credits), reached from the pause menu or the results screen.
+// The weapon menu, the store, the options and the credits, reached from the pause menu or the results screen.
 using System;
 using System.IO;
 using UnityEngine;
@@ -55,10 +55,10 @@ public class StoreOptionsTests
 
     void TapFor(string path, float seconds = 0.2f) { Drive.Tap(path); Drive.Seconds(seconds); }
 
-    // ---------- E1-E4: the weapon menu ----------
+    // ---------- the weapon menu ----------
 
     [Fact]
-    public void E1_BrowseWeapons_ArrowsHideAtTheEnds()
+    public void BrowseWeapons_ArrowsHideAtTheEnds()
     {
         Pause("ChangeWeaponButton");
         Assert.IsType<WeaponMenuState>(app.State());
@@ -77,7 +77,7 @@ public class StoreOptionsTests
     }
 
     [Fact]
-    public void E2_BuyWeapon_CostsBloodPointsAndIsSaved()
+    public void BuyWeapon_CostsBloodPointsAndIsSaved()
     {
         Pause("ChangeWeaponButton");
         long before = Account.bloodPoints;
@@ -92,7 +92,7 @@ public class StoreOptionsTests
     }
 
     [Fact]
-    public void E2_BuyWeapon_RefusedWithoutEnoughBloodPoints()
+    public void BuyWeapon_RefusedWithoutEnoughBloodPoints()
     {
         Pause("ChangeWeaponButton");
         for (int i = 0; i < 3; i++) TapFor(WINDOW + "RightButton");
@@ -125,7 +125,7 @@ public class StoreOptionsTests
     const string HUD_WEAPON = "GameHud(Clone)/Camera/Anchor/Panel/BottomPart/Stats/AmmoLeft/Sprite";
 
     [Fact]
-    public void E3_EquipWeapon_AppliedWhenTheRunResumes()
+    public void EquipWeapon_AppliedWhenTheRunResumes()
     {
         EquipGlockAndResume(true);
         Assert.Equal("g_icon_Glock17", Sprite(HUD_WEAPON));
@@ -133,7 +133,7 @@ public class StoreOptionsTests
     }
 
     [Fact]
-    public void E3_EquippedWeaponWithoutRounds_RunFallsBackToTheShotgun()
+    public void EquippedWeaponWithoutRounds_RunFallsBackToTheShotgun()
     {
         EquipGlockAndResume(false);
         Assert.Equal("g_icon_Shotgun", Sprite(HUD_WEAPON));
@@ -141,7 +141,7 @@ public class StoreOptionsTests
     }
 
     [Fact]
-    public void E4_BuyBullets_ThousandRoundsFor500_RefusedAtThousand()
+    public void BuyBullets_ThousandRoundsFor500_RefusedAtThousand()
     {
         Pause("ChangeWeaponButton");
         TapFor(WINDOW + "BuyButton");
@@ -156,7 +156,7 @@ public class StoreOptionsTests
     }
 
     [Fact]
-    public void E4_BuyBullets_RefusedUnder500BloodPoints()
+    public void BuyBullets_RefusedUnder500BloodPoints()
     {
         Pause("ChangeWeaponButton");
         TapFor(WINDOW + "BuyButton");
@@ -166,10 +166,10 @@ public class StoreOptionsTests
         Assert.Equal(499, Account.bloodPoints);
     }
 
-    // ---------- E5-E7: the store ----------
+    // ---------- the store ----------
 
     [Fact]
-    public void E5_Store_TabsSwitchAndCloseGoesBack()
+    public void Store_TabsSwitchAndCloseGoesBack()
     {
         Pause("StoreButton");
         Assert.IsType<StoreState>(app.State());
@@ -192,7 +192,7 @@ public class StoreOptionsTests
     }
 
     [Fact]
-    public void E6_StoreFromResults_BuyBoosters_SavedAfterConfirming()
+    public void StoreFromResults_BuyBoosters_SavedAfterConfirming()
     {
         Results();
         TapFor("Camera/Anchor/Panel_2/ButtonsContainer/Buttons/ShopButton", 1.5f);
@@ -213,7 +213,7 @@ public class StoreOptionsTests
     }
 
     [Fact]
-    public void E6_Store_NotEnoughBloodPoints_PopupOffersThePacks()
+    public void Store_NotEnoughBloodPoints_PopupOffersThePacks()
     {
         Pause("StoreButton");
         TapFor(STORE + "Others/Tabs/btn_misc_tab", 0.5f);
@@ -231,7 +231,7 @@ public class StoreOptionsTests
     }
 
     [Fact]
-    public void E6_Store_AmmoPrices()
+    public void Store_AmmoPrices()
     {
         Pause("StoreButton");
         Data.addBloodPoints(10000);
@@ -249,7 +249,7 @@ public class StoreOptionsTests
     }
 
     [Fact]
-    public void E6_StoreWeapon_BuyAfterConfirmingThenEquip()
+    public void StoreWeapon_BuyAfterConfirmingThenEquip()
     {
         const string BUTTON = STORE + "WeaponShop/btn_buy_equip_equipped";
         Pause("StoreButton");
@@ -269,7 +269,7 @@ public class StoreOptionsTests
     // A pack goes to billing with the store's input blocker on; the billing stand-in answers unpaid on the next
     // frame: the blocker goes off and nothing is granted.
     [Fact]
-    public void E7_BloodPointPack_BillingAnswersUnpaid_NothingGranted()
+    public void BloodPointPack_BillingAnswersUnpaid_NothingGranted()
     {
         Pause("StoreButton");
         TapFor(STORE + "Others/Tabs/btn_bloodpoints_tab", 1f);
@@ -286,7 +286,7 @@ public class StoreOptionsTests
     // The one exception to "unpaid": the test answers paid as the billing plug-in's native side does, before the
     // stand-in's answer comes. The pack's blood points are added, shown and saved.
     [Fact]
-    public void E7_BloodPointPack_PaidAnswer_AddsThePacksBloodPoints()
+    public void BloodPointPack_PaidAnswer_AddsThePacksBloodPoints()
     {
         Pause("StoreButton");
         TapFor(STORE + "Others/Tabs/btn_bloodpoints_tab", 1f);
@@ -299,10 +299,10 @@ public class StoreOptionsTests
         Assert.Equal(7000, Account.bloodPoints);
     }
 
-    // ---------- F1-F6: options and credits ----------
+    // ---------- options and credits ----------
 
     [Fact]
-    public void F1_Options_OpenAndBack_OnceFadedIn()
+    public void Options_OpenAndBack_OnceFadedIn()
     {
         Pause();
         Drive.Tap(PAUSE_PANEL + "OptionsButton");
@@ -315,7 +315,7 @@ public class StoreOptionsTests
     }
 
     [Fact]
-    public void F2_TiltSlider_SetsSteeringSensitivity_Saved()
+    public void TiltSlider_SetsSteeringSensitivity_Saved()
     {
         Pause("OptionsButton");
         Drive.Find<UISlider>(OPTIONS + "TiltControl/TiltSlider").sliderValue = 0.5f; // the drag
@@ -329,7 +329,7 @@ public class StoreOptionsTests
     // The stand-ins sign in as this machine's user. OptionsGUIView names the connected look "o_sns_facebook_2" and
     // "o_sns_twitter_1" (its own FB/TWTR_SPRITE_DISCONNECTED), the unconnected one "o_sns_facebook_1" and "o_sns_twitter_2".
     [Fact]
-    public void F3_Facebook_ConnectsAsThisUser_SecondTapDisconnects()
+    public void Facebook_ConnectsAsThisUser_SecondTapDisconnects()
     {
         Pause("OptionsButton");
         TapFor(OPTIONS + "FacebookButton");
@@ -344,7 +344,7 @@ public class StoreOptionsTests
     }
 
     [Fact]
-    public void F4_Twitter_ConnectsAsThisUser_SecondTapDisconnects()
+    public void Twitter_ConnectsAsThisUser_SecondTapDisconnects()
     {
         Pause("OptionsButton");
         TapFor(OPTIONS + "TwitterButton");
@@ -358,7 +358,7 @@ public class StoreOptionsTests
     }
 
     [Fact]
-    public void F5_ResetData_NoKeepsData_YesRestoresDefaults()
+    public void ResetData_NoKeepsData_YesRestoresDefaults()
     {
         Pause("ChangeWeaponButton");
         TapFor(WINDOW + "BuyButton");
@@ -386,7 +386,7 @@ public class StoreOptionsTests
     }
 
     [Fact]
-    public void F6_Credits_OpenAndBack()
+    public void Credits_OpenAndBack()
     {
         Pause("CreditButton");
         Assert.IsType<CreditState>(app.State());

@@ -1,4 +1,4 @@
-// Jobs of the tournament (G1-G4), the save file, the web clock, language, achievements and loading (H1-H6); then
+// The tournament, the save file, the web clock, language, achievements and loading; then
 // the rules they rest on. The Skillz SDK's native side sends its competition message to the scene object named
 // SkillzDelegate, which the host gives. Hits on the wolf come only from a prefab's collider, so the test dispatches
 // the signal that the projectile's hit check sends.
@@ -59,9 +59,9 @@ public class TournamentDataTests : IDisposable
             Drive.Frames(1);
     }
 
-    // G1: the message, sent as the SDK's native side sends it, starts a tournament run from the rules in it.
+    // The message, sent as the SDK's native side sends it, starts a tournament run from the rules in it.
     [Fact]
-    public void G1_CompetitionMessage_StartsATournamentRunFromItsRules()
+    public void CompetitionMessage_StartsATournamentRunFromItsRules()
     {
         GameApplication app = Tournament(Rules);
         Assert.True(Skillz.Active);
@@ -72,9 +72,9 @@ public class TournamentDataTests : IDisposable
         Leave();
     }
 
-    // G2: the countdown opens with the tournament's title, the terrain is the message's, the knife stays, hits score.
+    // The countdown opens with the tournament's title, the terrain is the message's, the knife stays, hits score.
     [Fact]
-    public void G2_TournamentRun_UsesTheRules_AndScoresHits()
+    public void TournamentRun_UsesTheRules_AndScoresHits()
     {
         GameApplication app = Tournament(Rules);
         UILabel countdown = Drive.Find<UILabel>(Hud + "CenterPart/IntroTimer/DisplayNum");
@@ -97,9 +97,9 @@ public class TournamentDataTests : IDisposable
         Leave();
     }
 
-    // G3: the simple pause menu resumes the run; Quit asks first (No gives the buttons back), Yes aborts to the menu.
+    // The simple pause menu resumes the run; Quit asks first (No gives the buttons back), Yes aborts to the menu.
     [Fact]
-    public void G3_TournamentPause_ResumesOrAbortsAfterAYes()
+    public void TournamentPause_ResumesOrAbortsAfterAYes()
     {
         GameApplication app = Tournament(Rules);
         IState run = app.State();
@@ -120,9 +120,9 @@ public class TournamentDataTests : IDisposable
         Assert.IsType<MainMenuState>(app.State());
     }
 
-    // G4: when the tournament's time is up the scores are shown and reported, and the game goes back to the menu.
+    // When the tournament's time is up the scores are shown and reported, and the game goes back to the menu.
     [Fact]
-    public void G4_TournamentEnd_ShowsAndReportsTheScore_ThenGoesToTheMenu()
+    public void TournamentEnd_ShowsAndReportsTheScore_ThenGoesToTheMenu()
     {
         GameApplication app = Tournament("Title=Quick;Duration=3;TerrainType=1;WolfHp=500");
         Drive.Countdown(app);
@@ -170,10 +170,10 @@ public class TournamentDataTests : IDisposable
 
     static string AccountFile(string name) { return Path.Combine(Drive.SaveFolder, "Data/Account", name); }
 
-    // H1: progress is written to the encrypted file, the start also writes it to the backup, and the next start
+    // Progress is written to the encrypted file, the start also writes it to the backup, and the next start
     // reads it back.
     [Fact]
-    public void H1_Progress_IsSavedEncryptedWithABackup_AndReadBackOnTheNextStart()
+    public void Progress_IsSavedEncryptedWithABackup_AndReadBackOnTheNextStart()
     {
         PlayerDataController data = Data(Drive.Start("MainMenu"));
         data.addBloodPoints(345);
@@ -222,10 +222,10 @@ public class TournamentDataTests : IDisposable
         return Data(Drive.Restart("MainMenu")).getPlayerAccountData();
     }
 
-    // H2: the web clock's time (this machine's) less the last start's is added to the time played in a row; once it
+    // The web clock's time (this machine's) less the last start's is added to the time played in a row; once it
     // makes a day, the slot token is turned on and the count starts again from now.
     [Fact]
-    public void H2_ADayOfPlayInARow_TurnsTheSlotTokenOn_AndStartsTheCountAgain()
+    public void ADayOfPlayInARow_TurnsTheSlotTokenOn_AndStartsTheCountAgain()
     {
         PlayerAccountDO account = LastStart(DateTime.Now.AddSeconds(-2), TimeConversion.DAYS_TO_MS - 1000);
         Assert.True(account.slotTokenEnabled);
@@ -253,7 +253,7 @@ public class TournamentDataTests : IDisposable
     // A Japanese device: the start hands the language to the localization manager, and the quit popup of a
     // tournament run shows its Japanese sprite.
     [Fact]
-    public void H3_JapaneseDevice_ShowsTheJapaneseSprites()
+    public void JapaneseDevice_ShowsTheJapaneseSprites()
     {
         GameApplication app = Drive.Start("Intro", "language=Japanese");
         Drive.Seconds(2.2f);
@@ -269,9 +269,9 @@ public class TournamentDataTests : IDisposable
         Drive.Tap(YesNo + "NoButton");
     }
 
-    // H5: a won trophy draw hands +0.2 of the episode's achievement to Game Center.
+    // A won trophy draw hands +0.2 of the episode's achievement to Game Center.
     [Fact]
-    public void H5_TrophyWin_HandsAchievementProgressToGameCenter()
+    public void TrophyWin_HandsAchievementProgressToGameCenter()
     {
         GameApplication app = Drive.Start("Game", "onCheat=true"); // the cheat build's draw always wins
         Drive.Countdown(app);
@@ -284,9 +284,9 @@ public class TournamentDataTests : IDisposable
         Assert.Contains("achievements.GrandmaHead +" + 0.2f, log);
     }
 
-    // H6: between scenes the loading screen shows until the load, which waits 4 s for a run.
+    // Between scenes the loading screen shows until the load, which waits 4 s for a run.
     [Fact]
-    public void H6_LoadingScreen_ShowsBetweenScenes()
+    public void LoadingScreen_ShowsBetweenScenes()
     {
         GameApplication app = Drive.Start("MainMenu");
         Drive.Seconds(1);
