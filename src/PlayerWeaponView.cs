@@ -425,32 +425,32 @@ public class PlayerWeaponView
 
 	private Vector3 setVelocityBasedOnPart(HitType hitType)
 	{
-		Vector3 meow = new Vector3(0, -0.15f, 1.7f);
+		Vector3 velocity = new Vector3(0, -0.15f, 1.7f);
 		switch (hitType)
 		{
 		case HitType.Head:
-			meow.y = ((_partList[(int)PlayerParts.HEAD]).transform.localPosition.y * -1.0f);
+			velocity.y = ((_partList[(int)PlayerParts.HEAD]).transform.localPosition.y * -1.0f);
 			break;
 		case HitType.UpperBody:
-			meow.y = ((_partList[(int)PlayerParts.UPPERBODY]).transform.localPosition.y * -1.0f);
+			velocity.y = ((_partList[(int)PlayerParts.UPPERBODY]).transform.localPosition.y * -1.0f);
 			break;
 		case HitType.LowerBody:
-			meow.y = ((_partList[(int)PlayerParts.LOWERBODY]).transform.localPosition.y * -1.0f);
+			velocity.y = ((_partList[(int)PlayerParts.LOWERBODY]).transform.localPosition.y * -1.0f);
 			break;
 		case HitType.ArmLeft:
-			meow.y = ((_partList[(int)PlayerParts.LEFTARM]).transform.localPosition.y * -1.0f);
+			velocity.y = ((_partList[(int)PlayerParts.LEFTARM]).transform.localPosition.y * -1.0f);
 			break;
 		case HitType.ArmRight:
-			meow.y = ((_partList[(int)PlayerParts.RIGHTARM]).transform.localPosition.y * -1.0f);
+			velocity.y = ((_partList[(int)PlayerParts.RIGHTARM]).transform.localPosition.y * -1.0f);
 			break;
 		case HitType.LegLeft:
-			meow.y = ((_partList[(int)PlayerParts.LEFTLEG]).transform.localPosition.y * -1.0f);
+			velocity.y = ((_partList[(int)PlayerParts.LEFTLEG]).transform.localPosition.y * -1.0f);
 			break;
 		case HitType.LegRight:
-			meow.y = ((_partList[(int)PlayerParts.RIGHTLEG]).transform.localPosition.y * -1.0f);
+			velocity.y = ((_partList[(int)PlayerParts.RIGHTLEG]).transform.localPosition.y * -1.0f);
 			break;
 		}
-		return meow;
+		return velocity;
 	}
 
 	private Vector3 setTargetVelocity()
@@ -480,25 +480,23 @@ public class PlayerWeaponView
 	private Vector3 predictTarget(Vector3 targetPos, Vector3 bulletPos, Vector3 targetVelocity, HitEffectType hitEffect)
 	{
 		
-		Vector3 VetB = new Vector3 (targetPos.x - bulletPos.x, targetPos.y - bulletPos.y, targetPos.z - bulletPos.z);
+		Vector3 toTarget = new Vector3 (targetPos.x - bulletPos.x, targetPos.y - bulletPos.y, targetPos.z - bulletPos.z);
 		
 		
-		Vector3 VetVs = targetVelocity;
-		
-		float vco1 = Vector3.Dot (VetVs, VetVs) - (_currentWeapon.speed * _currentWeapon.speed);
-		float vco2 = 2.0f * Vector3.Dot (VetVs, VetB);
-		float vco3 = Vector3.Dot (VetB, VetB);
+		float a = Vector3.Dot (targetVelocity, targetVelocity) - (_currentWeapon.speed * _currentWeapon.speed);
+		float b = 2.0f * Vector3.Dot (targetVelocity, toTarget);
+		float c = Vector3.Dot (toTarget, toTarget);
 		float t;
-		float num1 = vco2 * vco2;
-		float num2 = 4.0f * vco1 * vco3;
-		float num3 = 2.0f *vco1;
-		float num4 = (num1 - num2) / num3;
-		float num5 = Mathf.Sqrt (Mathf.Abs (num4));
+		float bSquared = b * b;
+		float fourAC = 4.0f * a * c;
+		float twoA = 2.0f *a;
+		float discriminantOverTwoA = (bSquared - fourAC) / twoA;
+		float root = Mathf.Sqrt (Mathf.Abs (discriminantOverTwoA));
 		float t1;
 		float t2;
-		float num6 = -vco2/(2.0f * vco1);
-		t1 = num6 - num5;
-		t2 = num6 + num5;
+		float vertexT = -b/twoA;
+		t1 = vertexT - root;
+		t2 = vertexT + root;
 		
 		
 		if (t1 > t2 && t2 > 0)
@@ -512,16 +510,16 @@ public class PlayerWeaponView
 		
 		Vector3 PredictedTarget = new Vector3 (0,0,0);
 		
-		PredictedTarget.x = targetPos.x + VetVs.x * t;
-		if ((int)hitEffect == (int)HitEffectType.Hit)
+		PredictedTarget.x = targetPos.x + targetVelocity.x * t;
+		if (hitEffect == HitEffectType.Hit)
 		{
-			PredictedTarget.y = targetPos.y + VetVs.y * t;
+			PredictedTarget.y = targetPos.y + targetVelocity.y * t;
 		}
 		else
 		{
-			PredictedTarget.y = targetPos.y + VetVs.y * (t * 7.0f);
+			PredictedTarget.y = targetPos.y + targetVelocity.y * (t * 7.0f);
 		}
-		PredictedTarget.z = targetPos.z + VetVs.z * -t;
+		PredictedTarget.z = targetPos.z + targetVelocity.z * -t;
 
 		return PredictedTarget;
 	}
