@@ -64,13 +64,13 @@ public class EnemyView
 	public void Initialize ()
 	{	
 		// start
-		this.jumpUpRef = (string) Cast.enumToStr(typeof(WolfAnimType), WolfAnimType.JumpUp );
-		this.jumpDownRef = (string) Cast.enumToStr(typeof(WolfAnimType), WolfAnimType.JumpDown );
-		this.runRef = (string) Cast.enumToStr(typeof(WolfAnimType), WolfAnimType.Run );
-		this.deathRef = (string) Cast.enumToStr(typeof(WolfAnimType), WolfAnimType.Dead );
-		this.hitRef = (string) Cast.enumToStr(typeof(WolfAnimType), WolfAnimType.Hit );
-		this.gameOverRef = (string) Cast.enumToStr(typeof(WolfAnimType), WolfAnimType.GameOver );
-		this.animStr = (string) Cast.enumToStr(typeof(WolfAnimType), WolfAnimType.Run );
+		this.jumpUpRef = Cast.enumToStr(typeof(WolfAnimType), WolfAnimType.JumpUp );
+		this.jumpDownRef = Cast.enumToStr(typeof(WolfAnimType), WolfAnimType.JumpDown );
+		this.runRef = Cast.enumToStr(typeof(WolfAnimType), WolfAnimType.Run );
+		this.deathRef = Cast.enumToStr(typeof(WolfAnimType), WolfAnimType.Dead );
+		this.hitRef = Cast.enumToStr(typeof(WolfAnimType), WolfAnimType.Hit );
+		this.gameOverRef = Cast.enumToStr(typeof(WolfAnimType), WolfAnimType.GameOver );
+		this.animStr = Cast.enumToStr(typeof(WolfAnimType), WolfAnimType.Run );
 		// end
 		CreateEnemy ();
 		ResetState ();
@@ -139,7 +139,7 @@ public class EnemyView
 	void updateDeathAnimation ()
 	{
 		if (_isDead) { 
-			string animRef = (string) Cast.enumToStr(typeof(WolfAnimType), WolfAnimType.Dead ); 
+			string animRef = Cast.enumToStr(typeof(WolfAnimType), WolfAnimType.Dead ); 
 			if( this.isElapsed ( animRef, 0f ) ) {
 				PlayerSignals.playerDeathDoneSignal.dispatch( DeathType.None );
 			}

@@ -40,7 +40,7 @@ public class InstructionView : CommonView {
 
 	// GETTERS //
 	public UICheckbox getNeverShowCheckbox() {
-		return GetButton(CHECKBOX_NEVER_SHOW).GetComponent<UICheckbox>() as UICheckbox;
+		return GetButton(CHECKBOX_NEVER_SHOW).GetComponent<UICheckbox>();
 	}
 
 	public GameObject getPanelGO() {

@@ -72,7 +72,7 @@ public class MainMenuView : CommonView {
 	protected void InitSpriteLocalization() { 
 		List<UISprite> spriteList = new List<UISprite>();
 		
-		spriteList.Add((GetButton(GO_TAPANYWHERE).GetComponent<UISprite>() as UISprite));
+		spriteList.Add(GetButton(GO_TAPANYWHERE).GetComponent<UISprite>());
 
 		StartLocalizingSprites(spriteList);
 	}
@@ -185,7 +185,7 @@ public class MainMenuView : CommonView {
 	}
 
 	public BlinkingAnimation GetFBAppRequestBlinkingAnimation() {
-		BlinkingAnimation blinker = GetButton(BTN_FBREQUEST).transform.FindChild("SpriteMessage").GetComponent<BlinkingAnimation>() as BlinkingAnimation;
+		BlinkingAnimation blinker = GetButton(BTN_FBREQUEST).transform.FindChild("SpriteMessage").GetComponent<BlinkingAnimation>();
 		
 		if(blinker == null) {
 			blinker = GetButton(BTN_FBREQUEST).transform.FindChild("SpriteMessage").gameObject.AddComponent<BlinkingAnimation>() as BlinkingAnimation;

@@ -370,7 +370,7 @@ public class PlayerDataController : BasicController {
 	{
 		int totalTrophy = (int)this._playerDataProxy.PlayerAccountDO.currentEpisode * 5 + this._playerDataProxy.PlayerAccountDO.episodeTrophyCounter;
 		
-		return (int)totalTrophy;
+		return totalTrophy;
 	}
 
 	public int getBoosterCount()

@@ -92,7 +92,7 @@ public class QTEObstacleGenerator : MonoBehaviour {
 			}
 
 			if(count < QTECount) {
-				int rand = (int)Random.Range(0, _childPosition.Count);
+				int rand = Random.Range(0, _childPosition.Count);
 
 				if(_childPosition.Count > 0) {
 					_parentPosition.Add(parent);
@@ -103,8 +103,8 @@ public class QTEObstacleGenerator : MonoBehaviour {
 					_ammoList[count].SetActive(false);
 					_ammoList[count].transform.parent = _QTEObstaclePool[count].transform;
 
-					vector.x = vector.x + (float)(sizeSpace / 2);
-					vector.z = vector.z + (float)(sizeSpace / 2);
+					vector.x = vector.x + (sizeSpace / 2);
+					vector.z = vector.z + (sizeSpace / 2);
 					_savePosition.Add(vector);
 
 					count++;
@@ -213,7 +213,7 @@ public class QTEObstacleGenerator : MonoBehaviour {
 			GameObject go = Instantiate(prefab) as GameObject;
 
 			qteVC = go.AddComponent<QTEVC>().GetComponent<QTEVC>();
-			qteVC.id = (int) j;
+			qteVC.id = j;
 			qteVC.levelType = _level;
 
 			go.transform.parent = _parent.transform;

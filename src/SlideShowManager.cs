@@ -66,27 +66,27 @@ public class SlideShowManager : MonoBehaviour {
 			f.atlast_name 			= nodes[i].Attributes["atlast_name"].Value;
 			if( nodes[i].Attributes["translate_from"] != null )
 			{
-                string[] words1 = nodes[i].Attributes["translate_from"].Value.ToString().Split(':');
+                string[] words1 = nodes[i].Attributes["translate_from"].Value.Split(':');
                 f.translate_from  		= new Vector3( float.Parse(words1[0], CultureInfo.InvariantCulture), float.Parse(words1[1], CultureInfo.InvariantCulture), float.Parse(words1[2], CultureInfo.InvariantCulture) );
 
-                words1 = nodes[i].Attributes["translate_to"].Value.ToString().Split(':');
+                words1 = nodes[i].Attributes["translate_to"].Value.Split(':');
                 f.translate_to  		= new Vector3( float.Parse(words1[0], CultureInfo.InvariantCulture), float.Parse(words1[1], CultureInfo.InvariantCulture), float.Parse(words1[2], CultureInfo.InvariantCulture) );
 			}
 			if( nodes[i].Attributes["atlast_name"] != null && nodes[i].Attributes["scale_from"] != null )
 			{
-                string[] words2 = nodes[i].Attributes["scale_from"].Value.ToString().Split(':');
+                string[] words2 = nodes[i].Attributes["scale_from"].Value.Split(':');
                 f.scale_from  		= new Vector3( Screen.width * float.Parse(words2[0], CultureInfo.InvariantCulture), Screen.height * float.Parse(words2[1], CultureInfo.InvariantCulture), float.Parse(words2[2], CultureInfo.InvariantCulture) );
 
-                words2 = nodes[i].Attributes["scale_to"].Value.ToString().Split(':');
+                words2 = nodes[i].Attributes["scale_to"].Value.Split(':');
                 f.scale_to  		= new Vector3( Screen.width * float.Parse(words2[0], CultureInfo.InvariantCulture), Screen.height * float.Parse(words2[1], CultureInfo.InvariantCulture), float.Parse(words2[2], CultureInfo.InvariantCulture) );
 			}
 			if( nodes[i].Attributes["color_from"] != null )
 			{
-                string[] words2 = nodes[i].Attributes["color_from"].Value.ToString().Split(':');
+                string[] words2 = nodes[i].Attributes["color_from"].Value.Split(':');
 
                 f.color_from  		= new Color(float.Parse(words2[0], CultureInfo.InvariantCulture), float.Parse(words2[1], CultureInfo.InvariantCulture), float.Parse(words2[2], CultureInfo.InvariantCulture), float.Parse(words2[3], CultureInfo.InvariantCulture));
 
-                words2 = nodes[i].Attributes["color_to"].Value.ToString().Split(':');
+                words2 = nodes[i].Attributes["color_to"].Value.Split(':');
                 f.color_to  		= new Color(float.Parse(words2[0], CultureInfo.InvariantCulture), float.Parse(words2[1], CultureInfo.InvariantCulture), float.Parse(words2[2], CultureInfo.InvariantCulture), float.Parse(words2[3], CultureInfo.InvariantCulture));
 			}
 

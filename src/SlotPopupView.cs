@@ -46,7 +46,7 @@ public class SlotPopupView : CommonView {
 		
 	// GETTERS //
 	public UISprite GetRewardImage(){
-		return GetButton(SPRITE_IMAGE).GetComponent<UISprite>() as UISprite;
+		return GetButton(SPRITE_IMAGE).GetComponent<UISprite>();
 	}
 	public GameObject GetPanelGO() {
 		return GetButton(GO_PANEL_NAME);
