@@ -116,7 +116,7 @@ public class PauseGameState : BasicGameState
 		RemoveListeners();
 		AudioReference.getInstance.playSFX(SFXType.SFX_OK, 0.0f);
 		setCommonBackgroundFadeAnimation("onClickResumeAnimationFinished", false);
-		TweenAlpha.Begin(_pauseMenuView.GetPausePanel(), 0.5f, 0f);
+		TweenAlpha.Begin(_pauseMenuView.GetPausePanel(), FADEINOUT_INTERVAL, 0f);
 	}
 	
 	public void onClickResumeAnimationFinished()
@@ -136,7 +136,7 @@ public class PauseGameState : BasicGameState
 		AudioReference.getInstance.playSFX(SFXType.SFX_OK, 0.0f);
 		static_popupMessage_manager.getInstance.setMessageWindowActive(false);
 		setCommonBackgroundFadeAnimation("onClickQuitAnimationFinished",true);
-		TweenAlpha.Begin(_pauseMenuView.GetPausePanel(), 0.5f, 0f);
+		TweenAlpha.Begin(_pauseMenuView.GetPausePanel(), FADEINOUT_INTERVAL, 0f);
 	}
 	
 	private void onClickPopupNo(GameObject go)

@@ -26,7 +26,7 @@ public class RestartState : BasicGameState
 	
 	public void LoadLevelNow()
 	{
-		Application.LoadLevel("Game");
+		Application.LoadLevel(GameApplication.SCENE_GAME);
 	}
 	
 	public override void OnStart()

@@ -112,7 +112,7 @@ public class SimplePauseGameState : BasicGameState
 		RemoveListeners();
 		AudioReference.getInstance.playSFX(SFXType.SFX_OK, 0.0f);
 		setCommonBackgroundFadeAnimation("onClickResumeAnimationFinished", false);
-		TweenAlpha.Begin(_simplePauseMenuView.GetPausePanel(), 0.5f, 0f);
+		TweenAlpha.Begin(_simplePauseMenuView.GetPausePanel(), FADEINOUT_INTERVAL, 0f);
 	}
 	
 	public void onClickResumeAnimationFinished()
@@ -132,7 +132,7 @@ public class SimplePauseGameState : BasicGameState
 		AudioReference.getInstance.playSFX(SFXType.SFX_OK, 0.0f);
 		static_popupMessage_manager.getInstance.setMessageWindowActive(false);
 		setCommonBackgroundFadeAnimation("onClickQuitAnimationFinished",true);
-		TweenAlpha.Begin(_simplePauseMenuView.GetPausePanel(), 0.5f, 0f);
+		TweenAlpha.Begin(_simplePauseMenuView.GetPausePanel(), FADEINOUT_INTERVAL, 0f);
 	}
 	
 	private void onClickPopupNo(GameObject go)
