@@ -461,47 +461,47 @@ public class GameRunningMultiState : BasicGameState {
             mDataController.reduceLife(mDataController.getCurrentWeapon().damage);
 
 			float hpLeft = mDataController.getPlayerInfoData().enemyLife;
-            float fillAmount = skillzEnemyLife;
+            float fullLife = skillzEnemyLife;
             if (hpLeft > 0) {
                 m_gameRunningHudMultiController.setHealthAmount((int)hpLeft);
-                m_terrainController.GetEnemyLife(hpLeft / fillAmount); // set enemy animation state
+                m_terrainController.GetEnemyLife(hpLeft / fullLife); // set enemy animation state
             } else {
                 m_gameRunningHudMultiController.setHealthAmount(0);
             }
 			
-			m_gameRunningHudMultiController.setHealthBar(hpLeft / fillAmount);
-			m_enemyController.UpdateTexture(hpLeft / fillAmount);
+			m_gameRunningHudMultiController.setHealthBar(hpLeft / fullLife);
+			m_enemyController.UpdateTexture(hpLeft / fullLife);
 
-			if ((hpLeft / fillAmount) <= 0.3f && !_isLifeBarNowBlinking) 
+			if ((hpLeft / fullLife) <= 0.3f && !_isLifeBarNowBlinking) 
 			{
 				_isLifeBarNowBlinking = true;
 				m_gameRunningHudMultiController.setHealthBlinkingAnimation(true);
 			} 
-            int mp;
+            int comboMultiplier;
             switch(mDataController.getCurrentWeapon().gunType) {
                 case GunType.Knife:
-                    mp = Skillz.Game.isComboMaster() ? 3 : 2;
+                    comboMultiplier = Skillz.Game.isComboMaster() ? 3 : 2;
                     break;
                 case GunType.Shotgun:
-                    mp = Skillz.Game.isComboMaster() ? 15 : 10;
+                    comboMultiplier = Skillz.Game.isComboMaster() ? 15 : 10;
                     break;
                 case GunType.Glock17:
-                    mp = Skillz.Game.isComboMaster() ? 14 : 9;
+                    comboMultiplier = Skillz.Game.isComboMaster() ? 14 : 9;
                     break;
                 case GunType.M9:
-                    mp = Skillz.Game.isComboMaster() ? 18 : 12;
+                    comboMultiplier = Skillz.Game.isComboMaster() ? 18 : 12;
                     break;
                 case GunType.M4A1:
-                    mp = Skillz.Game.isComboMaster() ? 24 : 16;
+                    comboMultiplier = Skillz.Game.isComboMaster() ? 24 : 16;
                     break;
                 case GunType.StonerLMG:
-                    mp = Skillz.Game.isComboMaster() ? 27 : 18;
+                    comboMultiplier = Skillz.Game.isComboMaster() ? 27 : 18;
                     break;
                 case GunType.TAR21:
-                    mp = Skillz.Game.isComboMaster() ? 28 : 19;
+                    comboMultiplier = Skillz.Game.isComboMaster() ? 28 : 19;
                     break;
                 default:
-                    mp = 1;
+                    comboMultiplier = 1;
                     break;
             }
 
@@ -509,7 +509,7 @@ public class GameRunningMultiState : BasicGameState {
                 if (timeOnEnemyHit == 0) {
                     timeOnEnemyHit = m_gameRunningHudMultiController.getTimeLeft();
                     int toAdd = m_gameRunningHudMultiController.setAddCombo();
-                    mDataController.getPlayerInfoData().levelScore += 80 + (toAdd * mp);
+                    mDataController.getPlayerInfoData().levelScore += 80 + (toAdd * comboMultiplier);
                     m_gameRunningHudMultiController.updateScoreSprite(mDataController.getPlayerInfoData().levelScore);
                 }
                 if (Math.Abs(timeOnEnemyHit - m_gameRunningHudMultiController.getTimeLeft()) > 0.1f) {
@@ -517,7 +517,7 @@ public class GameRunningMultiState : BasicGameState {
                 }
             } else {
                 int toAdd = m_gameRunningHudMultiController.setAddCombo();
-                mDataController.getPlayerInfoData().levelScore += ((int)mDataController.getCurrentWeapon().damage * 10) + (toAdd * mp);
+                mDataController.getPlayerInfoData().levelScore += ((int)mDataController.getCurrentWeapon().damage * 10) + (toAdd * comboMultiplier);
                 m_gameRunningHudMultiController.updateScoreSprite(mDataController.getPlayerInfoData().levelScore);
             }
         }

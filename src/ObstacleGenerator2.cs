@@ -76,12 +76,12 @@ public class ObstacleGenerator2 : MonoBehaviour
         }
     }
     List<int> shuffleInt(List<int> list) {
-        int originalList = list.Count;
-        for (int i = 0; originalList > 1; originalList--, i++) {
-            var index = Random.Range(0, originalList) % originalList;
+        int remaining = list.Count;
+        for (int i = 0; remaining > 1; remaining--, i++) {
+            var index = Random.Range(0, remaining) % remaining;
             var temp = list[index];
-            list[index] = list[originalList - 1];
-            list[originalList - 1] = temp;
+            list[index] = list[remaining - 1];
+            list[remaining - 1] = temp;
         }
         return list;
     }
