@@ -303,13 +303,12 @@ public class TerrainRecycler : MonoBehaviour {
 		}
 		
 		private void UpdateRows() {
-			// The target's z is read into y. Once the target reaches row 1, row 0 is behind it and
-			// moves to the front: with rows at 0..1716 and spacing 286, the row at 0 goes to 0 +
-			// 286*7 = 2002. At most one row moves per call.
-			float y = target.position.z;
-			if(y >= _locationZ[1]) {
-				float zz = _locationZ[0];
-				float newZ = zz + _spacingZ * numRows;
+			// Once the target reaches row 1, row 0 is behind it and moves to the front: with rows at
+			// 0..1716 and spacing 286, the row at 0 goes to 0 + 286*7 = 2002. At most one row moves per call.
+			float targetZ = target.position.z;
+			if(targetZ >= _locationZ[1]) {
+				float firstRowZ = _locationZ[0];
+				float newZ = firstRowZ + _spacingZ * numRows;
 				
 				for(int c = 0; c < numColumns; c++) {
 					
@@ -338,7 +337,7 @@ public class TerrainRecycler : MonoBehaviour {
 			// Integer division happens before rounding, so 7 columns give centre column 3.
 			int centerColumn = Mathf.RoundToInt(_locationX.Length / 2);
 			
-			float xx = target.position.x;
+			float targetX = target.position.x;
 			int left = 0;
 			int right = _locationX.Length-1;
 			
@@ -352,23 +351,23 @@ public class TerrainRecycler : MonoBehaviour {
 				int medium = Mathf.RoundToInt((right + left) / 2);
 				
 				// directly to change the center column
-				if(medium - 1 >= 0 && xx >= _locationX[medium -1] && xx <= _locationX[medium]) {
+				if(medium - 1 >= 0 && targetX >= _locationX[medium -1] && targetX <= _locationX[medium]) {
 					if(medium != centerColumn) {
 						ChangeCenterColumn(medium);
 					}
 					break;
 				}
-				else if(medium + 1 < _locationX.Length && xx >= _locationX[medium] && xx <= _locationX[medium + 1]) {
+				else if(medium + 1 < _locationX.Length && targetX >= _locationX[medium] && targetX <= _locationX[medium + 1]) {
 					if(medium != centerColumn) {
 						ChangeCenterColumn(medium);
 					}
 					break;
 				}
 				else if(medium > 0 &&  medium < _locationX.Length - 1) {
-					if(xx > _locationX[medium] && left != medium) {
+					if(targetX > _locationX[medium] && left != medium) {
 						left = medium;
 					}
-					else if(xx < _locationX[medium] && right != medium) {
+					else if(targetX < _locationX[medium] && right != medium) {
 						right = medium;
 					}
 					else
@@ -384,15 +383,15 @@ public class TerrainRecycler : MonoBehaviour {
 			// Shifts one column for each step of distance from the centre, so index 5 with centre
 			// 3 shifts right twice.
 			int centerColumn = Mathf.RoundToInt(_locationX.Length / 2);
-			int abs = Mathf.Abs(centerColumn - index);
+			int shifts = Mathf.Abs(centerColumn - index);
 			
 			if(index > centerColumn) {
-				for(int i = 0; i < abs; i++) {
+				for(int i = 0; i < shifts; i++) {
 					ShiftColumnToTheRight();
 				}
 			}
 			else {
-				for(int i = 0; i < abs; i++) {
+				for(int i = 0; i < shifts; i++) {
 					ShiftColumnToTheLeft();
 				}
 			}

@@ -36,7 +36,7 @@ static class Program
                 case "key":
                     if (!EngineHost.SetKey(words[1], words[2] == "down")) Console.WriteLine("unknown key: " + words[1]);
                     break;
-                case "tilt": EngineHost.SetTilt(F(words[1]), F(words[2]), F(words[3])); break;
+                case "tilt": EngineHost.SetTilt(ParseFloat(words[1]), ParseFloat(words[2]), ParseFloat(words[3])); break;
                 case "send":
                     if (!EngineHost.Send(words[1], words[2], words.Length > 3 ? string.Join(" ", words, 3, words.Length - 3) : null))
                         Console.WriteLine("no object named " + words[1]);
@@ -48,7 +48,7 @@ static class Program
         }
     }
 
-    static float F(string s) { return float.Parse(s, CultureInfo.InvariantCulture); }
+    static float ParseFloat(string s) { return float.Parse(s, CultureInfo.InvariantCulture); }
 
     static void Show(GameApplication game)
     {
