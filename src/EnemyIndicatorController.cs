@@ -10,8 +10,8 @@ public class EnemyIndicatorController : BasicController
     Renderer _cachedRenderer;
 
     Vector3 _originalPosition;
-    Vector3 _desiredPosition;
-    Vector3 _desiredPosition2;
+    Vector3 _rightPosition;
+    Vector3 _leftPosition;
 
     float _angleThreshold;
     bool _isEnabled;
@@ -53,8 +53,8 @@ public class EnemyIndicatorController : BasicController
         _cachedTrans = m_enemyIndicatorView.enemyIndicatorGO.GetComponent<Transform>();
         _cachedRenderer = _cachedTrans.GetComponentInChildren<Renderer>();
         _originalPosition = _cachedTrans.localPosition;
-        _desiredPosition = new Vector3(20.0f, _cachedTrans.localPosition.y, _cachedTrans.localPosition.z);
-        _desiredPosition2 = new Vector3(-20.0f, _cachedTrans.localPosition.y, _cachedTrans.localPosition.z);
+        _rightPosition = new Vector3(20.0f, _cachedTrans.localPosition.y, _cachedTrans.localPosition.z);
+        _leftPosition = new Vector3(-20.0f, _cachedTrans.localPosition.y, _cachedTrans.localPosition.z);
         _angleThreshold = 45.0f;
 
         m_enemyIndicatorView.enemyIndicatorGO.transform.parent = Camera.mainCamera.GetComponent<Transform>();
@@ -104,7 +104,7 @@ public class EnemyIndicatorController : BasicController
                 {
                     _cachedRenderer.enabled = true;
                 }
-                _cachedTrans.localPosition = angle > 0.0f ? _desiredPosition : _desiredPosition2;
+                _cachedTrans.localPosition = angle > 0.0f ? _rightPosition : _leftPosition;
 
                 Debug.Log("EnemyIndicator Showing" + _cachedTrans);
             }
