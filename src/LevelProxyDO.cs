@@ -72,7 +72,7 @@ public class LevelProxyDO
 			forest.addObstacle(_temp);
 		}
 		
-		for (int i=1; i<cemetery_count; i++) {
+		for (int i=1; i<desert_count; i++) {
 			
 			string _dynamiclocation =("Prefabs/Floor/Desert/ob" + i + "");
 			ObstacleObject _temp = new ObstacleObject();
@@ -81,7 +81,7 @@ public class LevelProxyDO
 			desert.addObstacle(_temp);
 		}
 		
-		for (int i=1; i<desert_count; i++) {
+		for (int i=1; i<cemetery_count; i++) {
 			
 			string _dynamiclocation =("Prefabs/Floor/Cemetery/ob" + i + "");
 			ObstacleObject _temp = new ObstacleObject();

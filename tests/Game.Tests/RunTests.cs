@@ -460,4 +460,16 @@ public class RunTests
         app = Drive.Restart("MainMenu");
         Assert.Equal(2001, Account(app).bloodPoints);
     }
+
+    // Each terrain's obstacles come from its own count: the desert's ob1 to ob11, the cemetery's ob1 to ob12.
+    [Fact]
+    public void Rule_EachTerrainLoadsTheObstaclesOfItsOwnCount()
+    {
+        LevelProxyDO level = new LevelProxyDO();
+        level.initialize();
+        List<ObstacleObject> desert = level.GetLevelOsbtacle()[(int)LevelType.Desert - 1].getObstacles();
+        List<ObstacleObject> cemetery = level.GetLevelOsbtacle()[(int)LevelType.Cemetery - 1].getObstacles();
+        Assert.Equal("Prefabs/Floor/Desert/ob11", desert[desert.Count - 1].obstaclePath);
+        Assert.Equal("Prefabs/Floor/Cemetery/ob12", cemetery[cemetery.Count - 1].obstaclePath);
+    }
 }
