@@ -25,9 +25,9 @@ public class MeshGenerator : MonoBehaviour {
 
 		mesh.uv = new Vector2[]{
 			new Vector2(0,0),
-			new Vector2(0,1),
+			new Vector2(1,0),
 			new Vector2(1,1),
-			new Vector2(1,0)
+			new Vector2(0,1)
 		};
 
 		mesh.triangles = new int[]{ 0,1,2, 0,2,3 };
@@ -37,5 +37,6 @@ public class MeshGenerator : MonoBehaviour {
 
 		GameObject plane = new GameObject("plane", typeof(MeshRenderer), typeof(MeshFilter), typeof(MeshCollider));
 		plane.GetComponent<MeshFilter>().mesh = mesh;
+		plane.GetComponent<MeshCollider>().sharedMesh = mesh;
 	}
 }
