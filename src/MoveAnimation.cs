@@ -60,12 +60,8 @@ public class MoveAnimation : CommonAnimation {
 	}
 	
 	public void StartAnimation(bool flag , float delay=0) {
-		// Passing false ends the motion: the callback fires, animating stops and the position
-		// snaps to moveTo.
-		if (flag == false) {
-			doCallback();
-		}
-
+		// Passing false ends the motion: animating stops, the position snaps to moveTo, then the
+		// callback fires, so it may start a new move on this component.
 		// With a delay the position is set at once, but motion waits until setIsAnimating turns it
 		// on.
 		isAnimating = (delay > 0)?false:flag;
@@ -75,6 +71,10 @@ public class MoveAnimation : CommonAnimation {
 
 		if (delay > 0) {
 			static_coroutine.getInstance.DoReflection(this , "setIsAnimating" , new object[]{ flag } , delay);
+		}
+
+		if (flag == false) {
+			doCallback();
 		}
 	}
 
