@@ -1,9 +1,9 @@
 /*
  * Plays the game's audio through an AudioProxy, which Initialize must build before any other call.
- * Music and ambient effects each use one looping AudioSource. In queue mode a MonoTimer component
- * is armed with the current queued clip's length, and the clip-end handlers step the queue index
- * and re-arm it. Sound effects go to the shared static_audiomanager, and per-type minimum gaps
- * rate-limit them. The helpers at the end pick random weapon sound variants.
+ * Music and ambient effects each use one looping AudioSource. In queue mode the current queued
+ * music clip plays and a MonoTimer component is armed with its length, and the clip-end handlers
+ * step the queue index and re-arm it. Sound effects go to the shared static_audiomanager, and
+ * per-type minimum gaps rate-limit them. The helpers at the end pick random weapon sound variants.
  */
 using UnityEngine;
 using System.Collections.Generic;
@@ -83,8 +83,8 @@ public class AudioController : BasicController
     }
 
     /// <summary>
-    /// Arms the timer for the current track's length in seconds; bgmQueueIndex must be a valid
-    /// index into bgmQueueList.
+    /// Plays the current track and arms the timer for its length in seconds; bgmQueueIndex must be
+    /// a valid index into bgmQueueList.
     /// </summary>
     private void setBGM()
     {
@@ -92,6 +92,7 @@ public class AudioController : BasicController
         AudioBGMType bgmType = _audioProxy.AudioSourceDO.bgmQueueList[index];
         _bgmTimer.resetTimer();
         _bgmTimer.setTimer(_audioProxy.SoundLoaderDO.bgmDictionary[bgmType].length);
+        playBGM(bgmType);
     }
 
     private void onBGMClipEnd(object obj)
